@@ -1,0 +1,25 @@
+using Zaltenex.Drawing;
+using Zaltenex.ComputerVision.Source;
+
+namespace Zaltenex.ComputerVision.Filters
+{
+    /// <summary>
+    /// The base filter; subclasses supply InternalExecute, and the output always keeps the input's
+    /// Url.
+    /// </summary>
+    public abstract class Filter : IFilter
+    {
+        protected Filter()
+        {
+        }
+
+        public ImageSrc Execute(ImageSrc img, Rectangle rect)
+        {
+            ImageSrc pvi = InternalExecute(img, rect);
+
+            return new ImageSrc(img.Url, pvi.BaseObject, pvi.DataPtr, pvi.ColorFormat, pvi.Width, pvi.Height);
+        }
+
+        protected abstract ImageSrc InternalExecute(ImageSrc img, Rectangle rect);
+    }
+}
