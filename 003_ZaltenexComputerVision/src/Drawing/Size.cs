@@ -1,0 +1,17 @@
+namespace Zaltenex.Drawing
+{
+    /// <summary>
+    /// An integer size, in pixels.
+    /// </summary>
+    public struct Size
+    {
+        public int Width;
+        public int Height;
+
+        public Size(int width, int height)
+        {
+            Width = width;
+            Height = height;
+        }
+    }
+}
