@@ -7,7 +7,7 @@ using System.Collections.Concurrent;
 using System.Linq;
 using System.Collections.Generic;
 using Zaltenex.QuavorixSDK;
-using Zaltenex.QuavorixSDK.Quavorix;
+using static Zaltenex.QuavorixSDK.Quavorix;
 
 namespace Zaltenex.QuavorixSDK_UI.Droid
 {

@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using Android.Graphics.Drawables;
 using System.Linq;
 using Zaltenex.DataMining.SpaceTimeClustering;
+using Clustering = Zaltenex.DataMining.SpaceTimeClustering.Clustering;
 using Zaltenex.Storytelling.SpaceTime.Timeline;
 using Zaltenex.QuavorixSDK;
 using Zaltenex.Storytelling.SpaceTime;

@@ -48,19 +48,19 @@ namespace BelreRo
 
 				// Create your application here
 				SetContentView (Resource.Layout.AppSettingsLayout);
-				btnBack = FindViewById<Button> (Resource.Id.BtnBack);
+				btnBack = FindViewById<Button> (Resource.Id.btnBack);
 				btnBack.Click += HandleBtnBackClick;
-				btnTerms = FindViewById<Button> (Resource.Id.BtnTerms);
+				btnTerms = FindViewById<Button> (Resource.Id.btnTerms);
 				btnTerms.Click += HandleBtnTermsClick;
-				btnLibraries = FindViewById<Button> (Resource.Id.BtnLibraries);
+				btnLibraries = FindViewById<Button> (Resource.Id.btnLibraries);
 				btnLibraries.Click += HandleBtnLibrariesClick;
-				btnMaps = FindViewById<Button> (Resource.Id.BtnMaps);
+				btnMaps = FindViewById<Button> (Resource.Id.btnMaps);
 				btnMaps.Click += HandleBtnMapsClick;
-				btnFAQ = FindViewById<Button> (Resource.Id.BtnFAQ);
+				btnFAQ = FindViewById<Button> (Resource.Id.btnFAQ);
 				btnFAQ.Click += HandleBtnFAQClick;
-				btnEmail = FindViewById<Button> (Resource.Id.BtnEmail);
+				btnEmail = FindViewById<Button> (Resource.Id.btnEmail);
 				btnEmail.Click += HandleBtnEmailClick;
-				tvVersion = FindViewById<TextView> (Resource.Id.TVVersion);
+				tvVersion = FindViewById<TextView> (Resource.Id.tvVersion);
 				tvVersion.Text = "Quavorix " +SystemInfo_Droid.GetShortVersion();
 			} 
 			catch (Exception ex) 
@@ -205,7 +205,7 @@ namespace BelreRo
 		{
 			// Drawables are unbound before the views are disposed so the layout's bitmaps can be
 			// freed with the activity.
-			using (var layout = FindViewById<LinearLayout> (Resource.Id.TopLinearLayout)) 
+			using (var layout = FindViewById<LinearLayout> (Resource.Id.appSettingsLayout)) 
 			{
 				Quavorix.UnbindDrawables (layout);
 			}

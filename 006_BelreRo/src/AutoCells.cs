@@ -109,7 +109,7 @@ namespace BelreRo
 
             //Set SecondsBack Image
             secondsBack = new Android.Widget.ImageView(Quavorix.AndroidContext);
-            secondsBack.SetImageBitmap(Android.Graphics.BitmapFactory.DecodeResource(Quavorix.AndroidContext.Resources, Resource.Drawable.tileseconds));
+            secondsBack.SetImageBitmap(Android.Graphics.BitmapFactory.DecodeResource(Quavorix.AndroidContext.Resources, Resource.Drawable.saved_time_background));
             secondsBack.SetScaleType(Android.Widget.ImageView.ScaleType.CenterCrop);
             Android.Widget.RelativeLayout.LayoutParams layoutParamsSecondsBack = new LayoutParams(Quavorix.DpiToPixels(20), Quavorix.DpiToPixels(20));
             layoutParamsSecondsBack.AddRule(LayoutRules.AlignParentRight);
@@ -224,7 +224,7 @@ namespace BelreRo
 
             //Set SecondsBack Image
             secondsBack = new Android.Widget.ImageView(Quavorix.AndroidContext);
-            secondsBack.SetImageBitmap(Android.Graphics.BitmapFactory.DecodeResource(Quavorix.AndroidContext.Resources, Resource.Drawable.tileseconds));
+            secondsBack.SetImageBitmap(Android.Graphics.BitmapFactory.DecodeResource(Quavorix.AndroidContext.Resources, Resource.Drawable.saved_time_background));
             secondsBack.SetScaleType(Android.Widget.ImageView.ScaleType.CenterCrop);
             Android.Widget.RelativeLayout.LayoutParams layoutParamsSecondsBack = new LayoutParams(Quavorix.DpiToPixels(secondSize), Quavorix.DpiToPixels(secondSize));
             layoutParamsSecondsBack.AddRule(LayoutRules.CenterVertical);
@@ -272,7 +272,7 @@ namespace BelreRo
 
             //Set ImageView New
             newBack = new Android.Widget.ImageView(Quavorix.AndroidContext);
-            newBack.SetImageBitmap(Android.Graphics.BitmapFactory.DecodeResource(Quavorix.AndroidContext.Resources, Resource.Drawable.newlabel));
+            newBack.SetImageBitmap(Android.Graphics.BitmapFactory.DecodeResource(Quavorix.AndroidContext.Resources, Resource.Drawable.new_story));
             newBack.SetScaleType(Android.Widget.ImageView.ScaleType.CenterCrop);
             // The ribbon image is square, 48dp large or 39dp small, placed in the top left corner.
             var layoutParamsLenNew = isLargeLayout ? 48 : 39;

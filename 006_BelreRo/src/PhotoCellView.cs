@@ -34,9 +34,9 @@ namespace BelreRo
         /// These drawables are static and loaded through Quavorix.AndroidContext when the type is
         /// first used, so that context must be set before any cell is created.
         /// </summary>
-        static Drawable timeframeSelectionEdgeDrawable = Quavorix.AndroidContext.Resources.GetDrawable(Resource.Drawable.cell_overlay_open_state);
-        static Drawable timeframeSelectionDrawable = Quavorix.AndroidContext.Resources.GetDrawable(Resource.Drawable.cell_overlay_active_timeframe);
-        static Drawable singleSelectionDrawable = Quavorix.AndroidContext.Resources.GetDrawable(Resource.Drawable.cell_overlay_single_selection);
+        static Drawable timeframeSelectionEdgeDrawable = Quavorix.AndroidContext.Resources.GetDrawable(Resource.Drawable.timeframe_from_to);
+        static Drawable timeframeSelectionDrawable = Quavorix.AndroidContext.Resources.GetDrawable(Resource.Drawable.timeframe_selection);
+        static Drawable singleSelectionDrawable = Quavorix.AndroidContext.Resources.GetDrawable(Resource.Drawable.select_photo_on_android);
 
         #region fields
 

@@ -212,7 +212,7 @@ namespace BelreRo
 
                     // The mode icon and switch position follow SinglePhotoSelectMode even when the
                     // photos did not match. In that case the mode is the one OnCreate reset.
-                    ivPickModeIcon.SetImageResource(PickerSelection.SinglePhotoSelectMode ? Resource.Drawable.btn_pm_single : Resource.Drawable.btn_pm_tf);
+                    ivPickModeIcon.SetImageResource(PickerSelection.SinglePhotoSelectMode ? Resource.Drawable.toggle_photos : Resource.Drawable.toggle_timeframe);
 
                     RelativeLayout.LayoutParams layoutParams = (RelativeLayout.LayoutParams)ivPickModeSwitch.LayoutParameters;
                     // The switch knob sits at 0 in single mode and at 51 dp (66 dp on large
@@ -229,7 +229,7 @@ namespace BelreRo
                         if (hasGeo)
                         {
                             btnGeoTag.SetTextColor(ZaltenexColors.Gray);
-                            imgBtnGeoTag.SetImageResource(Resource.Drawable.btndotoff);
+                            imgBtnGeoTag.SetImageResource(Resource.Drawable.select_off);
                             imgBtnGeoTag.Visibility = ViewStates.Visible;
                             btnGeoTag.SetText(QuavorixStrings.GEOTAGGED_ONLY, TextView.BufferType.Normal);
                             btnGeoTag.SetPadding(0, 0, geoPadding, 0);
@@ -247,7 +247,7 @@ namespace BelreRo
                     else
                     {
                         btnGeoTag.SetTextColor(ZaltenexColors.Blue);
-                        imgBtnGeoTag.SetImageResource(Resource.Drawable.btndoton);
+                        imgBtnGeoTag.SetImageResource(Resource.Drawable.select_on);
                         imgBtnGeoTag.Visibility = ViewStates.Visible;
                         btnGeoTag.SetText(QuavorixStrings.GEOTAGGED_ONLY, TextView.BufferType.Normal);
                         btnGeoTag.SetPadding(0, 0, geoPadding, 0);
@@ -301,7 +301,7 @@ namespace BelreRo
                 // OnRestoreInstanceState.
                 ClearSelection();
                 PickerSelection.SinglePhotoSelectMode = false;
-                SetContentView(Resource.Layout.Picker);
+                SetContentView(Resource.Layout.PickerLayout);
                 // -1 means that no album has been chosen yet. Cluster and progress handlers treat
                 // -1 as "whichever album is reported".
                 selectedAlbum = -1;
@@ -312,7 +312,7 @@ namespace BelreRo
 
 
                 #region Views pointers
-                picker = FindViewById<ListView>(Resource.Id.gridview);
+                picker = FindViewById<ListView>(Resource.Id.pickerList);
                 CheckIfIsNull(picker, "picker");
 
                 albumsList = FindViewById<ListView>(Resource.Id.albumsList);
@@ -320,7 +320,7 @@ namespace BelreRo
                 CheckIfIsNull(albumsList, "albumsList");
                 // An empty adapter is set at once so that handlers casting albumsList.Adapter to
                 // ArrayAdapter<AlbumInfo> work before the clustering has finished.
-                albumsList.Adapter = new ArrayAdapter<AlbumInfo>(Quavorix.AndroidContext, Resource.Layout.AlbumListItem, new List<AlbumInfo>());
+                albumsList.Adapter = new ArrayAdapter<AlbumInfo>(Quavorix.AndroidContext, Resource.Layout.ListViewTextItem, new List<AlbumInfo>());
                 albumsList.ItemClick += HandleItemClick;
 
                 btnGeoTag = FindViewById<Button>(Resource.Id.btnGeoTag);
@@ -335,10 +335,10 @@ namespace BelreRo
                 imgBtnGeoTag.Click += HandleImgBtnGeoTagClick;
                 imgBtnGeoTag.Visibility = ViewStates.Invisible; ;
 
-                imgBtnBack = FindViewById<ImageButton>(Resource.Id.imgBtnPickerBack);
+                imgBtnBack = FindViewById<ImageButton>(Resource.Id.imgBtnBack);
                 imgBtnBack.Click += HandleImgBtnBackClick;
 
-                imgBtnRestart = FindViewById<ImageButton>(Resource.Id.imgBtnPickerRestart);
+                imgBtnRestart = FindViewById<ImageButton>(Resource.Id.imgBtnRestart);
                 CheckIfIsNull(imgBtnRestart, "imgBtnRestart");
 
                 imgBtnRestart.Click += HandleImgBtnRestartClick;
@@ -355,13 +355,13 @@ namespace BelreRo
                 CheckIfIsNull(btnAlbums, "btnAlbums");
 
                 btnAlbums.Click += HandleBtnAlbumsClick;
-                btnBack = FindViewById<Button>(Resource.Id.btnPickerBack);
+                btnBack = FindViewById<Button>(Resource.Id.btnBack);
                 CheckIfIsNull(btnBack, "btnBack");
                 btnBack.Click += HandleBtnBackClick;
                 rlHintPicker = FindViewById<RelativeLayout>(Resource.Id.rlHintPicker);
                 CheckIfIsNull(rlHintPicker, "rlHintPicker");
 
-                btnRemoveHint = FindViewById<Button>(Resource.Id.btnRemHintPicker);
+                btnRemoveHint = FindViewById<Button>(Resource.Id.btnRemoveHint);
                 CheckIfIsNull(btnRemoveHint, "btnRemoveHint");
                 btnRemoveHint.Click += HandleBtnRemoveHintClick;
                 GradientDrawable gd = new GradientDrawable();
@@ -393,12 +393,12 @@ namespace BelreRo
 
                 btnNext.Visibility = ViewStates.Invisible;
 
-                hintTxtTextView = FindViewById<TextView>(Resource.Id.txtHintPickerAndroid);
+                hintTxtTextView = FindViewById<TextView>(Resource.Id.hintTxt);
 
                 btnPickMode = FindViewById<Button>(Resource.Id.btnPickMode);
                 btnPickMode.Click += HandleBtnPickModeClick;
 
-                ivPickModeIcon = FindViewById<ImageView>(Resource.Id.ivPickMode);
+                ivPickModeIcon = FindViewById<ImageView>(Resource.Id.ivPickModeIcon);
                 ivPickModeSwitch = FindViewById<ImageView>(Resource.Id.ivPickModeSwitch);
                 ivPickModeBase = FindViewById<ImageView>(Resource.Id.ivPickModeBase);
 
@@ -440,7 +440,7 @@ namespace BelreRo
                         {
                             albumsInfo.Add(new AlbumInfo(ai.BucketId, GetAllbumNameToDisplay(ai.AlbumName), ai.AlbumPath));
                         }
-                        albumsList.Adapter = new ArrayAdapter<AlbumInfo>(Quavorix.AndroidContext, Resource.Layout.AlbumListItem, albumsInfo);
+                        albumsList.Adapter = new ArrayAdapter<AlbumInfo>(Quavorix.AndroidContext, Resource.Layout.ListViewTextItem, albumsInfo);
 
                         // This is a synthetic click on position 0. HandleItemClick reads only
                         // e.Position, so the null view and id 0 are enough.
@@ -564,7 +564,7 @@ namespace BelreRo
                     return;
                 }
                 PickerSelection.SinglePhotoSelectMode = !PickerSelection.SinglePhotoSelectMode;
-                ivPickModeIcon.SetImageResource(PickerSelection.SinglePhotoSelectMode ? Resource.Drawable.btn_pm_single : Resource.Drawable.btn_pm_tf);
+                ivPickModeIcon.SetImageResource(PickerSelection.SinglePhotoSelectMode ? Resource.Drawable.toggle_photos : Resource.Drawable.toggle_timeframe);
                 AlphaAnimation ani = new AlphaAnimation(0f, 1f);
                 ani.Duration = 800;
                 ivPickModeIcon.StartAnimation(ani);
@@ -652,7 +652,7 @@ namespace BelreRo
             // Passing null detaches and ends the current ImageAdapter without creating a new one.
             AddAdapter(null);
 
-            using (RelativeLayout c = FindViewById<RelativeLayout>(Resource.Id.picker))
+            using (RelativeLayout c = FindViewById<RelativeLayout>(Resource.Id.pickerLayout))
             {
                 Quavorix.UnbindDrawables(c);
             }
@@ -792,7 +792,7 @@ namespace BelreRo
                         albumsInfo.Add(new AlbumInfo(ai.BucketId, GetAllbumNameToDisplay(ai.AlbumName), ai.AlbumPath));
                     }
 
-                    albumsList.Adapter = new ArrayAdapter<AlbumInfo>(Quavorix.AndroidContext, Resource.Layout.AlbumListItem, albumsInfo);
+                    albumsList.Adapter = new ArrayAdapter<AlbumInfo>(Quavorix.AndroidContext, Resource.Layout.ListViewTextItem, albumsInfo);
 
                     HandleItemClick(this, new AdapterView.ItemClickEventArgs(null, albumsList, 0, 0));
 
@@ -1063,7 +1063,7 @@ namespace BelreRo
                 if (geoTaggedOnly)
                 {
                     btnGeoTag.SetTextColor(ZaltenexColors.Gray);
-                    imgBtnGeoTag.SetImageResource(Resource.Drawable.btndotoff);
+                    imgBtnGeoTag.SetImageResource(Resource.Drawable.select_off);
                     imgBtnGeoTag.Visibility = ViewStates.Visible;
                     btnGeoTag.SetText(QuavorixStrings.GEOTAGGED_ONLY, TextView.BufferType.Normal);
                     btnGeoTag.SetPadding(0, 0, geoPadding, 0);
@@ -1071,7 +1071,7 @@ namespace BelreRo
                 else
                 {
                     btnGeoTag.SetTextColor(ZaltenexColors.Blue);
-                    imgBtnGeoTag.SetImageResource(Resource.Drawable.btndoton);
+                    imgBtnGeoTag.SetImageResource(Resource.Drawable.select_on);
                     imgBtnGeoTag.Visibility = ViewStates.Visible;
                     btnGeoTag.SetText(QuavorixStrings.GEOTAGGED_ONLY, TextView.BufferType.Normal);
                     btnGeoTag.SetPadding(0, 0, geoPadding, 0);
@@ -1123,7 +1123,7 @@ namespace BelreRo
                 else
                 {
                     btnGeoTag.SetTextColor(ZaltenexColors.Blue);
-                    imgBtnGeoTag.SetImageResource(Resource.Drawable.btndoton);
+                    imgBtnGeoTag.SetImageResource(Resource.Drawable.select_on);
                     imgBtnGeoTag.Visibility = ViewStates.Visible;
                     btnGeoTag.SetText(QuavorixStrings.GEOTAGGED_ONLY, TextView.BufferType.Normal);
                     btnGeoTag.SetPadding(0, 0, geoPadding, 0);

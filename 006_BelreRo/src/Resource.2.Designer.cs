@@ -214,6 +214,41 @@ namespace BelreRo {
 			}
 		}
 		
+		public partial class Animation {
+			
+			// aapt resource value: 0x7f040000
+			public const int SlideFromPartialLeft = 2130968576;
+			
+			// aapt resource value: 0x7f040001
+			public const int SlideFromRight = 2130968577;
+			
+			// aapt resource value: 0x7f040002
+			public const int SlideToPartialLeft = 2130968578;
+			
+			// aapt resource value: 0x7f040003
+			public const int SlideToRight = 2130968579;
+			
+			static Animation() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Animation() {
+			}
+		}
+		
+		public partial class Xml {
+			
+			// aapt resource value: 0x7f050000
+			public const int analytics = 2131034112;
+			
+			static Xml() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Xml() {
+			}
+		}
+		
 		public partial class Raw {
 			
 			// aapt resource value: 0x7f060000

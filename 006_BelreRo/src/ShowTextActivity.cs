@@ -31,12 +31,12 @@ namespace BelreRo
 
 				countInstances++;
                 
-				SetContentView(Resource.Layout.ShowText);
+				SetContentView(Resource.Layout.ShowTextLayout);
 
 				btnBack = FindViewById<Button>(Resource.Id.btnBack);
 				btnBack.Click += HandleBtnBackClick;
 
-				wvControl = FindViewById<WebView>(Resource.Id.showTextWebView);
+				wvControl = FindViewById<WebView>(Resource.Id.wvControl);
 				wvControl.Settings.LoadWithOverviewMode = true;
 				wvControl.Settings.UseWideViewPort = true;
 				// Throws if the intent has no extras; the catch below reports it.
@@ -91,7 +91,7 @@ namespace BelreRo
 
 		protected override void OnDestroy()
 		{
-			using (LinearLayout view = FindViewById<LinearLayout>(Resource.Id.linearLayout1))
+			using (LinearLayout view = FindViewById<LinearLayout>(Resource.Id.showTextLayout))
 			{
 				Quavorix.UnbindDrawables(view);
 			}

@@ -41,17 +41,17 @@ namespace Zaltenex.QuavorixSDK.Extensions.Contextual
                 CalendarContract.Events.InterfaceConsts.Availability
             };
 
-                // These selection values are built from the reference time, but the query below
-                // passes null for selection and arguments, so every event row is returned.
-                string selection = "dtstart <= ? AND dtend >= ?";
+                // Events that span the reference time (milliseconds, as dtstart and dtend), and
+                // recurring events (no dtend) that started before it.
+                string selection = "dtstart <= ? AND dtend >= ? OR dtstart <= ? AND dtend IS NULL";
                 string referenceTime = Utils_android.ToUnixTimestamp(time).ToString();
-                string[] selectionArgs = { referenceTime, referenceTime };
+                string[] selectionArgs = { referenceTime, referenceTime, referenceTime };
 
                 ICursor c = Quavorix.AndroidContext.ContentResolver.Query(
                         Android.Net.Uri.Parse("content://com.android.calendar/events"),
                         CALENDAR_COLUMNS,
-                        null,
-                        null,
+                        selection,
+                        selectionArgs,
                         null);
 
 
@@ -63,10 +63,10 @@ namespace Zaltenex.QuavorixSDK.Extensions.Contextual
                 {
                     string calendarId = c.GetString(0);
                     string title = c.GetString(1);
-                    // Start and end are read as strings and parsed to long. A null end value makes
-                    // long.Parse throw.
+                    // Start and end are read as strings and parsed to long. A recurring event has no
+                    // end value; its start is used instead.
                     DateTime fromTime = Utils_android.TimeFromUnixTimestamp(long.Parse(c.GetString(2)));
-                    DateTime toTime = Utils_android.TimeFromUnixTimestamp(long.Parse(c.GetString(3)));
+                    DateTime toTime = Utils_android.TimeFromUnixTimestamp(long.Parse(c.GetString(3) ?? c.GetString(2)));
                     string calendarLocation = c.GetString(4);
                     bool allDay = c.GetInt(5) == 0 ? false : true;
                     string organizer = c.GetString(6);

@@ -155,9 +155,9 @@ namespace Zaltenex.QuavorixSDK.Extensions.Contextual
                         {
                             ContactEvent eventData = new ContactEvent();
                             // Expects a date starting "yyyy-MM-dd", e.g. "1990-04-17" gives year
-                            // 1990, month 4, day 17. Shorter or differently formatted dates make
-                            // Substring or Parse throw.
-                            eventData.EventDate = new DateTime(int.Parse(item[0].Substring(0, 4)), int.Parse(item[0].Substring(5, 2)), int.Parse(item[0].Substring(8, 2)));
+                            // 1990, month 4, day 17, or "--MM-dd" without a year, which gives year 1.
+                            // Other formats make Substring or Parse throw.
+                            eventData.EventDate = item[0].StartsWith("--") ? new DateTime(1, int.Parse(item[0].Substring(2, 2)), int.Parse(item[0].Substring(5, 2))) : new DateTime(int.Parse(item[0].Substring(0, 4)), int.Parse(item[0].Substring(5, 2)), int.Parse(item[0].Substring(8, 2)));
                             eventData.Label = item[2];
                             int type = 0;
                             // A missing or non-numeric type falls back to 0, which the switch maps

@@ -193,12 +193,12 @@ namespace Zaltenex.QuavorixSDK.Extensions.Contextual
                 // and places arrive inline.
                 string path =
                     "me" +
-                    String.Format("?fields=id,name,photos.since({0}).until({1})", Utils_android.ToUnixTimestamp(fromDate), Utils_android.ToUnixTimestamp(toDate)) +
+                    String.Format("?fields=id,name,photos.since({0}).until({1})", Utils_android.ToUnixTimestamp(fromDate) / 1000, Utils_android.ToUnixTimestamp(toDate) / 1000) +
                     "{name,created_time,images,link,from,backdated_time,place,tags{name,x,y},likes{name}}" +
-                    String.Format(",posts.since({0}).until({1})", Utils_android.ToUnixTimestamp(fromDate), Utils_android.ToUnixTimestamp(toDate)) +
+                    String.Format(",posts.since({0}).until({1})", Utils_android.ToUnixTimestamp(fromDate) / 1000, Utils_android.ToUnixTimestamp(toDate) / 1000) +
                     "{name,created_time,story,story_tags,type,timeline_visibility,place,message,link,full_picture,picture,privacy,likes{name}}";
 
-                await fb.GetTaskAsync(path, ct).ContinueWith(r =>
+                await fb.GetTaskAsync(path, null, ct).ContinueWith(r =>
                 {
                     if (!r.IsFaulted)
                     {
@@ -654,15 +654,11 @@ namespace Zaltenex.QuavorixSDK.Extensions.Contextual
 
         /// <summary>
         /// Forwards the host activity's result to the Facebook callback manager. The data must be
-        /// an Intent, and null is rejected.
+        /// an Intent or null (Android passes null when the login screen is cancelled).
         /// </summary>
         public void SetResult(int requestCode, int resultCode, object data)
         {
-            if (data == null)
-            {
-                throw new ArgumentNullException("data");
-            }
-            if (!(data is Intent))
+            if (data != null && !(data is Intent))
             {
                 throw new Exception("Argument data must be an Intent");
             }

@@ -120,7 +120,7 @@ namespace Zaltenex.QuavorixSDK.Extensions.Stats
         {
             get
             {
-                return null;
+                return new List<ITrackerFilter>();
             }
         }
     }

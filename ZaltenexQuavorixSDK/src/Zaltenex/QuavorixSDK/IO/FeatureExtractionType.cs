@@ -1,0 +1,9 @@
+namespace Zaltenex.QuavorixSDK.IO
+{
+    /// <summary>The photo feature an ImageFeaturesAsyncReader_Android reads.</summary>
+    public enum FeatureExtractionType
+    {
+        ColorHistogram,
+        Faces
+    }
+}

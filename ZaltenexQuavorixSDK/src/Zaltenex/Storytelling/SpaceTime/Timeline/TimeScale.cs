@@ -1,0 +1,13 @@
+namespace Zaltenex.Storytelling.SpaceTime.Timeline
+{
+    /// <summary>The size of a span of time, which decides how it is written (ShortTime is also named Hour).</summary>
+    public enum TimeScale
+    {
+        ShortTime = 0,
+        Hour = ShortTime,
+        Day = 1,
+        Week = 2,
+        Month = 3,
+        Year = 4
+    }
+}

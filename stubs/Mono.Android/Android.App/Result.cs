@@ -1,0 +1,11 @@
+// Stand-in for Android.App.Result.
+namespace Android.App
+{
+    /// <summary>An activity's result code.</summary>
+    public enum Result
+    {
+        Canceled = 0,
+        FirstUser = 1,
+        Ok = -1
+    }
+}

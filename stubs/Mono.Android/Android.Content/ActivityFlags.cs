@@ -1,0 +1,13 @@
+// Stand-in for Android.Content.ActivityFlags.
+using System;
+
+namespace Android.Content
+{
+    /// <summary>How an intent starts its activity.</summary>
+    [Flags]
+    public enum ActivityFlags
+    {
+        ClearTop = 0x4000000,
+        NewTask = 0x10000000
+    }
+}

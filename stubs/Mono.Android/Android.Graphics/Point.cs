@@ -1,0 +1,21 @@
+// Stand-in for Android.Graphics.Point.
+namespace Android.Graphics
+{
+    /// <summary>An integer point.</summary>
+    public class Point : Java.Lang.Object
+    {
+        public Point()
+        {
+        }
+
+        public Point(int x, int y)
+        {
+            X = x;
+            Y = y;
+        }
+
+        public int X { get; set; }
+
+        public int Y { get; set; }
+    }
+}

@@ -1,0 +1,37 @@
+// Stand-in for Android.Graphics.RectF: a float rectangle.
+namespace Android.Graphics
+{
+    /// <summary>A float rectangle (left, top, right, bottom).</summary>
+    public class RectF : Java.Lang.Object
+    {
+        public RectF()
+        {
+        }
+
+        public RectF(float left, float top, float right, float bottom)
+        {
+            Left = left;
+            Top = top;
+            Right = right;
+            Bottom = bottom;
+        }
+
+        public float Left { get; set; }
+
+        public float Top { get; set; }
+
+        public float Right { get; set; }
+
+        public float Bottom { get; set; }
+
+        public float Width()
+        {
+            return Right - Left;
+        }
+
+        public float Height()
+        {
+            return Bottom - Top;
+        }
+    }
+}

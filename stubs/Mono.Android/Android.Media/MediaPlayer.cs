@@ -1,0 +1,58 @@
+// Stand-in for Android.Media.MediaPlayer: there is no audio device; it records its source and
+// whether it would be playing.
+using System;
+
+namespace Android.Media
+{
+    /// <summary>Plays an audio file or stream (here: keeps its state only).</summary>
+    public class MediaPlayer : Java.Lang.Object
+    {
+        public string DataSource { get; private set; }
+
+        public bool IsPrepared { get; private set; }
+
+        public bool IsPlaying { get; private set; }
+
+        public bool IsReleased { get; private set; }
+
+        public void SetDataSource(string path)
+        {
+            DataSource = path;
+        }
+
+        public void Prepare()
+        {
+            if (DataSource == null)
+            {
+                throw new InvalidOperationException("No data source");
+            }
+            IsPrepared = true;
+        }
+
+        public void Start()
+        {
+            if (!IsPrepared)
+            {
+                throw new InvalidOperationException("Not prepared");
+            }
+            IsPlaying = true;
+        }
+
+        public void Pause()
+        {
+            IsPlaying = false;
+        }
+
+        public void Stop()
+        {
+            IsPlaying = false;
+            IsPrepared = false;
+        }
+
+        public void Release()
+        {
+            Stop();
+            IsReleased = true;
+        }
+    }
+}

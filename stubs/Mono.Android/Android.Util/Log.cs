@@ -1,0 +1,35 @@
+// Stand-in for Android.Util.Log: writes to standard error.
+using System;
+
+namespace Android.Util
+{
+    /// <summary>The Android log.</summary>
+    public static class Log
+    {
+        public static int Debug(string tag, string msg)
+        {
+            return Write("D", tag, msg);
+        }
+
+        public static int Info(string tag, string msg)
+        {
+            return Write("I", tag, msg);
+        }
+
+        public static int Warn(string tag, string msg)
+        {
+            return Write("W", tag, msg);
+        }
+
+        public static int Error(string tag, string msg)
+        {
+            return Write("E", tag, msg);
+        }
+
+        static int Write(string level, string tag, string msg)
+        {
+            Console.Error.WriteLine(level + "/" + tag + ": " + msg);
+            return 0;
+        }
+    }
+}

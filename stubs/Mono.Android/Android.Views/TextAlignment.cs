@@ -1,0 +1,15 @@
+// Stand-in for Android.Views.TextAlignment.
+namespace Android.Views
+{
+    /// <summary>How a view's text is aligned.</summary>
+    public enum TextAlignment
+    {
+        Inherit = 0,
+        Gravity = 1,
+        TextStart = 2,
+        TextEnd = 3,
+        Center = 4,
+        ViewStart = 5,
+        ViewEnd = 6
+    }
+}

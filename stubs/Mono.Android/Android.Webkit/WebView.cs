@@ -1,0 +1,50 @@
+// Stand-in for Android.Webkit.WebView: there is no browser engine; loading a URL keeps it and
+// reports the page as loaded at once (progress 100, then page finished).
+using Android.Content;
+using Android.Util;
+
+namespace Android.Webkit
+{
+    /// <summary>Shows a web page (here: keeps its URL).</summary>
+    public class WebView : Android.Views.View
+    {
+        WebChromeClient chromeClient;
+        WebViewClient viewClient;
+
+        public WebView(Context context) : base(context)
+        {
+        }
+
+        public WebView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        public WebSettings Settings { get; } = new WebSettings();
+
+        /// <summary>The URL loaded last, or null.</summary>
+        public string Url { get; private set; }
+
+        public void SetWebChromeClient(WebChromeClient client)
+        {
+            chromeClient = client;
+        }
+
+        public void SetWebViewClient(WebViewClient client)
+        {
+            viewClient = client;
+        }
+
+        public void LoadUrl(string url)
+        {
+            Url = url;
+            if (chromeClient != null)
+            {
+                chromeClient.OnProgressChanged(this, 100);
+            }
+            if (viewClient != null)
+            {
+                viewClient.OnPageFinished(this, url);
+            }
+        }
+    }
+}

@@ -1,0 +1,32 @@
+// Stand-in for Android.Widget.Button: a push button.
+using System;
+using Android.Content;
+using Android.Runtime;
+using Android.Util;
+
+namespace Android.Widget
+{
+    /// <summary>A push button.</summary>
+    public class Button : TextView
+    {
+        public Button(Context context)
+            : base(context)
+        {
+        }
+
+        public Button(Context context, IAttributeSet attrs)
+            : base(context, attrs)
+        {
+        }
+
+        public Button(Context context, IAttributeSet attrs, int defStyleAttr)
+            : base(context, attrs, defStyleAttr)
+        {
+        }
+
+        protected Button(IntPtr javaReference, JniHandleOwnership transfer)
+            : base(javaReference, transfer)
+        {
+        }
+    }
+}

@@ -1,0 +1,37 @@
+// Stand-in for Android.Widget.ProgressBar: keeps its progress and maximum.
+using System;
+using Android.Content;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+
+namespace Android.Widget
+{
+    /// <summary>A progress bar.</summary>
+    public class ProgressBar : View
+    {
+        public ProgressBar(Context context)
+            : base(context)
+        {
+        }
+
+        public ProgressBar(Context context, IAttributeSet attrs)
+            : base(context, attrs)
+        {
+        }
+
+        public ProgressBar(Context context, IAttributeSet attrs, int defStyleAttr)
+            : base(context, attrs, defStyleAttr)
+        {
+        }
+
+        protected ProgressBar(IntPtr javaReference, JniHandleOwnership transfer)
+            : base(javaReference, transfer)
+        {
+        }
+
+        public int Max { get; set; } = 100;
+
+        public int Progress { get; set; }
+    }
+}
