@@ -17,7 +17,6 @@ using Zaltenex.QuavorixSDK;
 using System.IO;
 using Android.Views.Animations;
 using Android.Graphics.Drawables;
-using Zaltenex.OpenGLPlatform;
 
 namespace Zaltenex.QuavorixSDK_UI.Droid
 {

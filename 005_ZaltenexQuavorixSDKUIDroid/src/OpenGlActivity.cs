@@ -13,10 +13,8 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Android.OS;
-using Android.Gestures;
 using Android.Graphics;
 using Android.Graphics.Drawables;
-using Android.Hardware;
 using Android.Media;
 
 using Zaltenex.Drawing;
@@ -28,9 +26,6 @@ using Zaltenex.OpenGL.Extensions.IO;
 using Zaltenex.QuavorixSDK.BrandedThemes;
 using Zaltenex.Storytelling.SpaceTime.OpenGLAnimations;
 using Zaltenex.Storytelling.SpaceTime.Timeline;
-using Zaltenex.OpenGL.Fonts;
-using Zaltenex.OpenGL.View;
-using Zaltenex.OpenGL.Memory;
 using Zaltenex.QuavorixSDK.IO;
 using Zaltenex.Core;
 using Zaltenex.QuavorixSDK.Droid;
@@ -44,7 +39,6 @@ using OpenTK;
 using Zaltenex.DataMining.SpaceTimeClustering.Clustering;
 using Zaltenex.QuavorixSDK;
 using Zaltenex.QuavorixSDK.Views.CustomSeekBar;
-using Zaltenex.QuavorixSDK.Views.Dialogs_android;
 using Zaltenex.QuavorixSDK_UI.Droid;
 using Zaltenex.Storytelling.SpaceTime;
 
@@ -55,7 +49,6 @@ using Java.Lang;
 using Font = Android.Graphics.Typeface;
 using System.Threading;
 using Android.Animation;
-using Android.OS.Storage;
 using ProgressBar = Android.Widget.ProgressBar;
 using Android.Views.Animations;
 

@@ -11,7 +11,6 @@ using System.Threading;
 using Android.Net;
 using Android.Content;
 using Zaltenex.Core;
-using Zaltenex.QuavorixSDK_Extensions.Droid.DragAndDropExt;
 
 namespace BelreRo
 {

@@ -13,9 +13,7 @@ using Android.Runtime;
 using Android.Provider;
 using Java.IO;
 using Zaltenex.QuavorixSDK;
-using Zaltenex.QuavorixSDK.Interfaces;
 using Zaltenex.QuavorixSDK_UI;
-using Zaltenex.QuavorixSDK_Extensions;
 using Zaltenex.Storytelling.SpaceTime;
 using Zaltenex.Geographic;
 

@@ -12,12 +12,10 @@ using Android.Runtime;
 using Android.Provider;
 
 
-using Zaltenex.QuavorixSDK.Interfaces;
 using Zaltenex.QuavorixSDK_UI;
 using Zaltenex.Geographic;
 using Zaltenex.Storytelling.SpaceTime;
 using Android.Media;
-using BelreRo.Sources;
 using System.Timers;
 using Java.Lang;
 using Zaltenex.QuavorixSDK;

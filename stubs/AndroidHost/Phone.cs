@@ -8,6 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Android.App;
 using Android.Content;
@@ -50,6 +51,8 @@ namespace AndroidHost
         public string Start(string photosDir, string dataDir)
         {
             UiQueue.BindToCurrentThread();
+            ActivityThread.Activities.Clear();
+            ActivityThread.Dialogs.Clear();
             StringBuilder notes = new StringBuilder();
             if (dataDir != null)
             {
@@ -431,6 +434,11 @@ namespace AndroidHost
             {
                 parts.Add(bar.Progress + "/" + bar.Max);
             }
+            Android.Webkit.WebView web = view as Android.Webkit.WebView;
+            if (web != null && web.Url != null)
+            {
+                parts.Add(web.Url + PageText(web.Url));
+            }
             if (!view.Enabled)
             {
                 parts.Add("(disabled)");
@@ -440,6 +448,31 @@ namespace AndroidHost
                 return null;
             }
             return (view.IdName ?? "-") + " " + view.GetType().Name + (parts.Count == 0 ? "" : " " + string.Join(" ", parts));
+        }
+
+        /// <summary>The start of an app page's text (an asset shown by a WebView), tags left out.</summary>
+        static string PageText(string url)
+        {
+            const string AssetPrefix = "file:///android_asset/";
+            if (!url.StartsWith(AssetPrefix))
+            {
+                return "";
+            }
+            string html;
+            try
+            {
+                using (StreamReader reader = new StreamReader(Android.Content.Res.AssetManager.Instance.Open(url.Substring(AssetPrefix.Length))))
+                {
+                    html = reader.ReadToEnd();
+                }
+            }
+            catch (FileNotFoundException)
+            {
+                return " (no such asset)";
+            }
+            string text = Regex.Replace(html, "<(script|style)[^>]*>.*?</\\1>|<[^>]+>", " ", RegexOptions.Singleline);
+            text = Regex.Replace(System.Net.WebUtility.HtmlDecode(text), "\\s+", " ").Trim();
+            return " \"" + (text.Length > 160 ? text.Substring(0, 160) + "..." : text) + "\"";
         }
 
         static void Texts(View view, List<string> texts)

@@ -10,13 +10,5 @@ namespace Android.Graphics.Drawables
         }
 
         public Bitmap Bitmap { get; private set; }
-
-        public override void Draw(Canvas canvas)
-        {
-            if (Bitmap != null && !Bitmap.IsRecycled)
-            {
-                canvas.DrawBitmap(Bitmap, null, Bounds, null);
-            }
-        }
     }
 }

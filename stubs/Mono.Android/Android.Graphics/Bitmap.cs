@@ -1,4 +1,5 @@
-// Stand-in for Android.Graphics.Bitmap: an ImageSharp Image<Rgba32> in memory, no native pixels.
+// Stand-in for Android.Graphics.Bitmap: an ImageSharp Image<Rgba32> in memory, no native pixels;
+// Compress writes JPEG.
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -51,21 +52,14 @@ namespace Android.Graphics
             return Config.Argb8888;
         }
 
-        /// <summary>Writes the bitmap as JPEG (or PNG) to the stream.</summary>
+        /// <summary>Writes the bitmap as JPEG to the stream.</summary>
         public bool Compress(CompressFormat format, int quality, Stream stream)
         {
             if (Image == null)
             {
                 return false;
             }
-            if (format == CompressFormat.Png)
-            {
-                Image.SaveAsPng(stream);
-            }
-            else
-            {
-                Image.SaveAsJpeg(stream, new SixLabors.ImageSharp.Formats.Jpeg.JpegEncoder { Quality = Math.Max(1, Math.Min(100, quality)) });
-            }
+            Image.SaveAsJpeg(stream, new SixLabors.ImageSharp.Formats.Jpeg.JpegEncoder { Quality = Math.Max(1, Math.Min(100, quality)) });
             return true;
         }
 
@@ -120,14 +114,12 @@ namespace Android.Graphics
         public sealed class Config
         {
             public static readonly Config Argb8888 = new Config();
-            public static readonly Config Rgb565 = new Config();
         }
 
         /// <summary>Formats Compress writes.</summary>
         public sealed class CompressFormat
         {
             public static readonly CompressFormat Jpeg = new CompressFormat();
-            public static readonly CompressFormat Png = new CompressFormat();
         }
     }
 }

@@ -113,8 +113,6 @@ namespace Android.Graphics
             public int OutWidth { get; set; }
 
             public int OutHeight { get; set; }
-
-            public Bitmap.Config InPreferredConfig { get; set; }
         }
     }
 }

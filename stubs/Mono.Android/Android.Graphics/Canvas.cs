@@ -61,11 +61,5 @@ namespace Android.Graphics
                 }
             }
         }
-
-        public void DrawColor(Color color)
-        {
-            var fill = new Rgba32(color.R, color.G, color.B, color.A);
-            Bitmap.Image.Mutate(c => c.BackgroundColor(fill));
-        }
     }
 }

@@ -23,15 +23,5 @@ namespace Android.Graphics
         public float Right { get; set; }
 
         public float Bottom { get; set; }
-
-        public float Width()
-        {
-            return Right - Left;
-        }
-
-        public float Height()
-        {
-            return Bottom - Top;
-        }
     }
 }

@@ -11,7 +11,5 @@ namespace Android.Util
         public float Density { get; set; } = 2f;
 
         public float ScaledDensity { get; set; } = 2f;
-
-        public int DensityDpi { get; set; } = 320;
     }
 }

@@ -184,22 +184,11 @@ namespace Android.Views
         {
             int width = (int)(Size(Attr(element, "layout_width")) ?? ViewGroup.LayoutParams.WrapContent);
             int height = (int)(Size(Attr(element, "layout_height")) ?? ViewGroup.LayoutParams.WrapContent);
-            ViewGroup.MarginLayoutParams result;
-            if (parent is RelativeLayout)
+            ViewGroup.LayoutParams layoutParams = parent == null ? new ViewGroup.MarginLayoutParams(width, height) : parent.CreateLayoutParams(width, height);
+            ViewGroup.MarginLayoutParams result = layoutParams as ViewGroup.MarginLayoutParams;
+            if (result == null)
             {
-                result = new RelativeLayout.LayoutParams(width, height);
-            }
-            else if (parent is LinearLayout)
-            {
-                result = new LinearLayout.LayoutParams(width, height);
-            }
-            else if (parent is AbsListView)
-            {
-                return new AbsListView.LayoutParams(width, height);
-            }
-            else
-            {
-                result = new ViewGroup.MarginLayoutParams(width, height);
+                return layoutParams;
             }
             int margin = (int)(Size(Attr(element, "layout_margin")) ?? 0);
             result.SetMargins(

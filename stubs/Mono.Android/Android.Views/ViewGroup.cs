@@ -59,6 +59,10 @@ namespace Android.Views
             {
                 index = children.Count;
             }
+            if (child.LayoutParameters == null)
+            {
+                child.LayoutParameters = CreateLayoutParams(LayoutParams.WrapContent, LayoutParams.WrapContent);
+            }
             children.Insert(index, child);
             child.Parent = this;
             if (IsAttachedToWindow)
@@ -121,6 +125,12 @@ namespace Android.Views
                 }
             }
             return null;
+        }
+
+        /// <summary>Layout parameters of the kind this group gives its children (Android's generateLayoutParams).</summary>
+        internal virtual LayoutParams CreateLayoutParams(int width, int height)
+        {
+            return new MarginLayoutParams(width, height);
         }
 
         protected virtual void OnLayout(bool changed, int l, int t, int r, int b)

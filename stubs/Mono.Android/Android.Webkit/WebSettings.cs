@@ -7,7 +7,5 @@ namespace Android.Webkit
         public bool LoadWithOverviewMode { get; set; }
 
         public bool UseWideViewPort { get; set; }
-
-        public bool JavaScriptEnabled { get; set; }
     }
 }

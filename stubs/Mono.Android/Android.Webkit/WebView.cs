@@ -1,5 +1,5 @@
 // Stand-in for Android.Webkit.WebView: there is no browser engine; loading a URL keeps it and
-// reports the page as loaded at once (progress 100, then page finished).
+// reports the page as loaded at once (progress 100).
 using Android.Content;
 using Android.Util;
 
@@ -9,7 +9,6 @@ namespace Android.Webkit
     public class WebView : Android.Views.View
     {
         WebChromeClient chromeClient;
-        WebViewClient viewClient;
 
         public WebView(Context context) : base(context)
         {
@@ -29,21 +28,12 @@ namespace Android.Webkit
             chromeClient = client;
         }
 
-        public void SetWebViewClient(WebViewClient client)
-        {
-            viewClient = client;
-        }
-
         public void LoadUrl(string url)
         {
             Url = url;
             if (chromeClient != null)
             {
                 chromeClient.OnProgressChanged(this, 100);
-            }
-            if (viewClient != null)
-            {
-                viewClient.OnPageFinished(this, url);
             }
         }
     }

@@ -42,6 +42,11 @@ namespace Android.Widget
         {
         }
 
+        internal override ViewGroup.LayoutParams CreateLayoutParams(int width, int height)
+        {
+            return new LayoutParams(width, height);
+        }
+
         /// <summary>A row's size in a list.</summary>
         public new class LayoutParams : ViewGroup.LayoutParams
         {

@@ -32,6 +32,11 @@ namespace Android.Widget
 
         public Orientation Orientation { get; set; }
 
+        internal override ViewGroup.LayoutParams CreateLayoutParams(int width, int height)
+        {
+            return new LayoutParams(width, height);
+        }
+
         /// <summary>A child's size, margins, gravity and weight in a LinearLayout.</summary>
         public new class LayoutParams : MarginLayoutParams
         {

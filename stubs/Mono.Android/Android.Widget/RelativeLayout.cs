@@ -31,6 +31,11 @@ namespace Android.Widget
         {
         }
 
+        internal override ViewGroup.LayoutParams CreateLayoutParams(int width, int height)
+        {
+            return new LayoutParams(width, height);
+        }
+
         /// <summary>A child's size, margins and placement rules in a RelativeLayout.</summary>
         public new class LayoutParams : MarginLayoutParams
         {

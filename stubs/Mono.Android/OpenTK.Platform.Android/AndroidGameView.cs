@@ -1,6 +1,8 @@
 // Stand-in for OpenTK's AndroidGameView (with the patched OpenTK's RenderingExecutionContext and
-// RequestRenderFrame): there is no GL surface; Resume "creates" it, calling CreateFrameBuffer,
-// OnContextSet and OnLoad once, and render frames are posted to the rendering context.
+// RequestRenderFrame): there is no GL surface. As on a phone, the surface is lost when the view
+// is paused (the screen goes to the background) and made again on Resume: CreateFrameBuffer,
+// OnContextSet and OnLoad run on each Resume after a Pause. Render frames are posted to the
+// rendering context.
 using System;
 using System.ComponentModel;
 using Android.Content;
@@ -12,7 +14,7 @@ namespace OpenTK.Platform.Android
     public class AndroidGameView : global::Android.Views.View
     {
         readonly AndroidWindow window = new AndroidWindow();
-        bool loaded;
+        bool hasSurface;
 
         public AndroidGameView(Context context) : base(context)
         {
@@ -63,22 +65,24 @@ namespace OpenTK.Platform.Android
         {
         }
 
-        /// <summary>Creates the surface the first time, then runs OnLoad; later it only unpauses.</summary>
+        /// <summary>Makes the surface if there is none (then runs OnLoad) and unpauses.</summary>
         public virtual void Resume()
         {
             IsPaused = false;
-            if (!loaded)
+            if (!hasSurface)
             {
-                loaded = true;
+                hasSurface = true;
                 CreateFrameBuffer();
                 OnContextSet(EventArgs.Empty);
                 OnLoad(EventArgs.Empty);
             }
         }
 
+        /// <summary>Pauses; the surface and its GL context are lost.</summary>
         public virtual void Pause()
         {
             IsPaused = true;
+            LoseSurface();
         }
 
         public void MakeCurrent()
@@ -98,13 +102,18 @@ namespace OpenTK.Platform.Android
 
         protected override void Dispose(bool disposing)
         {
-            if (loaded)
+            LoseSurface();
+            base.Dispose(disposing);
+        }
+
+        void LoseSurface()
+        {
+            if (hasSurface)
             {
-                loaded = false;
+                hasSurface = false;
                 window.Dispose();
                 OnContextLost(EventArgs.Empty);
             }
-            base.Dispose(disposing);
         }
     }
 }

@@ -18,15 +18,5 @@ namespace Zaltenex.OpenGL
         public int Id { get; private set; }
 
         public Bitmap Bitmap { get; private set; }
-
-        public int Width
-        {
-            get { return Bitmap == null ? 0 : Bitmap.Width; }
-        }
-
-        public int Height
-        {
-            get { return Bitmap == null ? 0 : Bitmap.Height; }
-        }
     }
 }

@@ -9,30 +9,37 @@ namespace Zaltenex.QuavorixSDK.IO
     /// <summary>Loads photos as textures of a fixed size.</summary>
     public class TextureLoader_android
     {
+        readonly int width;
+        readonly int height;
+
         public TextureLoader_android(int width, int height)
         {
-            Width = Math.Max(1, width);
-            Height = Math.Max(1, height);
+            this.width = Math.Max(1, width);
+            this.height = Math.Max(1, height);
         }
 
-        public int Width { get; private set; }
-
-        public int Height { get; private set; }
-
-        /// <summary>The photo as a Width x Height texture, or null when the file cannot be decoded.</summary>
+        /// <summary>The photo as a width x height texture, or null when the file cannot be decoded.</summary>
         public Texture Load(string path)
         {
-            Bitmap photo = BitmapFactory.DecodeFile(path);
+            // The photo is decoded at the smallest power-of-two reduction that still covers the texture.
+            var bounds = new BitmapFactory.Options { InJustDecodeBounds = true };
+            BitmapFactory.DecodeFile(path, bounds);
+            int sample = 1;
+            while (bounds.OutWidth / (sample * 2) >= width && bounds.OutHeight / (sample * 2) >= height)
+            {
+                sample *= 2;
+            }
+            Bitmap photo = BitmapFactory.DecodeFile(path, new BitmapFactory.Options { InSampleSize = sample });
             if (photo == null)
             {
                 return null;
             }
-            float scale = Math.Max((float)Width / photo.Width, (float)Height / photo.Height);
-            int scaledWidth = Math.Max(Width, (int)Math.Ceiling(photo.Width * scale));
-            int scaledHeight = Math.Max(Height, (int)Math.Ceiling(photo.Height * scale));
+            float scale = Math.Max((float)width / photo.Width, (float)height / photo.Height);
+            int scaledWidth = Math.Max(width, (int)Math.Ceiling(photo.Width * scale));
+            int scaledHeight = Math.Max(height, (int)Math.Ceiling(photo.Height * scale));
             Bitmap scaled = Bitmap.CreateScaledBitmap(photo, scaledWidth, scaledHeight, true);
             photo.Recycle();
-            Bitmap cropped = Bitmap.CreateBitmap(scaled, (scaledWidth - Width) / 2, (scaledHeight - Height) / 2, Width, Height);
+            Bitmap cropped = Bitmap.CreateBitmap(scaled, (scaledWidth - width) / 2, (scaledHeight - height) / 2, width, height);
             scaled.Recycle();
             return new Texture(cropped);
         }

@@ -16,7 +16,7 @@ namespace Zaltenex.QuavorixSDK.Stats
 
         public static void Send(string category, string action, Dictionary<string, string> label)
         {
-            foreach (ITracker tracker in Trackers.ToArray())
+            foreach (ITracker tracker in Snapshot())
             {
                 if (Reports(tracker, category, action))
                 {
@@ -37,7 +37,7 @@ namespace Zaltenex.QuavorixSDK.Stats
         /// <summary>Hands an error raised by a button or screen handler to every tracker.</summary>
         public static void SendBtnClickError(string btn, Exception error)
         {
-            foreach (ITracker tracker in Trackers.ToArray())
+            foreach (ITracker tracker in Snapshot())
             {
                 tracker.SendBtnClickError(btn, error);
             }
@@ -46,7 +46,7 @@ namespace Zaltenex.QuavorixSDK.Stats
         /// <summary>Tells every tracker which screen is showing.</summary>
         public static void SendScreenEvent(string screen)
         {
-            foreach (ITracker tracker in Trackers.ToArray())
+            foreach (ITracker tracker in Snapshot())
             {
                 tracker.SendScreenEvent(screen);
             }
@@ -57,6 +57,15 @@ namespace Zaltenex.QuavorixSDK.Stats
 
         /// <summary>Fetches the user's profile; null: nothing is fetched.</summary>
         public static IUserInfoReader UserInfoReader { get; set; }
+
+        /// <summary>The trackers now registered (callers that change Trackers from several threads lock it).</summary>
+        static ITracker[] Snapshot()
+        {
+            lock (Trackers)
+            {
+                return Trackers.ToArray();
+            }
+        }
 
         /// <summary>
         /// True when the tracker's ToReportFilters is null or empty (it takes everything) or one

@@ -28,7 +28,6 @@ namespace Zaltenex.QuavorixSDK.Views.CustomSeekBar
         public void SetProgress(float progress, bool animated)
         {
             Progress = System.Math.Max(0f, System.Math.Min(1f, progress));
-            InvalidateSelf();
         }
 
         /// <summary>Stops a running animation (none runs here).</summary>

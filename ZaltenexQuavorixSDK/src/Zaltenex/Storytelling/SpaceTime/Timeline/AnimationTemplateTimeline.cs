@@ -70,10 +70,13 @@ namespace Zaltenex.Storytelling.SpaceTime.Timeline
                 {
                     await pauseToken.WaitWhilePausedAsync();
                     ct.ThrowIfCancellationRequested();
-                    DateTime taken = reader.GetExifDateTimeTaken(photo.Record.Name);
-                    if (taken != DateTime.MinValue)
+                    try
                     {
-                        photo.Record.Time = taken;
+                        photo.Record.Time = reader.GetExifDateTimeTaken(photo.Record.Name);
+                    }
+                    catch (FormatException)
+                    {
+                        // No EXIF date: the photo keeps the time the gallery gave it.
                     }
                 }
             }

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using Android.Content;
 using Zaltenex.Geographic;
 
-namespace Zaltenex.QuavorixSDK.IO
+namespace Zaltenex.QuavorixSDK
 {
     /// <summary>Looks up what is known of the place at a point.</summary>
     public class LocationInfoReader_Android
