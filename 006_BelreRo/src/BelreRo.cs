@@ -51,7 +51,7 @@ namespace BelreRo
             }
             else
             {
-                Xamarin.Insights.Initialize ("YOUR_INSIGHTS_API_KEY", Android.App.Application.Context, false);
+                Xamarin.Insights.Initialize (XamarinInsights.ApiKey, Android.App.Application.Context, false);
             }
 
             SystemInfo_Droid.Init (this);

@@ -15,6 +15,8 @@ namespace BelreRo
     /// Android delivers the install referrer broadcast to a single receiver, so this one passes the
     /// same intent on to the AppsFlyer and Mixpanel receivers.
     /// </summary>
+    [BroadcastReceiver(Exported = true)]
+    [IntentFilter(new[] { "com.android.vending.INSTALL_REFERRER" })]
     public class ManyInstallTrackersReceiver : BroadcastReceiver
     {
         public ManyInstallTrackersReceiver()

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using Android.App;
 using Android.Content;
@@ -46,6 +47,7 @@ namespace BelreRo
 
 		AutoStoriesAdapter autoStoriesAdapter;
 		UserStoriesAdapter userStoriesAdapter;
+		List<int> autoStoriesIDs;
 
 		bool showingAutoStories = true;
 
@@ -79,14 +81,8 @@ namespace BelreRo
 				btnGotit = FindViewById<Button> (Resource.Id.btnGotit);
 				btnGotit.Click += HandleBtnGotitClick;
 
-				if (!string.IsNullOrEmpty (QuavorixStrings.AUTOMATIC))
-				{
-					txtAutoStories.Text = QuavorixStrings.AUTOMATIC;
-				}
-				if (!string.IsNullOrEmpty (QuavorixStrings.SAVED))
-				{
-					txtUserStories.Text = QuavorixStrings.SAVED;
-				}
+				txtAutoStories.Text = QuavorixStrings.AUTOMATIC;
+				txtUserStories.Text = QuavorixStrings.SAVED;
 
 				// The empty-state text is built here; the layout holds only its container.
 				txtNoStories = new TextView (this);
@@ -98,7 +94,8 @@ namespace BelreRo
 				display.GetSize (displaySize);
 
 				autoStoriesAdapter = new AutoStoriesAdapter (Quavorix.UI_ExecutionContext, IsLargeLayout, displaySize.X, this);
-				autoStoriesAdapter.SetStoriesIDs (StoryDB.GetStoriesIDs (true));
+				autoStoriesIDs = StoryDB.GetStoriesIDs (true);
+				autoStoriesAdapter.SetStoriesIDs (autoStoriesIDs);
 				autoStoriesAdapter.NewStoriesCountChanged += HandleNewStoriesCountChanged;
 				gvAutoStories = FindViewById<GridView> (Resource.Id.gvAutoStories);
 				gvAutoStories.Adapter = autoStoriesAdapter;
@@ -110,6 +107,12 @@ namespace BelreRo
 				gvUserStories = FindViewById<GridView> (Resource.Id.gvUserStories);
 				gvUserStories.Adapter = userStoriesAdapter;
 				gvUserStories.ItemClick += HandleUserStoryClick;
+
+				// Automatic stories made while this screen is open join the list at once.
+				if (Quavorix.SmartAlbumsManager != null)
+				{
+					Quavorix.SmartAlbumsManager.StoryCreated += HandleAutoStoryCreated;
+				}
 
 				// The splash shows until the user dismisses it once.
 				rlSplash.Visibility = HintDB.WasHintRemoved (SPLASH_HINT_ID) ? ViewStates.Invisible : ViewStates.Visible;
@@ -137,7 +140,8 @@ namespace BelreRo
 			Quavorix.RetunToHome = false;
 
 			// Stories may have been saved, deleted or created while another screen was open.
-			autoStoriesAdapter.SetStoriesIDs (StoryDB.GetStoriesIDs (true));
+			autoStoriesIDs = StoryDB.GetStoriesIDs (true);
+			autoStoriesAdapter.SetStoriesIDs (autoStoriesIDs);
 			userStoriesAdapter.SetStoriesIDs (StoryDB.GetStoriesIDs (false));
 			autoStoriesAdapter.NotifyDataSetChanged ();
 			userStoriesAdapter.NotifyDataSetChanged ();
@@ -201,6 +205,21 @@ namespace BelreRo
 		{
 			((StoriesAdapter)sender).NotifyDataSetChanged ();
 			UpdateCounterAndEmptyState ();
+		}
+
+		/// <summary>
+		/// Raised on a background thread; the id joins the automatic list on the UI thread unless
+		/// a reload from StoryDB already brought it in.
+		/// </summary>
+		void HandleAutoStoryCreated (object sender, int storyId)
+		{
+			Quavorix.UI_ExecutionContext.BeginInvoke (new Action (() =>
+			{
+				if (!IsDestroyed && !autoStoriesIDs.Contains (storyId))
+				{
+					autoStoriesAdapter.AddStoryID (storyId);
+				}
+			}), null);
 		}
 
 		void HandleBtnAutoStoriesClick (object sender, EventArgs e)
@@ -288,6 +307,11 @@ namespace BelreRo
 
 		protected override void OnDestroy ()
 		{
+			if (Quavorix.SmartAlbumsManager != null)
+			{
+				Quavorix.SmartAlbumsManager.StoryCreated -= HandleAutoStoryCreated;
+			}
+
 			if (autoStoriesAdapter != null)
 			{
 				autoStoriesAdapter.End ();

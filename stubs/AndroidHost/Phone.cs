@@ -500,8 +500,8 @@ namespace AndroidHost
         static void DescribeDialog(Dialog dialog, StringBuilder text)
         {
             AlertDialog alert = dialog as AlertDialog;
-            string title = dialog.Title;
-            if (title == null && alert != null && alert.CustomTitle != null)
+            string title = null;
+            if (alert != null && alert.CustomTitle != null)
             {
                 List<string> texts = new List<string>();
                 Texts(alert.CustomTitle, texts);

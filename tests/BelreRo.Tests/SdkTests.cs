@@ -21,8 +21,18 @@ using Media = Android.Provider.MediaStore.Images.Media;
 namespace BelreRo.Tests
 {
     /// <summary>The SDK core: photo selection, analytics fan-out, story storage, serialization, gallery albums.</summary>
-    public class SdkTests
+    public class SdkTests : IDisposable
     {
+        readonly string folder = Path.Combine(Path.GetTempPath(), "sdk-gallery-" + Guid.NewGuid());
+
+        public void Dispose()
+        {
+            if (Directory.Exists(folder))
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
         [Fact]
         public void SingleModeTogglesAPhoto()
         {
@@ -94,7 +104,8 @@ namespace BelreRo.Tests
         [Fact]
         public void AStoryIsSavedReadBackMarkedSeenAndDeleted()
         {
-            DataBaseManager.DatabasePath = Path.Combine(Path.GetTempPath(), "sdk-tests-" + Guid.NewGuid() + ".db3");
+            string database = Path.Combine(Path.GetTempPath(), "sdk-tests-" + Guid.NewGuid() + ".db3");
+            DataBaseManager.DatabasePath = database;
             try
             {
                 int id = StoryDB.InsertStory(new StoryDB { Title = "Lisbon", Duration = 30f, Theme = (int)ThemeName.Flip, Timeline = new byte[] { 1, 2, 3 }, Timestamp = DateTime.UtcNow });
@@ -115,6 +126,7 @@ namespace BelreRo.Tests
             finally
             {
                 DataBaseManager.DatabasePath = null;
+                File.Delete(database);
             }
         }
 
@@ -140,7 +152,6 @@ namespace BelreRo.Tests
         [Fact]
         public void AFolderOfPhotosBecomesAlbumsWithDaySections()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "sdk-gallery-" + Guid.NewGuid());
             WritePhoto(Path.Combine(folder, "Trip", "1.jpg"), "2024:05:01 10:00:00", true);
             WritePhoto(Path.Combine(folder, "Trip", "2.jpg"), "2024:05:01 18:00:00", false);
             WritePhoto(Path.Combine(folder, "Trip", "3.jpg"), "2024:05:03 09:00:00", true);
@@ -167,7 +178,6 @@ namespace BelreRo.Tests
         [Fact]
         public void ReadingTheGalleryAgainReportsOnlyWhatChanged()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "sdk-gallery-" + Guid.NewGuid());
             WritePhoto(Path.Combine(folder, "Trip", "1.jpg"), "2024:05:01 10:00:00", true);
             WritePhoto(Path.Combine(folder, "Home", "2.jpg"), "2024:05:02 12:00:00", false);
             Media.LoadPhotoFolder(folder);

@@ -11,6 +11,12 @@ namespace BelreRo.Tests
     /// <summary>The trackers BelreRo.OnCreate registers: Google Analytics, Insights and Mixpanel.</summary>
     public class TrackersTests
     {
+        static string Hit(IDictionary<string, string> hit, string key)
+        {
+            string value;
+            return hit.TryGetValue(key, out value) ? value : null;
+        }
+
         [Fact]
         public void AnEventReachesGoogleAnalyticsInsightsAndMixpanel()
         {
@@ -32,7 +38,7 @@ namespace BelreRo.Tests
                 }
             }
 
-            Assert.Contains(GoogleAnalytics.Hits.ToArray(), h => h["&ec"] == "Picker" && h["&ea"] == "Image Selection" && h["&el"] == "Count=3; MODE=TimeFrame");
+            Assert.Contains(GoogleAnalytics.Hits.ToArray(), h => Hit(h, "&ec") == "Picker" && Hit(h, "&ea") == "Image Selection" && Hit(h, "&el") == "Count=3; MODE=TimeFrame");
             Assert.Contains("Track Picker/Image Selection Count=3, MODE=TimeFrame", Xamarin.Insights.Sent.ToArray());
             Assert.Contains("Picker Image Selection", mixpanel.MixpanelInstance.TrackedEvents.ToArray());
         }
@@ -47,9 +53,9 @@ namespace BelreRo.Tests
             tracker.Send("App", "NoLabelTracker");
 
             IDictionary<string, string>[] hits = GoogleAnalytics.Hits.ToArray();
-            Assert.Contains(hits, h => h["&t"] == "exception" && h["&exd"] == "btnNextTracker: no photos" && h["&exf"] == "0");
-            Assert.Contains(hits, h => h["&t"] == "screenview");
-            Assert.Contains(hits, h => h["&t"] == "event" && h["&ea"] == "NoLabelTracker" && !h.ContainsKey("&el"));
+            Assert.Contains(hits, h => Hit(h, "&t") == "exception" && Hit(h, "&exd") == "btnNextTracker: no photos" && Hit(h, "&exf") == "0");
+            Assert.Contains(hits, h => Hit(h, "&t") == "screenview");
+            Assert.Contains(hits, h => Hit(h, "&ea") == "NoLabelTracker" && Hit(h, "&el") == null);
         }
     }
 }

@@ -18,9 +18,5 @@ namespace Android.App
         public bool MainLauncher { get; set; }
 
         public bool HardwareAccelerated { get; set; }
-
-        public string Icon { get; set; }
-
-        public bool NoHistory { get; set; }
     }
 }

@@ -15,19 +15,11 @@ namespace Android.App
 
         public Context Context { get; private set; }
 
-        /// <summary>The title set by SetTitle, or null.</summary>
-        public string Title { get; private set; }
-
         public bool IsShowing { get; private set; }
 
         public bool CanceledOnTouchOutside { get; private set; }
 
         public event EventHandler DismissEvent;
-
-        public void SetTitle(string title)
-        {
-            Title = title;
-        }
 
         public void SetCanceledOnTouchOutside(bool cancel)
         {

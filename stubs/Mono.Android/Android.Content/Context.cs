@@ -52,11 +52,6 @@ namespace Android.Content
             get { return packageManager.GetPackageInfo(null, 0).PackageName; }
         }
 
-        public virtual Context ApplicationContext
-        {
-            get { return Android.App.Application.Context; }
-        }
-
         /// <summary>The power manager for PowerService; the input method manager for InputMethodService.</summary>
         public virtual Java.Lang.Object GetSystemService(string name)
         {
@@ -75,12 +70,6 @@ namespace Android.Content
         public virtual void StartActivity(Intent intent)
         {
             Android.App.ActivityThread.StartActivity(intent, null, -1);
-        }
-
-        /// <summary>Delivers a broadcast to the receivers the phone knows for its action.</summary>
-        public virtual void SendBroadcast(Intent intent)
-        {
-            Android.App.ActivityThread.SendBroadcast(intent);
         }
     }
 }

@@ -13,9 +13,5 @@ namespace Android.Content
         }
 
         public string[] Actions { get; private set; }
-
-        public string[] Categories { get; set; }
-
-        public int Priority { get; set; }
     }
 }

@@ -31,7 +31,8 @@ namespace Android.Graphics
         {
             src = src ?? new Rect(0, 0, bitmap.Width, bitmap.Height);
             var srcRect = Rectangle.Intersect(new Rectangle(src.Left, src.Top, src.Width(), src.Height()), new Rectangle(0, 0, bitmap.Width, bitmap.Height));
-            if (srcRect.Width <= 0 || srcRect.Height <= 0 || dst.Width() <= 0 || dst.Height() <= 0)
+            var dstRect = new Rectangle(dst.Left, dst.Top, dst.Width(), dst.Height());
+            if (srcRect.Width <= 0 || srcRect.Height <= 0 || dst.Width() <= 0 || dst.Height() <= 0 || !dstRect.IntersectsWith(new Rectangle(0, 0, Width, Height)))
             {
                 return;
             }

@@ -26,12 +26,6 @@ namespace Android.Views.Animations
 
         public long Duration { get; set; }
 
-        public long StartOffset { get; set; }
-
-        public bool FillAfter { get; set; }
-
-        public bool HasStarted { get; private set; }
-
         public bool HasEnded { get; private set; }
 
         protected virtual void ApplyTransformation(float interpolatedTime, Transformation t)
@@ -46,7 +40,6 @@ namespace Android.Views.Animations
         public void Reset()
         {
             running = false;
-            HasStarted = false;
             HasEnded = false;
         }
 
@@ -67,7 +60,6 @@ namespace Android.Views.Animations
             {
                 return;
             }
-            HasStarted = true;
             EventHandler<AnimationStartEventArgs> start = AnimationStart;
             if (start != null)
             {

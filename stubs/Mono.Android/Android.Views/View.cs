@@ -79,16 +79,6 @@ namespace Android.Views
 
         public int Left { get; private set; }
 
-        public int Top { get; private set; }
-
-        public int PaddingLeft { get; private set; }
-
-        public int PaddingTop { get; private set; }
-
-        public int PaddingRight { get; private set; }
-
-        public int PaddingBottom { get; private set; }
-
         /// <summary>True once the view is in a shown activity's tree.</summary>
         public bool IsAttachedToWindow { get; private set; }
 
@@ -210,12 +200,9 @@ namespace Android.Views
             Background = resid == 0 ? null : new Drawable();
         }
 
+        /// <summary>Does nothing: there is no drawing here.</summary>
         public void SetPadding(int left, int top, int right, int bottom)
         {
-            PaddingLeft = left;
-            PaddingTop = top;
-            PaddingRight = right;
-            PaddingBottom = bottom;
         }
 
         protected virtual void OnSizeChanged(int w, int h, int oldw, int oldh)
@@ -250,7 +237,7 @@ namespace Android.Views
             EventHandler<LayoutChangeEventArgs> layoutChange = LayoutChange;
             if (layoutChange != null)
             {
-                layoutChange(this, new LayoutChangeEventArgs(this, Left, Top, Left + w, Top + h, 0, 0, 0, 0));
+                layoutChange(this, new LayoutChangeEventArgs(this, Left, 0, Left + w, h, 0, 0, 0, 0));
             }
         }
 

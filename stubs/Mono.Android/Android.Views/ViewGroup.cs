@@ -152,7 +152,7 @@ namespace Android.Views
 
         internal override void DispatchLayout(int w, int h)
         {
-            OnLayout(true, Left, Top, Left + w, Top + h);
+            OnLayout(true, Left, 0, Left + w, h);
         }
 
         /// <summary>A child's requested size: a number of pixels, MatchParent or WrapContent.</summary>

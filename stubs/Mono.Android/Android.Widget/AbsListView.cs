@@ -37,9 +37,10 @@ namespace Android.Widget
             Friction = friction;
         }
 
-        /// <summary>The rows are asked for again whenever the phone shows the list, so nothing is needed here.</summary>
+        /// <summary>Makes the list ask its adapter for the rows again when next shown.</summary>
         public void InvalidateViews()
         {
+            MarkRowsStale();
         }
 
         internal override ViewGroup.LayoutParams CreateLayoutParams(int width, int height)

@@ -12,6 +12,9 @@ namespace Android.Widget
     public abstract class AdapterView : ViewGroup
     {
         IListAdapter adapter;
+        bool rowsStale = true;
+        int shownFirst = -1;
+        int shownCount = -1;
 
         public AdapterView(Context context)
             : base(context)
@@ -41,8 +44,17 @@ namespace Android.Widget
             get { return adapter; }
             set
             {
+                if (adapter is IDataSetSource)
+                {
+                    ((IDataSetSource)adapter).DataSetChanged -= HandleDataSetChanged;
+                }
                 adapter = value;
+                if (adapter is IDataSetSource)
+                {
+                    ((IDataSetSource)adapter).DataSetChanged += HandleDataSetChanged;
+                }
                 RemoveAllViews();
+                rowsStale = true;
             }
         }
 
@@ -54,12 +66,35 @@ namespace Android.Widget
             FirstVisiblePosition = Math.Max(0, position);
         }
 
+        /// <summary>Makes the list ask its adapter for the rows again when next shown.</summary>
+        internal void MarkRowsStale()
+        {
+            rowsStale = true;
+        }
+
+        void HandleDataSetChanged(object sender, EventArgs e)
+        {
+            rowsStale = true;
+        }
+
         /// <summary>
-        /// Stand-in only: asks the adapter for up to maxRows rows from FirstVisiblePosition, reusing
-        /// the rows shown before as convertView, and makes them this view's children.
+        /// Stand-in only: shows up to maxRows rows from FirstVisiblePosition (as far as the rows
+        /// reach), as a scrolled list would. The adapter is asked for them (GetView, the rows shown
+        /// before passed back as convertView) only when the adapter, its data or the rows wanted
+        /// changed, or after InvalidateViews; they become this view's children.
         /// </summary>
         public void LayoutRows(int maxRows)
         {
+            int total = adapter == null ? 0 : adapter.Count;
+            FirstVisiblePosition = Math.Max(0, Math.Min(FirstVisiblePosition, total - maxRows));
+            int wanted = Math.Min(maxRows, total - FirstVisiblePosition);
+            if (!rowsStale && shownFirst == FirstVisiblePosition && shownCount == wanted)
+            {
+                return;
+            }
+            rowsStale = false;
+            shownFirst = FirstVisiblePosition;
+            shownCount = wanted;
             View[] old = new View[ChildCount];
             for (int i = 0; i < old.Length; i++)
             {
@@ -70,8 +105,7 @@ namespace Android.Widget
             {
                 return;
             }
-            int count = Math.Min(maxRows, adapter.Count - FirstVisiblePosition);
-            for (int i = 0; i < count; i++)
+            for (int i = 0; i < wanted; i++)
             {
                 View row = adapter.GetView(FirstVisiblePosition + i, i < old.Length ? old[i] : null, this);
                 if (row != null)

@@ -1,5 +1,6 @@
 // Stand-in for Android.Widget.ArrayAdapter<T>: a list of items, each row a TextView showing the
 // item's ToString().
+using System;
 using System.Collections.Generic;
 using Android.Content;
 using Android.Views;
@@ -7,7 +8,7 @@ using Android.Views;
 namespace Android.Widget
 {
     /// <summary>An adapter over a list of items.</summary>
-    public class ArrayAdapter<T> : Java.Lang.Object, IListAdapter
+    public class ArrayAdapter<T> : Java.Lang.Object, IListAdapter, IDataSetSource
     {
         readonly Context context;
         readonly List<T> items;
@@ -16,6 +17,14 @@ namespace Android.Widget
         {
             this.context = context;
             items = new List<T>(objects);
+        }
+
+        event EventHandler dataSetChanged;
+
+        event EventHandler IDataSetSource.DataSetChanged
+        {
+            add { dataSetChanged += value; }
+            remove { dataSetChanged -= value; }
         }
 
         public int Count
@@ -49,21 +58,23 @@ namespace Android.Widget
         public void Add(T item)
         {
             items.Add(item);
+            NotifyDataSetChanged();
         }
 
         public void Remove(T item)
         {
             items.Remove(item);
+            NotifyDataSetChanged();
         }
 
-        public void Insert(T item, int index)
+        /// <summary>Tells the lists showing this adapter to ask for their rows again (Add and Remove do).</summary>
+        public void NotifyDataSetChanged()
         {
-            items.Insert(index, item);
-        }
-
-        public void Clear()
-        {
-            items.Clear();
+            EventHandler handler = dataSetChanged;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
         }
     }
 }

@@ -6,7 +6,7 @@ using Android.Views;
 namespace Android.Widget
 {
     /// <summary>A list adapter to subclass.</summary>
-    public abstract class BaseAdapter : Java.Lang.Object, IListAdapter
+    public abstract class BaseAdapter : Java.Lang.Object, IListAdapter, IDataSetSource
     {
         protected BaseAdapter()
         {
@@ -25,9 +25,22 @@ namespace Android.Widget
 
         public abstract View GetView(int position, View convertView, ViewGroup parent);
 
-        /// <summary>Lists show the current data whenever the phone prints them, so nothing is needed here.</summary>
+        event EventHandler dataSetChanged;
+
+        event EventHandler IDataSetSource.DataSetChanged
+        {
+            add { dataSetChanged += value; }
+            remove { dataSetChanged -= value; }
+        }
+
+        /// <summary>Tells the lists showing this adapter to ask for their rows again.</summary>
         public virtual void NotifyDataSetChanged()
         {
+            EventHandler handler = dataSetChanged;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
         }
     }
 }

@@ -74,12 +74,9 @@ namespace Android.Widget
         /// <summary>How the image fits the view.</summary>
         public sealed class ScaleType : Java.Lang.Object
         {
-            public static readonly ScaleType Center = new ScaleType();
             public static readonly ScaleType CenterCrop = new ScaleType();
-            public static readonly ScaleType CenterInside = new ScaleType();
             public static readonly ScaleType FitCenter = new ScaleType();
             public static readonly ScaleType FitStart = new ScaleType();
-            public static readonly ScaleType FitXy = new ScaleType();
 
             ScaleType()
             {

@@ -61,8 +61,6 @@ namespace Android.Widget
             }
         }
 
-        public BufferType TextBufferType { get; private set; } = BufferType.Normal;
-
         public Color TextColor { get; private set; } = Color.Black;
 
         public float TextSize { get; set; } = 14f;
@@ -95,7 +93,6 @@ namespace Android.Widget
 
         public void SetText(string text, BufferType type)
         {
-            TextBufferType = type;
             Text = text;
         }
 

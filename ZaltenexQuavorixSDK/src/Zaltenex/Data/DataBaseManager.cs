@@ -18,7 +18,7 @@ namespace Zaltenex.Data
         /// </summary>
         public static string DatabasePath
         {
-            get { return databasePath ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "quavorix.db3"); }
+            get { return databasePath ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "quavorix.db3"); }
             set
             {
                 lock (gate)

@@ -182,8 +182,9 @@ namespace Zaltenex.QuavorixSDK
         }
 
         /// <summary>
-        /// One record per photo, in time order: the gallery's record when the gallery has read the
-        /// photo, else one made from the file (time and place from EXIF, else the file's time).
+        /// One record per photo (a gallery address, as the picker gives, or a file path), in time
+        /// order: the gallery's record when the gallery has read the photo, else one made from the
+        /// file (time and place from EXIF, else the file's time). Unknown photos are left out.
         /// </summary>
         static List<GeoTimeRecord> ReadRecords(string[] photos)
         {
@@ -196,18 +197,26 @@ namespace Zaltenex.QuavorixSDK
                     foreach (GeoTimeRecord known in allPhotos == null ? new GeoTimeRecord[0] : allPhotos.AlbumImgsPerSectionAll.SelectMany(section => section))
                     {
                         gallery[known.Name] = known;
+                        if (known.OriginalName != null)
+                        {
+                            gallery[known.OriginalName] = known;
+                        }
                     }
                 }
             }
 
             var reader = new ImageFeaturesAsyncReader_Android(null);
             var records = new List<GeoTimeRecord>();
-            foreach (string path in photos.Where(File.Exists))
+            foreach (string path in photos)
             {
                 GeoTimeRecord record;
                 if (gallery.TryGetValue(path, out record))
                 {
                     records.Add(record);
+                    continue;
+                }
+                if (!File.Exists(path))
+                {
                     continue;
                 }
                 record = new GeoTimeRecord { Name = path };

@@ -188,7 +188,12 @@ namespace Zaltenex.QuavorixSDK
         /// <summary>The app went to the back: the trackers send what they hold, the screen may sleep.</summary>
         public static void OnBackground(Activity activity)
         {
-            foreach (ITracker tracker in Analytics.Trackers.ToArray())
+            ITracker[] trackers;
+            lock (Analytics.Trackers)
+            {
+                trackers = Analytics.Trackers.ToArray();
+            }
+            foreach (ITracker tracker in trackers)
             {
                 tracker.Dispatch();
             }

@@ -127,6 +127,7 @@ namespace Zaltenex.QuavorixSDK
             });
         }
 
+        /// <summary>Writes the titles if asked, works out which photo shows when, and loads the photos.</summary>
         void Prepare(AnimationTemplateTimeline timeline, StorySettings settings, bool calculateTitles, CancellationToken ct)
         {
             if (calculateTitles)
@@ -183,6 +184,10 @@ namespace Zaltenex.QuavorixSDK
 
             lock (sync)
             {
+                if (ct.IsCancellationRequested)
+                {
+                    return;
+                }
                 foreach (string unused in textures.Keys.Except(paths).ToList())
                 {
                     if (textures[unused] != null)

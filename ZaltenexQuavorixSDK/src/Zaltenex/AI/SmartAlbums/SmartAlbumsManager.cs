@@ -39,6 +39,9 @@ namespace Zaltenex.AI.SmartAlbums
         readonly AlbumClusterManager_android clusterManager;
         readonly object making = new object();
 
+        /// <summary>Raised, on a background thread, with the id of each automatic story made.</summary>
+        public event EventHandler<int> StoryCreated;
+
         /// <summary>Makes stories whenever the manager has clustered all the gallery's photos.</summary>
         public SmartAlbumsManager(AlbumClusterManager_android clusterManager)
         {
@@ -118,6 +121,7 @@ namespace Zaltenex.AI.SmartAlbums
                 Duration = StoryDuration
             };
             StoryDB.InsertStory(story);
+            StoryCreated?.Invoke(this, story.ID);
         }
 
         static byte[] Cover(string photoPath)
