@@ -612,9 +612,14 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			base.OnSaveInstanceState (outState);
 			
 			outState.PutInt ("SELECTED_ENTRY", this.selectedEntry);
-			// Only the selected index and the timeline are saved; a reclustering in progress is
-			// not part of the saved state.
+			// The selected index, the timeline, Done's state and a finished new clustering are
+			// saved; a reclustering in progress is not part of the saved state.
 			outState.PutByteArray("TIMELINE", SerializationTools.SerializeBinarySerializer(this.timeline));
+			outState.PutBoolean("DONE_VISIBLE", btnDone.Visibility == ViewStates.Visible);
+			if(newCluster != null && !isReclustering)
+			{
+				outState.PutByteArray("NEWCLUSTER", SerializationTools.SerializeBinarySerializer(new ProcessedClusterTree { BaseNode = newCluster.BaseNode, AlwaysSameClusteringType = newCluster.AlwaysSameClusteringType, ClusteringBy = newCluster.ClusteringBy, ForceChronology = newCluster.ForceChronology, Records = newCluster.Records, AtLeastOneNodeClusteringBySpace = newCluster.AtLeastOneNodeClusteringBySpace, OriginalAtLeastOneNodeClusteringBySpace = newCluster.OriginalAtLeastOneNodeClusteringBySpace }));
+			}
         }
         #endregion
 		
@@ -626,9 +631,15 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			    base.OnRestoreInstanceState(savedInstanceState);
 
 			    selectedEntry = savedInstanceState.GetInt("SELECTED_ENTRY");
-			    // The timeline is restored from the bundle, but the clustering and settings are
-			    // rebuilt in OnCreate from the launching intent.
+			    // The timeline, a finished new clustering and Done's state are restored from the
+			    // bundle; the first clustering and the settings are rebuilt in OnCreate from the
+			    // launching intent.
 			    timeline = (AnimationTemplateTimeline)SerializationTools.DeSerializeBinarySerializer(savedInstanceState.GetByteArray("TIMELINE"));
+				if(savedInstanceState.GetByteArray("NEWCLUSTER") != null)
+				{
+					newCluster = new SpaceTimeClusteringTree_ExecutionManager((ProcessedClusterTree)SerializationTools.DeSerializeBinarySerializer(savedInstanceState.GetByteArray("NEWCLUSTER")), Quavorix.UI_ExecutionContext);
+				}
+				btnDone.Visibility = savedInstanceState.GetBoolean("DONE_VISIBLE") ? ViewStates.Visible : ViewStates.Invisible;
 
 				activityRestored = true;
 			
@@ -762,8 +773,8 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			// reduced list.
 			List<GeoTimeRecord> listRecords = clustering.Records;
 			// The indexes start with the records of the chapter being removed; the loop below adds
-			// the records of every map chapter that already has no photos, so all emptied chapters
-			// leave the record list together.
+			// the records of every other map chapter that already has no photos, so all emptied
+			// chapters leave the record list together and no index is counted twice.
 			List<int>listIndexes = entry.AnimationTemplate.ClusterNode.Cluster.ClusterRecordsIndexesFromOriginalData.ToList();
 			
 			var tempEntry = timelineAdapter.Timeline.GetEntry(0);
@@ -774,7 +785,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			{
 				if (tempEntry.TemplateAnimationType == TemplateAnimationType.UserDefinedMap || tempEntry.TemplateAnimationType == TemplateAnimationType.Auto)
 				{
-					if(tempEntry.Photos.Length == 0)
+					if(tempEntry.Photos.Length == 0 && tempEntry != entry)
 					{
 						listIndexes.AddRange(tempEntry.AnimationTemplate.ClusterNode.Cluster.ClusterRecordsIndexesFromOriginalData.ToList());
 					}
@@ -800,8 +811,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			
 			// Indexes are removed from the highest down so that each RemoveAt leaves the positions
 			// of the indexes still to be removed unchanged; after the ascending sort this walk
-			// never shifts a pending index. A duplicate index would remove a second, different
-			// record.
+			// never shifts a pending index.
 			for(int i = listIndexes.Count - 1; i >= 0; --i)
 			{
 				listRecords.RemoveAt(listIndexes[i]);
@@ -953,6 +963,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 							throw new Exception("Error Processing a Parallel Loop",ex);
 						}
 					}
+					return;
 				}
 				
 				// Tries to keep the photos the user had selected before reclustering, captured in

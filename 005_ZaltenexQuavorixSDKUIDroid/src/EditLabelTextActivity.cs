@@ -283,17 +283,17 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 		/// </summary>
 		void CreateSuggestions (int screenWidth)
 		{
-			for (int i = 0; i < this.llSuggestions.ChildCount; i++)
+			for (int i = this.llSuggestions.ChildCount - 1; i >= 0; i--)
 			{
 				View v = this.llSuggestions.GetChildAt (i);
 				if (v is LinearLayout)
 				{
 					LinearLayout llSug = (LinearLayout)v;
-					for (int j = 0; j < llSug.ChildCount; j++)
+					for (int j = llSug.ChildCount - 1; j >= 0; j--)
 					{
-						if (llSug.GetChildAt (i) is Button)
+						if (llSug.GetChildAt (j) is Button)
 						{
-							View btn = llSug.GetChildAt (i);
+							View btn = llSug.GetChildAt (j);
 							(btn as Button).Click -= HandleSuggestionClick;
 							llSug.RemoveView (btn);
 						}

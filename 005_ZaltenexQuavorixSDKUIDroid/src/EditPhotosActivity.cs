@@ -465,6 +465,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			outState.PutByteArray("ENTRY_PHOTOS", Zaltenex.Serialization.SerializationTools.SerializeBinarySerializer(((EditPhotosAdapter)gvPhotos.Adapter).EntryPhotos));
 			outState.PutByteArray("INDEXES_FROM_ALL_RECORDS", Zaltenex.Serialization.SerializationTools.SerializeBinarySerializer(((EditPhotosAdapter)gvPhotos.Adapter).IndexesFromAllRecords));
 			outState.PutBoolean("LABELS_VISIBLE", lvLabels.Visibility == ViewStates.Visible);
+			outState.PutBoolean("DONE_VISIBLE", btnDone.Visibility == ViewStates.Visible);
 		}
 			
 		protected override void OnRestoreInstanceState(Bundle savedInstanceState)
@@ -475,11 +476,16 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 				selectedItem = savedInstanceState.GetInt("SELECTED_ITEM");
 				PhotoInformation[] entryPhotos = (PhotoInformation[])Zaltenex.Serialization.SerializationTools.DeSerializeBinarySerializer(savedInstanceState.GetByteArray("ENTRY_PHOTOS"));
 				var reverseMap = (List<int>)Zaltenex.Serialization.SerializationTools.DeSerializeBinarySerializer(savedInstanceState.GetByteArray("INDEXES_FROM_ALL_RECORDS"));
+				// The count was made from the launching intent's photos: it moves by what the
+				// restored selection adds or removes, and the counters show it.
+				int restoredDelta = entryPhotos.Length - ((EditPhotosAdapter)gvPhotos.Adapter).EntryPhotos.Length;
 				((EditPhotosAdapter)gvPhotos.Adapter).EntryPhotos = entryPhotos;
 				((EditPhotosAdapter)gvPhotos.Adapter).IndexesFromAllRecords = reverseMap;
+				((EditPhotosAdapter)gvPhotos.Adapter).OnNumSelectedPhotosChanged(restoredDelta);
 				if (lvLabels.Adapter != null)
 					((EditLabelsAdapter)lvLabels.Adapter).EntryPhotos = entryPhotos;
 				var labelsVisible = savedInstanceState.GetBoolean("LABELS_VISIBLE");
+				btnDone.Visibility = savedInstanceState.GetBoolean("DONE_VISIBLE") ? ViewStates.Visible : ViewStates.Invisible;
 				// Reopens the labels tab, which also builds its adapter from the restored photos.
 				if (labelsVisible)
 					HandleBtnLabelsClick(this, null);

@@ -143,7 +143,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			}
 		}
 
-		void OnNumSelectedPhotosChanged (int delta)
+		internal void OnNumSelectedPhotosChanged (int delta)
 		{
 			countSelected += delta;
 			var handler = NumSelectedPhotosChanged;

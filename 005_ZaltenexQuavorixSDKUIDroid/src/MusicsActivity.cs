@@ -196,7 +196,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 
 			if (cbSoundTrack != null)
 			{
-				cbSoundTrack.Click -= HandleSoundTrackClick;
+				cbSoundTrack.CheckedChange -= HandleSoundTrackClick;
 				cbSoundTrack.Dispose();
 			}
 

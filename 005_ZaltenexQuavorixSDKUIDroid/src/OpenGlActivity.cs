@@ -515,7 +515,8 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 					}
 
 					// A non-null bundle means the activity is being recreated. The player is then
-					// rebuilt in OnRestoreInstanceState instead.
+					// rebuilt in OnRestoreInstanceState instead, still as a saved story.
+					playingSavedStory = true;
 					if(bundle == null)
 						if(!LoadFromSaved())
 							return;
@@ -997,6 +998,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 
 				llMain.Visibility = ViewStates.Visible;
 				rlLoading.Alpha = 0;
+				rlExporting.Visibility = ViewStates.Invisible;
 
 				makingVideo = false;
 			}
@@ -1023,6 +1025,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 
                 llMain.Visibility = ViewStates.Visible;
                 rlLoading.Alpha = 0;
+                rlExporting.Visibility = ViewStates.Invisible;
 
                 makingVideo = false;
 
@@ -2018,6 +2021,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 				llMain.Visibility = ViewStates.Visible;
 
 				rlLoading.Alpha = 0;
+				rlExporting.Visibility = ViewStates.Invisible;
 
 				string analitycsInfo = "Duration: " + Settings.Duration + " Theme: " + Settings.Theme.ToString() + " BrandedTheme: " + Settings.BrandedTheme + " ";
 
@@ -2312,6 +2316,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 
 				if (playManager.Clustering == null || playManager.Clustering.BaseNode == null)
 				{
+					TouchEnabled = true;
 					return;
 				}
 
@@ -2322,7 +2327,8 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 					Pause();
 				}
 
-				// When no cover can be captured, nothing is saved and the screen stays open.
+				// When no cover can be captured, nothing is saved and the screen stays open, its
+				// controls back in use.
 				bool saved = SaveStory();
 
 				if(saved)
@@ -2333,6 +2339,11 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 					FinishThisActivity();
 
 					Analytics.Send("Save", "Theme: " + Settings.Theme.ToString());
+				}
+				else
+				{
+					willFinish = false;
+					TouchEnabled = true;
 				}
 			}
 			catch(System.Exception ex)
@@ -2902,7 +2913,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 
 			// Before a play manager has settings there is nothing to resume or to match branded
 			// themes against.
-			if (Settings == null)
+			if (playManager == null || Settings == null)
 			{
 				return;
 			}
@@ -3285,7 +3296,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 
 		private void SetThemeButtons(Action endCallback = null)
 		{
-			if (Settings == null || scrollViewThemes == null)
+			if (playManager == null || Settings == null || scrollViewThemes == null)
 			{
 				return;
 			}

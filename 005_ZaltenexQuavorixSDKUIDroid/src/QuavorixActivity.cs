@@ -30,7 +30,8 @@ namespace Zaltenex.QuavorixSDK_UI.Droid{
 		float aspectRatio;
 		bool isLargeLayout;
 		protected Typeface tfRobotoMedium;
-		const long SPACE_REQUIRED_IN_MB = 3L;
+		// Read by the free-space check; a test raises it above the real free space.
+		internal static long SPACE_REQUIRED_IN_MB = 3L;
 
 		protected AlertDialog activeDialog;
 

@@ -223,6 +223,7 @@ namespace BelreRo
                     overlaySingleSelect.Visibility = ViewStates.Visible;
                     picture.Alpha = 1.0f;
                     break;
+                case CellLayout.Empty:
                 case CellLayout.Normal:
                     overlay.SetImageDrawable(null);
                     overlaySingleSelect.SetImageDrawable(null);

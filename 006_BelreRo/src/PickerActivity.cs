@@ -1101,10 +1101,9 @@ namespace BelreRo
                 geoTaggedOnly = Quavorix.ClusterMan.AlbumsData[e.Position].AlbumImgsPerSectionGeo.Count > 0;
                 if (!geoTaggedOnly)
                 {
-                    // This check runs before selectedAlbum is set, so it tests the album that was
-                    // shown before this click. The popup is shown only until the user dismisses
-                    // it, which records hint 3.
-                    if (selectedAlbum == 0 && !HintDB.WasHintRemoved(3))
+                    // The popup tells that the camera roll (album 0) has no geotagged photos. It
+                    // is shown only until the user dismisses it, which records hint 3.
+                    if (e.Position == 0 && !HintDB.WasHintRemoved(3))
                     {
                         Analytics.Send("CameraRollInfo", "NoGeographicDataInPhotos", null);
                         ShowMsgPopup(QuavorixStrings.NO_GEO_INFO, QuavorixStrings.ENABLE_LOCATIONS, () =>

@@ -41,6 +41,7 @@ namespace BelreRo
 				wvControl.Settings.UseWideViewPort = true;
 				// Throws if the intent has no extras; the catch below reports it.
 				var url = Intent.Extras.GetString("url");
+				wvControl.SetWebChromeClient(new FBWebChromeClient(this));
                 wvControl.LoadUrl("file:///android_asset/Html/" + url);
 			}
 			catch (Exception ex)

@@ -34,6 +34,12 @@ namespace AndroidHost
         readonly List<Assembly> appAssemblies = new List<Assembly>();
         readonly StringBuilder errors = new StringBuilder();
 
+        /// <summary>When the last tap was made: a finger's taps are at least MinTapGap apart.</summary>
+        readonly Stopwatch sinceTap = Stopwatch.StartNew();
+
+        /// <summary>The shortest time between two taps of a user (the app ignores quicker double taps).</summary>
+        static readonly TimeSpan MinTapGap = TimeSpan.FromSeconds(0.4);
+
         /// <summary>True after the quit step.</summary>
         public bool HasQuit { get; private set; }
 
@@ -51,7 +57,26 @@ namespace AndroidHost
         public string Start(string photosDir, string dataDir)
         {
             UiQueue.BindToCurrentThread();
+            // Started again in the same process (tests): the last run goes to the background first,
+            // as when the user presses home and the app's process ends.
+            if (ActivityThread.OutsideIntent != null)
+            {
+                Run(() => ActivityThread.AnswerOutside(Result.Canceled, null));
+            }
+            Run(ActivityThread.Home);
+            RunQueue();
+            foreach (Activity old in ActivityThread.Activities)
+            {
+                // Their Java peers end with the process (Handle zero): the handlers they left on the
+                // SDK's process-wide objects (the gallery's events) then do nothing.
+                old.Dispose();
+            }
             ActivityThread.Activities.Clear();
+            lock (Zaltenex.QuavorixSDK.Stats.Analytics.Trackers)
+            {
+                // The app registers its trackers as it starts.
+                Zaltenex.QuavorixSDK.Stats.Analytics.Trackers.Clear();
+            }
             ActivityThread.Dialogs.Clear();
             StringBuilder notes = new StringBuilder();
             if (dataDir != null)
@@ -60,6 +85,8 @@ namespace AndroidHost
                 Directory.CreateDirectory(cache);
                 System.Environment.SetEnvironmentVariable("HOME", Path.GetFullPath(dataDir));
                 System.Environment.SetEnvironmentVariable("TMPDIR", Path.GetFullPath(cache));
+                // The app's database is the one in this data folder (reopened on next use).
+                Zaltenex.Data.DataBaseManager.DatabasePath = null;
             }
             if (photosDir != null)
             {
@@ -142,6 +169,13 @@ namespace AndroidHost
         public string Screen()
         {
             StringBuilder text = new StringBuilder();
+            if (ActivityThread.Top != null && ActivityThread.Top.ContentView != null)
+            {
+                // The lists ask for their rows first, and what the rows load (thumbnails) arrives
+                // before the screen is read, as a user looking at it would see it.
+                LayoutLists(ActivityThread.Top.ContentView);
+                Settle();
+            }
             if (errors.Length > 0)
             {
                 text.Append(errors);
@@ -162,13 +196,32 @@ namespace AndroidHost
             {
                 DescribeDialog(dialog, text);
             }
+            if (Android.Media.MediaPlayer.Playing != null)
+            {
+                text.AppendLine("  [sound] " + Android.Media.MediaPlayer.Playing.DataSource);
+            }
             if (ActivityThread.OutsideIntent != null)
             {
                 Intent outside = ActivityThread.OutsideIntent;
-                text.AppendLine("  [outside app] " + outside.Action + (outside.Data == null ? "" : " " + outside.Data) + (outside.Type == null ? "" : " " + outside.Type)
-                    + "  (answer with: result ok|cancel [uri], or back)");
+                text.AppendLine("  [outside app] " + DescribeIntent(outside) + "  (answer with: result ok|cancel [uri], or back)");
             }
             return text.ToString();
+        }
+
+        /// <summary>An intent for an outside app: action, data, type, target, and a chooser's intent, text and file.</summary>
+        static string DescribeIntent(Intent intent)
+        {
+            string text = intent.Action + (intent.Data == null ? "" : " " + intent.Data) + (intent.Type == null ? "" : " " + intent.Type)
+                + (intent.ClassName == null ? "" : " to " + intent.ClassName);
+            Bundle extras = intent.Extras;
+            if (extras != null)
+            {
+                Intent target = extras.Get(Intent.ExtraIntent) as Intent;
+                text += target == null ? "" : " \"" + extras.GetString(Intent.ExtraTitle) + "\": " + DescribeIntent(target);
+                text += extras.GetString(Intent.ExtraText) == null ? "" : " text \"" + extras.GetString(Intent.ExtraText).Replace("\n", "\\n") + "\"";
+                text += extras.Get(Intent.ExtraStream) == null ? "" : " stream " + extras.Get(Intent.ExtraStream);
+            }
+            return text;
         }
 
         string Do(string verb, string[] args, string line)
@@ -180,7 +233,7 @@ namespace AndroidHost
                     return Tap(args);
                 case "type":
                     Need(args, 1, "type <id> <text>");
-                    TextView field = Find(args[0]) as TextView;
+                    TextView field = Find(args[0]) as TextView ?? FirstEditText(Find(args[0]));
                     if (field == null)
                     {
                         throw new PhoneException(args[0] + " is not a text field");
@@ -217,6 +270,9 @@ namespace AndroidHost
                     Need(args, 1, "wait <seconds>");
                     Wait(double.Parse(args[0], System.Globalization.CultureInfo.InvariantCulture));
                     return null;
+                case "recreate":
+                    Run(ActivityThread.Recreate);
+                    return null;
                 case "screen":
                     return null;
                 case "quit":
@@ -234,12 +290,21 @@ namespace AndroidHost
                     Run(() => receivers = ActivityThread.SendBroadcast(intent));
                     return "broadcast " + args[0] + " delivered to " + receivers + " receiver(s)";
                 default:
-                    throw new PhoneException("unknown step '" + verb + "' (steps: tap, type, back, dialog, result, wait, screen, quit, broadcast)");
+                    throw new PhoneException("unknown step '" + verb + "' (steps: tap, type, back, dialog, result, wait, recreate, screen, quit, broadcast)");
             }
         }
 
         string Tap(string[] args)
         {
+            if (sinceTap.Elapsed < MinTapGap)
+            {
+                Wait((MinTapGap - sinceTap.Elapsed).TotalSeconds);
+            }
+            sinceTap.Restart();
+            if (ActivityThread.OutsideIntent != null)
+            {
+                throw new PhoneException("an outside app is on screen: answer it (result ok|cancel [uri]) or press back");
+            }
             View view = Find(args[0]);
             if (!view.IsShown)
             {
@@ -259,6 +324,19 @@ namespace AndroidHost
                 bool handled = false;
                 Run(() => handled = view.PerformClick());
                 return handled ? null : "(" + args[0] + " has no click handler)";
+            }
+            if (list == null && view is ViewGroup)
+            {
+                // Not a list: the n-th tappable view inside it (buttons the app made in code have no id).
+                List<View> inside = new List<View>();
+                Clickable(view, inside);
+                int n = int.Parse(args[1]);
+                if (n < 0 || n >= inside.Count)
+                {
+                    throw new PhoneException(args[0] + " has " + inside.Count + " tappable views (0 to " + (inside.Count - 1) + ")");
+                }
+                Run(() => inside[n].PerformClick());
+                return null;
             }
             if (list == null || list.Adapter == null)
             {
@@ -280,13 +358,26 @@ namespace AndroidHost
                 rowView = list.GetChildAt(row - list.FirstVisiblePosition);
             });
             int which = args.Length > 2 ? int.Parse(args[2]) : -1;
+            bool itemClicked = false;
+            if (which < 0)
+            {
+                Run(() => itemClicked = list.PerformItemClick(rowView, row, list.Adapter.GetItemId(row)));
+            }
+            if (itemClicked)
+            {
+                return null;
+            }
+            // A row's view may still be loading (a thumbnail): the user waits for it, up to 2 s.
+            List<View> shown = new List<View>();
+            for (int tries = 0; tries < 20 && shown.Count <= Math.Max(0, which); tries++)
+            {
+                Wait(tries == 0 ? 0 : 0.1);
+                shown.Clear();
+                Clickable(rowView, shown);
+            }
             string result = null;
             Run(() =>
             {
-                if (which < 0 && list.PerformItemClick(rowView, row, list.Adapter.GetItemId(row)))
-                {
-                    return;
-                }
                 List<View> clickable = new List<View>();
                 Clickable(rowView, clickable);
                 if (clickable.Count == 0)
@@ -303,6 +394,25 @@ namespace AndroidHost
                 clickable[index].PerformClick();
             });
             return result;
+        }
+
+        void LayoutLists(View view)
+        {
+            if (view.Visibility != ViewStates.Visible)
+            {
+                return;
+            }
+            AdapterView list = view as AdapterView;
+            if (list != null)
+            {
+                Run(() => list.LayoutRows(VisibleRows));
+                return;
+            }
+            ViewGroup group = view as ViewGroup;
+            for (int i = 0; group != null && i < group.ChildCount; i++)
+            {
+                LayoutLists(group.GetChildAt(i));
+            }
         }
 
         static void Clickable(View view, List<View> found)
@@ -358,6 +468,21 @@ namespace AndroidHost
             return found;
         }
 
+        /// <summary>The first text field inside a view (a field the app made in code has no id).</summary>
+        static EditText FirstEditText(View view)
+        {
+            ViewGroup group = view as ViewGroup;
+            for (int i = 0; group != null && i < group.ChildCount; i++)
+            {
+                EditText found = group.GetChildAt(i) as EditText ?? FirstEditText(group.GetChildAt(i));
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
         static View Find(View view, string idName)
         {
             if (view.IdName == idName)
@@ -378,7 +503,7 @@ namespace AndroidHost
 
         void Describe(View view, int depth, StringBuilder text)
         {
-            if (view.Visibility != ViewStates.Visible)
+            if (view.Visibility != ViewStates.Visible || Clipped(view))
             {
                 return;
             }
@@ -404,6 +529,12 @@ namespace AndroidHost
                 }
                 return;
             }
+            if (view.Alpha == 0f)
+            {
+                // Fully transparent (the app hides many views so): shown as such, its children not.
+                text.AppendLine(Indent(depth) + (view.IdName ?? "-") + " " + view.GetType().Name + " (transparent)");
+                return;
+            }
             if (line != null)
             {
                 text.AppendLine(Indent(depth) + line);
@@ -413,6 +544,15 @@ namespace AndroidHost
             {
                 Describe(group.GetChildAt(i), line != null ? depth + 1 : depth, text);
             }
+        }
+
+        /// <summary>Whether the view starts at or beyond the right edge of its parent's fixed width, so none of it shows.</summary>
+        static bool Clipped(View view)
+        {
+            View parent = view.Parent as View;
+            ViewGroup.MarginLayoutParams place = view.LayoutParameters as ViewGroup.MarginLayoutParams;
+            return parent != null && place != null && parent.LayoutParameters != null && parent.LayoutParameters.Width > 0
+                && place.LeftMargin >= parent.LayoutParameters.Width;
         }
 
         /// <summary>One view's line: id name, type, text and state; null for an unnamed view with nothing to show.</summary>
@@ -434,6 +574,20 @@ namespace AndroidHost
             {
                 parts.Add(bar.Progress + "/" + bar.Max);
             }
+            ImageView image = view as ImageView;
+            if (image != null && image.ImageResource != 0)
+            {
+                parts.Add("@" + DrawableName(image.ImageResource));
+            }
+            if (view.BackgroundResource != 0)
+            {
+                parts.Add("background @" + DrawableName(view.BackgroundResource));
+            }
+            Zaltenex.QuavorixSDK.Views.CustomSeekBar.RoundProgressBar_android ring = view.Background as Zaltenex.QuavorixSDK.Views.CustomSeekBar.RoundProgressBar_android;
+            if (ring != null)
+            {
+                parts.Add("ring " + (int)(ring.Progress * 100) + "%");
+            }
             Android.Webkit.WebView web = view as Android.Webkit.WebView;
             if (web != null && web.Url != null)
             {
@@ -448,6 +602,51 @@ namespace AndroidHost
                 return null;
             }
             return (view.IdName ?? "-") + " " + view.GetType().Name + (parts.Count == 0 ? "" : " " + string.Join(" ", parts));
+        }
+
+        /// <summary>
+        /// The name of a drawable resource id in the Resource.Drawable classes, those of the shown
+        /// activity's part first (the parts number their drawables alike), else the id.
+        /// </summary>
+        static string DrawableName(int id)
+        {
+            Assembly preferred = ActivityThread.Top == null ? null : ActivityThread.Top.GetType().Assembly;
+            Tuple<Assembly, int> key = Tuple.Create(preferred, id);
+            string known;
+            if (!drawableNames.TryGetValue(key, out known))
+            {
+                known = FindDrawableName(id, preferred);
+                drawableNames[key] = known;
+            }
+            return known;
+        }
+
+        static readonly Dictionary<Tuple<Assembly, int>, string> drawableNames = new Dictionary<Tuple<Assembly, int>, string>();
+
+        static string FindDrawableName(int id, Assembly preferred)
+        {
+            IEnumerable<Assembly> assemblies = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && !a.GetName().Name.StartsWith("System"));
+            foreach (Assembly assembly in assemblies.OrderBy(a => a == preferred ? 0 : 1))
+            {
+                Type[] types;
+                try
+                {
+                    types = assembly.GetTypes();
+                }
+                catch (ReflectionTypeLoadException e)
+                {
+                    types = e.Types.Where(t => t != null).ToArray();
+                }
+                foreach (Type type in types.Where(t => t.Name == "Drawable" && t.DeclaringType != null && t.DeclaringType.Name == "Resource"))
+                {
+                    FieldInfo field = type.GetFields(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(f => f.FieldType == typeof(int) && (int)f.GetValue(null) == id);
+                    if (field != null)
+                    {
+                        return field.Name;
+                    }
+                }
+            }
+            return id.ToString();
         }
 
         /// <summary>The start of an app page's text (an asset shown by a WebView), tags left out.</summary>

@@ -1,4 +1,5 @@
-// The stand-in phone's console: `dotnet run --project stubs/AndroidHost -- --photos <folder> [--data <folder>]`,
+// The stand-in phone's console: `dotnet run --project stubs/AndroidHost -- --photos <folder> [--data <folder>]
+// [--share-apps pkg/Activity,...]`,
 // then one step a line on standard input (tap, type, back, dialog, result, wait, screen, quit,
 // broadcast). The UI queue keeps running while the phone waits for the next line.
 using System;
@@ -24,9 +25,19 @@ namespace AndroidHost
                 {
                     data = args[++i];
                 }
+                else if (args[i] == "--share-apps" && i + 1 < args.Length)
+                {
+                    // Installed apps that take a shared video: package/Activity, comma-separated.
+                    foreach (string app in args[++i].Split(','))
+                    {
+                        string[] names = app.Split('/');
+                        Android.Content.PM.PackageManager.ShareTargets.Add(new Android.Content.PM.ResolveInfo(
+                            new Android.Content.PM.ActivityInfo(names[0], names.Length > 1 ? names[1] : "", names[0])));
+                    }
+                }
                 else
                 {
-                    Console.Error.WriteLine("usage: AndroidHost [--photos DIR] [--data DIR]");
+                    Console.Error.WriteLine("usage: AndroidHost [--photos DIR] [--data DIR] [--share-apps pkg/Activity,...]");
                     return 2;
                 }
             }

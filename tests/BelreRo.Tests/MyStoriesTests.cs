@@ -10,9 +10,12 @@ namespace BelreRo.Tests
     /// <summary>The home screen (MyStoriesActivity), driven through the phone.</summary>
     public class MyStoriesTests
     {
+        /// <summary>The temp folder when the first test began (a phone points TMPDIR at its app's cache).</summary>
+        static readonly string Temp = Path.GetTempPath();
+
         static Phone StartPhone()
         {
-            string data = Path.Combine(Path.GetTempPath(), "MyStoriesTests-" + Guid.NewGuid().ToString("N"));
+            string data = Path.Combine(Temp, "MyStoriesTests-" + Guid.NewGuid().ToString("N"));
             Phone phone = new Phone();
             phone.Start(null, data);
             return phone;
@@ -28,6 +31,7 @@ namespace BelreRo.Tests
             Assert.Contains("gvAutoStories", home);
             Assert.DoesNotContain("gvUserStories", home);
             Assert.Contains("== PickerActivity", phone.Step("tap btnNew"));
+            phone.Step("dialog positive");  // the camera roll (empty) has no places: the picker says so once
             Assert.Contains("== MyStoriesActivity", phone.Step("back"));
             Assert.Contains("== AppSettingsActivity", phone.Step("tap imgBtnSettings"));
         }
@@ -56,6 +60,7 @@ namespace BelreRo.Tests
             int id = StoryDB.InsertStory(new StoryDB { IsAuto = true, Timestamp = DateTime.Now.AddYears(1), Title = "Tile test", Duration = 30f });
             phone.Step("tap btnGotit");
             phone.Step("tap btnNew");
+            phone.Step("dialog positive");
             phone.Step("back");
 
             Assert.DoesNotContain("rlSplash", phone.Screen());

@@ -196,10 +196,11 @@ namespace BelreRo.Tests
             Assert.Equal(new[] { AlbumClusterManager_android.ALL_PHOTOS, "Trip", "Beach" }, manager.AlbumsData.Select(a => a.AlbumName));
         }
 
-        static void WritePhoto(string path, string taken, bool gps)
+        /// <summary>A tiny JPEG with its EXIF date (and GPS), blank or of one colour.</summary>
+        internal static void WritePhoto(string path, string taken, bool gps, Rgba32? colour = null)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(path));
-            using (Image<Rgba32> image = new Image<Rgba32>(8, 8))
+            using (Image<Rgba32> image = colour == null ? new Image<Rgba32>(8, 8) : new Image<Rgba32>(8, 8, colour.Value))
             {
                 ExifProfile exif = new ExifProfile();
                 exif.SetValue(ExifTag.DateTimeOriginal, taken);

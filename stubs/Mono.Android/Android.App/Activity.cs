@@ -237,6 +237,11 @@ namespace Android.App
             OnSaveInstanceState(outState);
         }
 
+        internal void PerformRestoreInstanceState(Bundle savedInstanceState)
+        {
+            OnRestoreInstanceState(savedInstanceState);
+        }
+
         internal void PerformActivityResult(int requestCode, Result resultCode, Intent data)
         {
             OnActivityResult(requestCode, resultCode, data);

@@ -46,6 +46,59 @@ namespace Android.App
             UiQueue.Post(() => Launch(intent, caller, requestCode));
         }
 
+        /// <summary>
+        /// A configuration change (the phone turns): the top activity saves its state and is
+        /// destroyed, then a new one is made from its intent and given that state.
+        /// </summary>
+        public static void Recreate()
+        {
+            Activity old = Top;
+            if (old == null)
+            {
+                return;
+            }
+            Bundle state = new Bundle();
+            if (old.Resumed)
+            {
+                old.PerformPause();
+                old.Resumed = false;
+            }
+            old.PerformSaveInstanceState(state);
+            old.PerformStop();
+            old.Started = false;
+            old.PerformDestroy();
+            old.IsDestroyed = true;
+            Activity activity = (Activity)Activator.CreateInstance(old.GetType(), true);
+            activity.Intent = old.Intent;
+            activity.Caller = old.Caller;
+            activity.RequestCode = old.RequestCode;
+            Activities[Activities.IndexOf(old)] = activity;
+            activity.PerformCreate(state);
+            activity.PerformStart();
+            activity.Started = true;
+            activity.PerformRestoreInstanceState(state);
+            Show(activity);
+        }
+
+        /// <summary>The home key: the app's screens still shown are paused and stopped (the app goes to the background).</summary>
+        public static void Home()
+        {
+            for (int i = Activities.Count - 1; i >= 0; i--)
+            {
+                Activity activity = Activities[i];
+                if (activity.Resumed)
+                {
+                    activity.PerformPause();
+                    activity.Resumed = false;
+                }
+                if (activity.Started)
+                {
+                    activity.PerformStop();
+                    activity.Started = false;
+                }
+            }
+        }
+
         /// <summary>The hardware back key: the outside activity closes, else the top dialog is cancelled, else the top activity's OnBackPressed runs.</summary>
         public static void Back()
         {

@@ -42,7 +42,7 @@ namespace Android.Content
         /// <summary>The activity class to start, when the intent names one of the app's types.</summary>
         public System.Type ComponentType { get; private set; }
 
-        /// <summary>The Java class name set by SetClassName (an outside app's activity).</summary>
+        /// <summary>The outside app's activity set by SetClassName, as package/class.</summary>
         public string ClassName { get; private set; }
 
         public string Action { get; set; }
@@ -80,7 +80,7 @@ namespace Android.Content
 
         public Intent SetClassName(string packageName, string className)
         {
-            ClassName = className;
+            ClassName = packageName + "/" + className;
             return this;
         }
 

@@ -15,6 +15,9 @@ namespace Android.Media
 
         public bool IsReleased { get; private set; }
 
+        /// <summary>The player whose sound is heard now (the last one started and not stopped), or null.</summary>
+        public static MediaPlayer Playing { get; private set; }
+
         public void SetDataSource(string path)
         {
             DataSource = path;
@@ -36,17 +39,26 @@ namespace Android.Media
                 throw new InvalidOperationException("Not prepared");
             }
             IsPlaying = true;
+            Playing = this;
         }
 
         public void Pause()
         {
             IsPlaying = false;
+            if (Playing == this)
+            {
+                Playing = null;
+            }
         }
 
         public void Stop()
         {
             IsPlaying = false;
             IsPrepared = false;
+            if (Playing == this)
+            {
+                Playing = null;
+            }
         }
 
         public void Release()

@@ -26,6 +26,12 @@ namespace Android.OS
             values[key] = value;
         }
 
+        /// <summary>The value of any kind kept under the key, or null.</summary>
+        public object Get(string key)
+        {
+            return Read<object>(key, null);
+        }
+
         T Read<T>(string key, T defaultValue)
         {
             object value;

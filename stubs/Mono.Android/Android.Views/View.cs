@@ -188,6 +188,7 @@ namespace Android.Views
         public void SetBackgroundColor(Color color)
         {
             Background = new ColorDrawable(color);
+            BackgroundResource = 0;
         }
 
         public void SetBackgroundDrawable(Drawable background)
@@ -198,7 +199,11 @@ namespace Android.Views
         public void SetBackgroundResource(int resid)
         {
             Background = resid == 0 ? null : new Drawable();
+            BackgroundResource = resid;
         }
+
+        /// <summary>Stand-in only: the resource id given to SetBackgroundResource, 0 after SetBackgroundColor.</summary>
+        public int BackgroundResource { get; private set; }
 
         /// <summary>Does nothing: there is no drawing here.</summary>
         public void SetPadding(int left, int top, int right, int bottom)

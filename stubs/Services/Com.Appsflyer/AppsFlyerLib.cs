@@ -1,5 +1,6 @@
 // Stand-in for the AppsFlyer Android SDK binding's Com.Appsflyer.AppsFlyerLib: there is no AppsFlyer
-// here; what it is sent is kept (Launches, Events) and each call writes one log line.
+// here; what it is sent is kept (Launches, Events) and each call writes one log line; the conversion
+// listener is kept for the install-referrer receiver.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -50,8 +51,12 @@ namespace Com.Appsflyer
             Console.Error.WriteLine("AppsFlyer: TrackEvent " + eventName + " (" + (eventValues == null ? 0 : eventValues.Count) + " values)");
         }
 
+        /// <summary>The listener told the install's conversion data (set by RegisterConversionListener).</summary>
+        internal static IAppsFlyerConversionListener ConversionListener { get; private set; }
+
         public static void RegisterConversionListener(Context context, IAppsFlyerConversionListener conversionDataListener)
         {
+            ConversionListener = conversionDataListener;
             Console.Error.WriteLine("AppsFlyer: RegisterConversionListener");
         }
     }

@@ -159,6 +159,10 @@ namespace Zaltenex.QuavorixSDK
                     var progress = new Progress<float>(p => RaiseOnUI(ProgressChanged, new BeforePlayProgressChangedEventArgs(p, ProgressCategory.Timeline)));
                     Timeline = await TimelineFactory.Create(brandedTheme, new TimeAndColorHistogramPhotoSelector(), new DHondtDistribution(), typeof(SingleUser_WeightBasedOnVariability), smartAlbums)
                         .Create(template, StorySettings.UseLocations, TimeSpan.FromSeconds(Duration), clustering.Records, null, reader, progress, run.Token, new PauseTokenSource().Token);
+                    if (!StorySettings.ShowMaps)
+                    {
+                        Timeline = Timeline.ReplaceMaps_By_AlfanumericGeographicReference();
+                    }
                     shouldCalculateTitles = true;
                 }
                 if (run.IsCancellationRequested)
@@ -184,7 +188,8 @@ namespace Zaltenex.QuavorixSDK
         /// <summary>
         /// One record per photo (a gallery address, as the picker gives, or a file path), in time
         /// order: the gallery's record when the gallery has read the photo, else one made from the
-        /// file (time and place from EXIF, else the file's time). Unknown photos are left out.
+        /// file (a gallery address's file found in the MediaStore table; time and place from EXIF,
+        /// else the file's time). Unknown photos are left out.
         /// </summary>
         static List<GeoTimeRecord> ReadRecords(string[] photos)
         {
@@ -215,23 +220,24 @@ namespace Zaltenex.QuavorixSDK
                     records.Add(record);
                     continue;
                 }
-                if (!File.Exists(path))
+                string file = path.StartsWith("content://") ? GalleryFile(path) : path;
+                if (file == null || !File.Exists(file))
                 {
                     continue;
                 }
-                record = new GeoTimeRecord { Name = path };
+                record = new GeoTimeRecord { Name = file, OriginalName = file == path ? null : path };
                 try
                 {
-                    record.Time = reader.GetExifDateTimeTaken(path);
+                    record.Time = reader.GetExifDateTimeTaken(file);
                 }
                 catch (Exception)
                 {
-                    record.Time = File.GetLastWriteTime(path);
+                    record.Time = File.GetLastWriteTime(file);
                 }
                 try
                 {
                     float[] latLong = new float[2];
-                    if (new ExifInterface(path).GetLatLong(latLong))
+                    if (new ExifInterface(file).GetLatLong(latLong))
                     {
                         record.Lat = latLong[0];
                         record.Long = latLong[1];
@@ -247,6 +253,21 @@ namespace Zaltenex.QuavorixSDK
             return records.OrderBy(r => r.Time).ToList();
         }
 
+        /// <summary>The file of a gallery address ("content://media/external/images/media/42") in the MediaStore images table; null when unknown.</summary>
+        static string GalleryFile(string address)
+        {
+            if (Quavorix.AndroidContext == null)
+            {
+                return null;
+            }
+            string[] projection = { Android.Provider.MediaStore.Images.Media.InterfaceConsts.Data };
+            string id = address.Substring(address.LastIndexOf('/') + 1);
+            using (Android.Database.ICursor cursor = Quavorix.AndroidContext.ContentResolver.Query(Android.Provider.MediaStore.Images.Media.ExternalContentUri, projection, Android.Provider.MediaStore.Images.Media.InterfaceConsts.Id + "=?", new[] { id }, null))
+            {
+                return cursor != null && cursor.MoveToNext() ? cursor.GetString(0) : null;
+            }
+        }
+
         /// <summary>Stops building.</summary>
         public void Stop()
         {
@@ -259,8 +280,8 @@ namespace Zaltenex.QuavorixSDK
 
         /// <summary>
         /// New settings: the theme's music follows the theme (unless the user chose music); a new
-        /// length or new chapter rules rebuild the timeline, except that an edited story keeps its
-        /// chapters and only re-times its photos.
+        /// length or new chapter rules rebuild the timeline, except that an edited story given only
+        /// a new length keeps its chapters and re-times its photos (new chapter rules drop the edits).
         /// </summary>
         public void SettingsChanged(StorySettings settings)
         {
@@ -276,7 +297,7 @@ namespace Zaltenex.QuavorixSDK
             {
                 return;
             }
-            if (EditedStory)
+            if (EditedStory && !chaptersChanged)
             {
                 int photos = Math.Max(1, Timeline.GetAllSelectedPhotos().Count);
                 Timeline = Timeline.RedefinePhotoDuration((settings.Duration - TimelineFactory.IntroDuration - TimelineFactory.StoryEndAnimationDuration) / photos);
@@ -284,6 +305,7 @@ namespace Zaltenex.QuavorixSDK
             else
             {
                 Timeline = null;
+                EditedStory = false;
             }
         }
 

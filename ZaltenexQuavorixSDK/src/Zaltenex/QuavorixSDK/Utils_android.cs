@@ -35,6 +35,7 @@ namespace Zaltenex.QuavorixSDK
         {
             view.Visibility = ViewStates.Visible;
             view.Enabled = true;
+            view.Alpha = 1f;
             Fade(view, new AlphaAnimation(0f, 1f), milliseconds, done);
         }
 

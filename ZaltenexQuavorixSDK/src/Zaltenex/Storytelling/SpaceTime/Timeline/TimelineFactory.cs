@@ -1,6 +1,7 @@
 // Plain stand-in for the maker's timeline factory: a story is an intro, one photo chapter per
 // child of the template (per day), photos chosen by the selector in the numbers the distribution
-// gives, and an end.
+// gives, and an end. With several chapters each starts with a calendar page, and with locations on
+// a chapter whose photos have places starts with a map of them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,6 +25,9 @@ namespace Zaltenex.Storytelling.SpaceTime.Timeline
 
         /// <summary>Seconds each photo would best stay on screen.</summary>
         public const float IdealPhotoDuration = 2.5f;
+
+        /// <summary>Seconds of a chapter's calendar page or map.</summary>
+        const float ChapterHeadDuration = 1.5f;
 
         readonly TimeAndColorHistogramPhotoSelector selector;
         readonly DHondtDistribution distribution;
@@ -56,7 +60,8 @@ namespace Zaltenex.Storytelling.SpaceTime.Timeline
         public async Task<AnimationTemplateTimeline> Create(TextureAnimationTemplate template, bool useLocations, TimeSpan duration, List<GeoTimeRecord> records, object userInfo, ImageFeaturesAsyncReader_Android reader, IProgress<float> progress, CancellationToken ct, PauseToken pauseToken)
         {
             List<TextureAnimationTemplate> chapters = template.Children.Count > 0 ? template.Children : new List<TextureAnimationTemplate> { template };
-            float photosTime = Math.Max(IdealPhotoDuration, (float)duration.TotalSeconds - IntroDuration - StoryEndAnimationDuration);
+            bool calendars = chapters.Count > 1;
+            float photosTime = Math.Max(IdealPhotoDuration, (float)duration.TotalSeconds - IntroDuration - StoryEndAnimationDuration - (calendars ? chapters.Count * ChapterHeadDuration : 0f));
             int slots = Math.Max(chapters.Count, (int)(photosTime / IdealPhotoDuration));
 
             var chapterRecords = chapters.Select(c => c.ClusterNode.Cluster.ClusterRecordsIndexesFromOriginalData).ToList();
@@ -77,6 +82,15 @@ namespace Zaltenex.Storytelling.SpaceTime.Timeline
                     throw new TimelineCreationAbortedException();
                 }
                 List<GeoTimeRecord> chosen = await selector.Select(chapterRecords[c].Select(i => records[i]).ToList(), counts[c], reader, ct);
+                if (calendars)
+                {
+                    timeline.AddEntry(new TemplateAnimationEntry(TemplateAnimationType.CalendarFromTimeframe, chapters[c]) { Duration = ChapterHeadDuration });
+                }
+                List<GeoTimeRecord> places = chosen.Where(r => r.HasGeography).ToList();
+                if (useLocations && places.Count > 0)
+                {
+                    timeline.AddEntry(new TemplateAnimationEntry(TemplateAnimationType.MapFromTimeframe, chapters[c]) { Duration = ChapterHeadDuration, POIList = places });
+                }
                 var entry = new TemplateAnimationEntry(TemplateAnimationType.PhotosFromTimeframe, chapters[c]);
                 entry.Photos = chosen.Select(r => new PhotoInformation(r, records.IndexOf(r))).ToArray();
                 timeline.AddEntry(entry);

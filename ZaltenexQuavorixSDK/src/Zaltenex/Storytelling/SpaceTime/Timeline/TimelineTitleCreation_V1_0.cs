@@ -1,6 +1,7 @@
 // Plain stand-in for the maker's title writer: titles come from dates (the place database is not
-// available here, so no place names are found); the intro gets the story's date range and each
-// photo chapter its own.
+// available here, so no place names are found); the intro and calendar pages get their date range,
+// each photo chapter its own (and each photo its time of day), and maps the coordinates of their
+// places.
 using System;
 using System.ComponentModel;
 using System.Globalization;
@@ -71,15 +72,32 @@ namespace Zaltenex.Storytelling.SpaceTime.Timeline
                     continue;
                 }
                 var cluster = entry.AnimationTemplate.ClusterNode.Cluster;
-                if (entry.TemplateAnimationType == TemplateAnimationType.FromTimeIntro)
+                if (entry.TemplateAnimationType == TemplateAnimationType.FromTimeIntro || entry.TemplateAnimationType == TemplateAnimationType.CalendarFromTimeframe)
                 {
                     entry.UpperTitle = GetCalendarTimeRangeText(cluster.MinDate, cluster.MaxDate, cluster.MinDate, cluster.MaxDate);
+                }
+                else if ((entry.IsMap || entry.TemplateAnimationType == TemplateAnimationType.LocationFromPlace) && entry.POIList != null && entry.POIList.Any())
+                {
+                    // No place names here: the place is written as its mean latitude and longitude.
+                    entry.MiddleTitle = new[] { string.Format(CultureInfo.InvariantCulture, "{0:0.00}, {1:0.00}", entry.POIList.Average(r => r.Lat), entry.POIList.Average(r => r.Long)) };
                 }
                 else if (entry.IsPhotoChapter && showDates && entry.Photos.Length > 0)
                 {
                     PhotoInformation first, last;
                     GetFirstAndLastSelectedPhotos(entry, out first, out last);
                     entry.UpperTitle = GetCalendarTimeRangeText(cluster.MinDate, cluster.MaxDate, first.Record.Time, last.Record.Time);
+                    // As the photo editor titles a photo: on the scale of the whole story's span.
+                    var root = entry.AnimationTemplate.ClusterNode;
+                    while (root.Parent != null)
+                    {
+                        root = root.Parent;
+                    }
+                    TimeScale scale = GetTimeScale(root.Cluster.MaxDate - root.Cluster.MinDate);
+                    bool showTime = ShowTimeInPhotoSlideShow(entry);
+                    foreach (PhotoInformation photo in entry.Photos.Where(p => !p.IsUserTitle))
+                    {
+                        photo.MiddleTitle = new[] { PhotoTitle(photo, scale, showTime) };
+                    }
                 }
             }
         }
@@ -128,14 +146,19 @@ namespace Zaltenex.Storytelling.SpaceTime.Timeline
         /// </summary>
         public static void GetPhotoTitle(PhotoInformation photoInfo, bool useLocations, LocationInfoReader_Android locationReader, ImageFeaturesAsyncReader_Android featuresReader, TimeScale timeScale, bool showTime, FieldNames mapLevel)
         {
-            CultureInfo culture = QuavorixCulture.GetCulture();
-            DateTime time = photoInfo.Record.Time;
-            string title = showTime && timeScale == TimeScale.ShortTime ? time.ToString("t", culture) : time.ToString("MMM d", culture).ToUpper(culture);
+            string title = PhotoTitle(photoInfo, timeScale, showTime);
             var handler = GotPhotoTitle;
             if (handler != null)
             {
                 handler(null, new GotPhotoTitleEventArgs(photoInfo, title));
             }
+        }
+
+        static string PhotoTitle(PhotoInformation photoInfo, TimeScale timeScale, bool showTime)
+        {
+            CultureInfo culture = QuavorixCulture.GetCulture();
+            DateTime time = photoInfo.Record.Time;
+            return showTime && timeScale == TimeScale.ShortTime ? time.ToString("t", culture) : time.ToString("MMM d", culture).ToUpper(culture);
         }
 
         /// <summary>The entry's earliest and latest photos (by time).</summary>
