@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading;
+using System.Threading.Tasks;
 
 namespace Android.OS
 {
@@ -86,25 +87,25 @@ namespace Android.OS
 
         public IAsyncResult BeginInvoke(Delegate method, object[] args)
         {
-            QueuedResult result = new QueuedResult();
+            TaskCompletionSource<object> result = new TaskCompletionSource<object>();
             Post(() =>
             {
+                object value = null;
                 try
                 {
-                    result.AsyncState = method.DynamicInvoke(args);
+                    value = method.DynamicInvoke(args);
                 }
                 finally
                 {
-                    result.Complete();
+                    result.SetResult(value);
                 }
             });
-            return result;
+            return result.Task;
         }
 
         public object EndInvoke(IAsyncResult result)
         {
-            result.AsyncWaitHandle.WaitOne();
-            return result.AsyncState;
+            return ((Task<object>)result).Result;
         }
 
         public object Invoke(Delegate method, object[] args)
@@ -114,33 +115,6 @@ namespace Android.OS
                 return method.DynamicInvoke(args);
             }
             return EndInvoke(BeginInvoke(method, args));
-        }
-
-        sealed class QueuedResult : IAsyncResult
-        {
-            readonly ManualResetEvent done = new ManualResetEvent(false);
-
-            public object AsyncState { get; set; }
-
-            public WaitHandle AsyncWaitHandle
-            {
-                get { return done; }
-            }
-
-            public bool CompletedSynchronously
-            {
-                get { return false; }
-            }
-
-            public bool IsCompleted
-            {
-                get { return done.WaitOne(0); }
-            }
-
-            public void Complete()
-            {
-                done.Set();
-            }
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.ComponentModel;
 using System.Threading;
+using System.Threading.Tasks;
 using Android.OS;
 using Zaltenex.QuavorixSDK.Stats;
 
@@ -49,29 +50,25 @@ namespace Zaltenex.QuavorixSDK
             {
                 return UiQueue.Main.BeginInvoke(method, args);
             }
-            WorkResult result = new WorkResult();
+            TaskCompletionSource<object> result = new TaskCompletionSource<object>();
             queue.Add(() =>
             {
+                object value = null;
                 try
                 {
-                    result.AsyncState = method.DynamicInvoke(args);
+                    value = method.DynamicInvoke(args);
                 }
                 finally
                 {
-                    result.Complete();
+                    result.SetResult(value);
                 }
             });
-            return result;
+            return result.Task;
         }
 
         public object EndInvoke(IAsyncResult result)
         {
-            if (queue == null)
-            {
-                return UiQueue.Main.EndInvoke(result);
-            }
-            result.AsyncWaitHandle.WaitOne();
-            return result.AsyncState;
+            return ((Task<object>)result).Result;
         }
 
         public object Invoke(Delegate method, object[] args)
@@ -99,33 +96,6 @@ namespace Zaltenex.QuavorixSDK
                 {
                     Analytics.SendError(thread.Name, e.InnerException ?? e);
                 }
-            }
-        }
-
-        sealed class WorkResult : IAsyncResult
-        {
-            readonly ManualResetEvent done = new ManualResetEvent(false);
-
-            public object AsyncState { get; set; }
-
-            public WaitHandle AsyncWaitHandle
-            {
-                get { return done; }
-            }
-
-            public bool CompletedSynchronously
-            {
-                get { return false; }
-            }
-
-            public bool IsCompleted
-            {
-                get { return done.WaitOne(0); }
-            }
-
-            public void Complete()
-            {
-                done.Set();
             }
         }
     }
