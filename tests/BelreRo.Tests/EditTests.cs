@@ -23,12 +23,13 @@ namespace BelreRo.Tests
         /// <summary>
         /// The phone paused on a new story of ten geotagged photos: six on May 1 and four on May 2.
         /// Its editor lists the intro, then per day a calendar page, a map and the photo chapter.
+        /// May 1's last three photos are taken at latitude afternoonLatitude (38 as the others by default).
         /// </summary>
-        Phone Player()
+        Phone Player(uint afternoonLatitude = 38)
         {
             for (int i = 0; i < 10; i++)
             {
-                SdkTests.WritePhoto(Path.Combine(gallery, "Trip", i + ".jpg"), string.Format("2024:05:0{0} {1:00}:00:00", i < 6 ? 1 : 2, 9 + i), true, Grey(16 + 32 * (i % 6)));
+                SdkTests.WritePhoto(Path.Combine(gallery, "Trip", i + ".jpg"), string.Format("2024:05:0{0} {1:00}:00:00", i < 6 ? 1 : 2, 9 + i), true, Grey(16 + 32 * (i % 6)), i >= 3 && i < 6 ? afternoonLatitude : 38);
             }
             Phone phone = new Phone();
             phone.Start(gallery, gallery + "-data");
@@ -231,6 +232,21 @@ namespace BelreRo.Tests
             string rebuilt = Open(phone, "tap llEdit", "EditActivity");
             Assert.DoesNotContain("First day", rebuilt);
             Assert.Contains("lvTimeline ListView (5 rows)", rebuilt);
+        }
+
+        [Fact]
+        public void ChronologicalOrderJoinsADaysFarApartPlaces()
+        {
+            // May 1's afternoon is some 330 km north of its morning: that day is split in two places.
+            Phone phone = Player(41);
+            Assert.Equal(3, ((OpenGlActivity)phone.CurrentActivity).Clustering.BaseNode.Children.Count);
+            Assert.Contains("cbChronological CheckBox [ ]\n", Open(phone, "tap llSettings", "SettingsActivity"));
+            phone.Step("tap cbChronological");
+            Assert.Contains("== OpenGlActivity", phone.Step("tap btnDone"));
+
+            Pause(phone);
+            Assert.Equal(2, ((OpenGlActivity)phone.CurrentActivity).Clustering.BaseNode.Children.Count);
+            Assert.Contains("cbChronological CheckBox [x]", Open(phone, "tap llSettings", "SettingsActivity"));
         }
     }
 }

@@ -197,7 +197,7 @@ namespace BelreRo.Tests
         }
 
         /// <summary>A tiny JPEG with its EXIF date (and GPS), blank or of one colour.</summary>
-        internal static void WritePhoto(string path, string taken, bool gps, Rgba32? colour = null)
+        internal static void WritePhoto(string path, string taken, bool gps, Rgba32? colour = null, uint latitude = 38)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             using (Image<Rgba32> image = colour == null ? new Image<Rgba32>(8, 8) : new Image<Rgba32>(8, 8, colour.Value))
@@ -206,7 +206,7 @@ namespace BelreRo.Tests
                 exif.SetValue(ExifTag.DateTimeOriginal, taken);
                 if (gps)
                 {
-                    exif.SetValue(ExifTag.GPSLatitude, new[] { new Rational(38, 1), new Rational(42, 1), new Rational(0, 1) });
+                    exif.SetValue(ExifTag.GPSLatitude, new[] { new Rational(latitude, 1), new Rational(42, 1), new Rational(0, 1) });
                     exif.SetValue(ExifTag.GPSLatitudeRef, "N");
                     exif.SetValue(ExifTag.GPSLongitude, new[] { new Rational(9, 1), new Rational(30, 1), new Rational(0, 1) });
                     exif.SetValue(ExifTag.GPSLongitudeRef, "W");

@@ -1,5 +1,5 @@
 // Plain stand-in for the maker's story-building pipeline: the photos are read into records (time
-// and place from EXIF), clustered by day, made into a timeline (intro, a chapter per day, end)
+// and place from EXIF), clustered by day (and place), made into a timeline (intro, a chapter each, end)
 // through the template and timeline stand-ins, and handed to the player; the story is saved in
 // StoryDB for real. Progress and errors are raised on the UI context.
 using System;
@@ -137,14 +137,16 @@ namespace Zaltenex.QuavorixSDK
                 var reader = new ImageFeaturesAsyncReader_Android(uiContext);
                 if (clustering == null || clustering.BaseNode == null)
                 {
-                    List<GeoTimeRecord> records = await Task.Run(() => ReadRecords(SelectedPhotos ?? new string[0]), run.Token);
+                    List<GeoTimeRecord> records = clustering != null && clustering.Records != null ? clustering.Records : await Task.Run(() => ReadRecords(SelectedPhotos ?? new string[0]), run.Token);
                     if (AutoSelectStoryDuration && records.Count * TimelineFactory.IdealPhotoDuration + TimelineFactory.IntroDuration <= Durations[0])
                     {
                         StorySettings.Duration = Durations[0];
                         MusicPath = EditedMusic ? MusicPath : ThemeMusic(StorySettings);
                     }
-                    var manager = new SpaceTimeClusteringTree_ExecutionManager(null, reader, records, null, ClusteringBy.Time, true, true);
+                    bool byTime = StorySettings.ForceChronology;
+                    var manager = new SpaceTimeClusteringTree_ExecutionManager(null, reader, records, null, byTime ? ClusteringBy.Time : ClusteringBy.SpaceAndTime, true, byTime);
                     await manager.Execute(run.Token, new PauseTokenSource().Token);
+                    manager.OriginalAtLeastOneNodeClusteringBySpace = manager.AtLeastOneNodeClusteringBySpace || (clustering != null && clustering.OriginalAtLeastOneNodeClusteringBySpace);
                     clustering = manager;
                     RaiseOnUI(ProgressChanged, new BeforePlayProgressChangedEventArgs(1f, ProgressCategory.Clustering));
                 }
@@ -306,6 +308,10 @@ namespace Zaltenex.QuavorixSDK
             {
                 Timeline = null;
                 EditedStory = false;
+                if (old.ForceChronology != settings.ForceChronology && clustering != null)
+                {
+                    clustering.BaseNode = null;
+                }
             }
         }
 

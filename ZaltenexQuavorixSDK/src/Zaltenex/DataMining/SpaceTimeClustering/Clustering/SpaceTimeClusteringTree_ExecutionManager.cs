@@ -1,5 +1,6 @@
-// Plain stand-in for the maker's space-time clustering: photos are grouped by calendar day only
-// (a root holding all of them, one child per day, in time order); places never split a chapter.
+// Plain stand-in for the maker's space-time clustering: photos are grouped by calendar day (a root
+// holding all of them, one child per day, in time order); unless clustering by time only, a day whose
+// geotagged photos lie more than 50 km apart is split greedily into one child per place.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -59,7 +60,7 @@ namespace Zaltenex.DataMining.SpaceTimeClustering.Clustering
 
         public bool ForceChronology { get; set; }
 
-        /// <summary>Always false here: no chapter is split by place.</summary>
+        /// <summary>Whether the last run split a day by place.</summary>
         public bool AtLeastOneNodeClusteringBySpace { get; set; }
 
         public bool OriginalAtLeastOneNodeClusteringBySpace { get; set; }
@@ -71,20 +72,24 @@ namespace Zaltenex.DataMining.SpaceTimeClustering.Clustering
         public async Task Execute(CancellationToken ct, PauseToken pauseToken)
         {
             await pauseToken.WaitWhilePausedAsync();
-            ClusterNode root = await Task.Run(() => ClusterByDay(Records), ct);
+            bool byTime = ForceChronology || ClusteringBy == ClusteringBy.Time;
+            ClusterNode root = await Task.Run(() => ClusterByDay(Records, byTime), ct);
             if (ct.IsCancellationRequested)
             {
                 Raise(AsyncClusteringTree_StateChanged, new AsyncClusteringTree_StateChangedEventArgs(ClusteringExecutionState.Canceled));
                 return;
             }
             BaseNode = root;
-            AtLeastOneNodeClusteringBySpace = false;
+            AtLeastOneNodeClusteringBySpace = root != null && root.ChildSplitRelevance == SplitRelevance.Both;
             Raise(ProgressChanged, new ProgressChangedEventArgs(1f));
             Raise(AsyncClusteringTree_StateChanged, new AsyncClusteringTree_StateChangedEventArgs(ClusteringExecutionState.Completed));
         }
 
-        /// <summary>A root over all records with one child per calendar day, oldest first.</summary>
-        internal static ClusterNode ClusterByDay(List<GeoTimeRecord> records)
+        /// <summary>
+        /// A root over all records with one child per calendar day, oldest first; unless byTime, a
+        /// day is split by place (ByPlace), and then the root's children split by space and time.
+        /// </summary>
+        internal static ClusterNode ClusterByDay(List<GeoTimeRecord> records, bool byTime = true)
         {
             if (records == null || records.Count == 0)
             {
@@ -95,9 +100,47 @@ namespace Zaltenex.DataMining.SpaceTimeClustering.Clustering
             root.ChildSplitRelevance = SplitRelevance.Temporal;
             foreach (var day in indexes.GroupBy(i => records[i].Time.Date))
             {
-                new ClusterNode(NewCluster(records, day.ToList()), root);
+                List<List<int>> places = byTime ? new List<List<int>> { day.ToList() } : ByPlace(records, day);
+                if (places.Count > 1)
+                {
+                    root.ChildSplitRelevance = SplitRelevance.Both;
+                }
+                foreach (var place in places)
+                {
+                    new ClusterNode(NewCluster(records, place), root);
+                }
             }
             return root;
+        }
+
+        /// <summary>
+        /// The photos grouped greedily in time order: a geotagged photo joins the first group whose
+        /// first geotagged photo is within 50 km (or that has none yet), else starts a group; a photo
+        /// with no place joins the last group.
+        /// </summary>
+        static List<List<int>> ByPlace(List<GeoTimeRecord> records, IEnumerable<int> indexes)
+        {
+            var groups = new List<List<int>>();
+            foreach (int i in indexes)
+            {
+                List<int> group = !records[i].HasGeography ? groups.LastOrDefault()
+                    : groups.FirstOrDefault(g => g.Where(k => records[k].HasGeography).Take(1).All(k => DistanceKm(records[k], records[i]) <= 50));
+                if (group == null)
+                {
+                    group = new List<int>();
+                    groups.Add(group);
+                }
+                group.Add(i);
+            }
+            return groups;
+        }
+
+        /// <summary>Great-circle distance in km.</summary>
+        static double DistanceKm(GeoTimeRecord a, GeoTimeRecord b)
+        {
+            double rad = Math.PI / 180;
+            double h = Math.Pow(Math.Sin((b.Lat - a.Lat) * rad / 2), 2) + Math.Cos(a.Lat * rad) * Math.Cos(b.Lat * rad) * Math.Pow(Math.Sin((b.Long - a.Long) * rad / 2), 2);
+            return 12742 * Math.Asin(Math.Sqrt(h));
         }
 
         static Cluster NewCluster(List<GeoTimeRecord> records, List<int> indexes)
