@@ -86,18 +86,18 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 		}
 
 		/// <summary>
-		/// A failure in GetImage is retried with a new UI post for as long as the button is
-		/// attached.
+		/// A failure in GetImage is retried with a new UI post a second later, for as long as the
+		/// button is attached.
 		/// </summary>
 		void AsyncGetImage() {
 			try {
 				GetImage();
 			} catch(Exception ex) {
-				Quavorix.UI_ExecutionContext.BeginInvoke (() => {
+				System.Threading.Tasks.Task.Delay (1000).ContinueWith (t => Quavorix.UI_ExecutionContext.BeginInvoke (() => {
 					if(!Handle.Equals(IntPtr.Zero) && Parent != null) {
 						AsyncGetImage();
 					}
-				});
+				}));
 			}
 		}
 
@@ -115,8 +115,9 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 					conn.ConnectTimeout = 10000;
 					conn.ReadTimeout = 10000;
 					conn.Connect ();
-					Stream s = conn.InputStream;
-					bmp = BitmapFactory.DecodeStream(s);
+					using (Stream s = conn.InputStream) {
+						bmp = BitmapFactory.DecodeStream(s);
+					}
 					if(bmp!=null) {
 						using (var memoryStream = new MemoryStream ()) {
 							// Stored re-encoded as JPEG at quality 100 together with its pixel

@@ -350,9 +350,9 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 
 				btSuggestion.Click += HandleSuggestionClick;
 				// Wrapping happens before the button is added, so a button wider than the whole
-				// row still goes into a new row of its own. The first check can add a null
-				// llCurrent only if the first button alone is too wide.
-				if (accumulatedWidth + width > screenWidth - 2 * spacing)
+				// row still goes into a new row of its own. Before the first button there is no
+				// row to close.
+				if (llCurrent != null && accumulatedWidth + width > screenWidth - 2 * spacing)
 				{
 					this.llSuggestions.AddView (llCurrent);
 

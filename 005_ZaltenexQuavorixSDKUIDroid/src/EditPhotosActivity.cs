@@ -263,7 +263,8 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			}
 			else
 			{
-				// At or above the maximum the bar keeps its last value and only the warning shows.
+				// At or above the maximum the bar is full and the warning shows.
+				barMax.Progress = 100;
 				txtMaxReached.Visibility = ViewStates.Visible;
 			}
 		}

@@ -304,9 +304,12 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 					}
 
 					cell.DeSelect ();
-					if (PhotoRanking.Manager != null)
-						PhotoRanking.Manager.DeselectedByUser (photoInfo.Record.Name);
-					OnNumSelectedPhotosChanged (-1);
+					// A cell shown selected through a duplicate name may have no photo of its own.
+					if (photoInfo != null) {
+						if (PhotoRanking.Manager != null)
+							PhotoRanking.Manager.DeselectedByUser (photoInfo.Record.Name);
+						OnNumSelectedPhotosChanged (-1);
+					}
 				}
 				// Dimming is applied again to every visible child, because crossing the limit
 				// changes all cells, not only the one tapped.

@@ -106,8 +106,8 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 				{
 					cbSoundTrack.CheckedChange += HandleSoundTrackClick;
 					// Set after the handler is attached, so a non-empty path raises CheckedChange
-					// and runs HandleSoundTrackClick, which makes Done visible and applies the
-					// theme selection.
+					// and runs HandleSoundTrackClick, which makes Done visible and previews the
+					// chosen track.
 					cbSoundTrack.Checked = !string.IsNullOrEmpty(musicPath);
 				}
 			}
@@ -232,8 +232,8 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 					btnDone.Visibility = ViewStates.Visible;
 				}
 				// Unchecking clears the selection and path, so Done returns an empty MUSIC_PATH.
-				// Checking instead selects the theme's track, which raises MusicWasSelected and
-				// starts a preview.
+				// Checking with no path selects the theme's track, which raises MusicWasSelected
+				// and starts a preview; a path already chosen (on opening) is kept and previewed.
 				if (!cbSoundTrack.Checked)
 				{
 					((MusicsAdapter)lvMusics.Adapter).SetSelectedIdx(-1);
@@ -246,9 +246,13 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 						audio = null;
 					}
 				}
-				else
+				else if (string.IsNullOrEmpty(musicPath))
 				{
 					((MusicsAdapter)lvMusics.Adapter).SetThemeIdx(themeIdx);
+				}
+				else
+				{
+					HandleMusicWasSelected(this, musicPath);
 				}
 
 				lvMusics.InvalidateViews();
@@ -274,7 +278,8 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 				{
 					btnDone.Visibility = ViewStates.Visible;
 				}
-				// With the soundtrack off, selections are ignored and musicPath stays empty.
+				// With the soundtrack off, selections are ignored and musicPath stays empty; the
+				// clicked row is unselected again.
 				if (cbSoundTrack.Checked)
 				{
 					this.musicPath = musicPath;
@@ -296,6 +301,10 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 					audio.FinishedLoadingAudio += HandleFinishedLoadingAudio;
 					cancelTokenSource = new CancellationTokenSource();
 					await audio.Initialize(this.musicPath, cancelTokenSource.Token);
+				}
+				else
+				{
+					((MusicsAdapter)lvMusics.Adapter).SetSelectedIdx(-1);
 				}
 			}
 			catch (Exception ex)
@@ -596,11 +605,11 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
                 }
 		    }
 
-		    // Clamps durationIdx to the row's last slot so a row with fewer URLs cannot index out
-		    // of range; the clamped value is kept for later selections.
-		    durationIdx = Java.Lang.Math.Min(durationIdx, musicsURLs[selectedIdx].Length - 1);
-			OnMusicWasSelected(musicsURLs[selectedIdx][durationIdx]);
-			this.selectedMusicPath = musicsURLs[selectedIdx][durationIdx];
+		    // Clamps the duration slot to the row's last slot so a row with fewer URLs cannot index
+		    // out of range; durationIdx itself is kept for later selections.
+		    int slot = Java.Lang.Math.Min(durationIdx, musicsURLs[selectedIdx].Length - 1);
+			OnMusicWasSelected(musicsURLs[selectedIdx][slot]);
+			this.selectedMusicPath = musicsURLs[selectedIdx][slot];
 		}
 
 		public override int Count
@@ -674,7 +683,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			// its audio loads.
 			if (position == selectedIdx)
 			{
-				img.SetImageResource(Resource.Drawable.select_on);
+				img.SetImageResource(selectOnResId);
 				if (userClick)
 				{
 					img.Visibility = ViewStates.Invisible;
@@ -683,7 +692,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			}
 			else
 			{
-				img.SetImageResource(Resource.Drawable.select_off);
+				img.SetImageResource(selectOffResId);
 			}
 			RelativeLayout.LayoutParams imgParams = new RelativeLayout.LayoutParams(imgSize, imgSize);
 			imgParams.RightMargin = margin;
@@ -713,11 +722,11 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 				// they currently show.
 				int i = Convert.ToInt32(((RelativeLayout)sender).Tag);
 				selectedIdx = i;
-				// Same clamp as SetThemeIdx. Example: durationIdx 3 on a row with 2 URLs becomes
-				// 1, and stays 1 for every later click.
-				durationIdx = Java.Lang.Math.Min(durationIdx, musicsURLs[i].Length - 1);
-				OnMusicWasSelected(musicsURLs[i][durationIdx]);
-				this.selectedMusicPath = musicsURLs[i][durationIdx];
+				// Same clamp as SetThemeIdx. Example: durationIdx 3 on a row with 2 URLs gives
+				// slot 1 for that row only; a later click on a full row uses slot 3 again.
+				int slot = Java.Lang.Math.Min(durationIdx, musicsURLs[i].Length - 1);
+				OnMusicWasSelected(musicsURLs[i][slot]);
+				this.selectedMusicPath = musicsURLs[i][slot];
 				// Set after raising the event so the selected row shows the progress spinner
 				// instead of the check image until StopLoading clears it.
 				userClick = true;

@@ -890,16 +890,14 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 		{
 			try
 			{
-				// Touch is disabled before the click filter, so a tap rejected by ValidClick still
-				// leaves touch blocked until the next resume or share.
+				if(!ValidClick()) return;
+
 				if (!TouchEnabled)
 				{
 					return;
 				}
 
 				TouchEnabled = false;
-
-				if(!ValidClick()) return;
 
 				Java.Lang.Object selectedItem = ((ShareAdapter)lvShare.Adapter).GetItem(e.Position);
 
@@ -975,7 +973,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 				// The export is always 640 x 640, whatever the on-screen render width.
 				videoMaker.MakeVideo(new System.Drawing.SizeF (640, 640), playManager.Timeline, playManager.StorySettings, videoPlayer.BrandedSettingsLoader, playManager.Duration, playManager.ReuseVideoFile, videoPlayer.GetLocalMusicPath());
 			}
-			catch (System.Exception)
+			catch (System.Exception ex)
 			{
 				if (llShare != null)
 				{
@@ -984,6 +982,8 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 
 				llMain.Visibility = ViewStates.Visible;
 				rlExporting.Visibility = ViewStates.Invisible;
+
+				HandleErrorMakingVideo(this, ex);
 			}
 		}
 

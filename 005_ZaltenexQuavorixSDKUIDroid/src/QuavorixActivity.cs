@@ -26,6 +26,8 @@ namespace Zaltenex.QuavorixSDK_UI.Droid{
 		/// in the background.
 		/// </summary>
 		static int sessionDepth = 0;
+		// True while this screen is counted in sessionDepth: from its first resume to its stop.
+		bool inSession;
 		ScreenLayout layout;
 		float aspectRatio;
 		bool isLargeLayout;
@@ -74,12 +76,13 @@ namespace Zaltenex.QuavorixSDK_UI.Droid{
 			activeDialog.SetCanceledOnTouchOutside (false);
 			Utils_android.SetLongTitle (activeDialog, title);
 			activeDialog.SetMessage (message);
-			// okCallback can run twice, once from the OK button and once from the dismissal that
-			// follows it.
+			// okCallback runs once: from the OK button, which clears it for the dismissal that
+			// follows, or from the dismissal when the popup is closed another way.
 			activeDialog.SetButton ((int)DialogButtonType.Positive, QuavorixStrings.OK, (object s, DialogClickEventArgs args) =>
 			{
 				if (okCallback != null)
 					okCallback ();
+				okCallback = null;
 			});
 			activeDialog.DismissEvent += (object s, EventArgs ea) =>
 			{
@@ -120,12 +123,15 @@ namespace Zaltenex.QuavorixSDK_UI.Droid{
 
 			// This only fires on the transition from no visible screen to one. When moving between
 			// activities, B resumes before A stops, so the count never drops to 0 and no
-			// background/foreground pair is sent.
+			// background/foreground pair is sent. A resume after a pause without a stop (a screen
+			// partly covering this one) does not count this screen again.
 			if (sessionDepth == 0) {
 				OnForeground ();
 			}
 
-			sessionDepth++;
+			if (!inSession)
+				sessionDepth++;
+			inSession = true;
 
 			Quavorix.PauseBackgroundExecutions = false;
 		}
@@ -135,9 +141,10 @@ namespace Zaltenex.QuavorixSDK_UI.Droid{
 
 			base.OnStop ();
 
-			// The count is clamped at 0 in case a stop arrives without a matching resume.
-			if (sessionDepth > 0)
+			// Only a screen counted by OnResume is taken off; the count is also clamped at 0.
+			if (inSession && sessionDepth > 0)
 				sessionDepth--;
+			inSession = false;
 			if (sessionDepth == 0) {
 				OnBackground ();
 			}

@@ -219,6 +219,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
                 cbLocation.Dispose ();
 			}
 			if (cbMaps != null) {
+				cbMaps.CheckedChange -= HandleMapsCheckedChange;
                 cbMaps.Dispose ();
 			}
 
@@ -235,7 +236,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 
         /// <summary>
         /// This keeps maps consistent with locations. Maps is enabled only while locations is
-        /// checked, and unchecking locations also unchecks maps.
+        /// checked and the story is geotagged, and unchecking locations also unchecks maps.
         /// </summary>
         private void HandleLocationCheckedChange (object sender, CompoundButton.CheckedChangeEventArgs e)
         {
@@ -243,7 +244,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 				btnDone.Visibility = ViewStates.Visible;
 
 				// Enable/disable maps based in the selection of locations
-				cbMaps.Enabled = cbLocation.Checked;
+				cbMaps.Enabled = cbLocation.Checked && geoTaggedOnly;
 				if ( cbMaps.Enabled ) {
 					txtMaps.Alpha = 1.0f;
                 }

@@ -89,9 +89,8 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
         }
 
         /// <summary>
-        /// Replaces an entry's photos and recomposes its grid bitmap. The index is a timeline
-        /// index, not a list position. Only the bitmap slot changes; the caption in photosTitles
-        /// stays as it was.
+        /// Replaces an entry's photos and recomposes its grid bitmap and its caption in
+        /// photosTitles. The index is a timeline index, not a list position.
         /// </summary>
         public void SetEntryPhotosAt(PhotoInformation[] entryPhotos, int index)
         {
@@ -108,10 +107,11 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
             // redrawn, so the host has to notify the adapter of the change.
             if (photosImgs[photosIdx] != null)
                 photosImgs[photosIdx].Recycle();
-            // ComposeImageFromEntry may return null. The slot then holds null and the row shows
-            // the no-photos label.
+            // ComposeImageFromEntry may return null. The slot then holds null and an empty
+            // caption, as in ComposeImgBlocks, and the row shows the no-photos label.
             photosImgs.RemoveAt(photosIdx);
             photosImgs.Insert(photosIdx, photosImg);
+            photosTitles[photosIdx] = photosImg == null ? String.Empty : GetTitleForPhotosEntry(entry, showLocations);
         }
 
         public override int Count
@@ -197,7 +197,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
             }
             catch (Exception e)
             {
-
+                Analytics.SendBtnClickError("TimelineAdapter.GetView", e);
             }
             return view;
         }
@@ -791,13 +791,13 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
                     i++;
                 }
 
-            // When the target itself starts a map run, the index moves on past it. The check moves
-            // only one step, so it covers a run of two maps.
-            if (timeline.GetEntry(counter).TemplateAnimationType == TemplateAnimationType.MapFromTimeframe ||
-                timeline.GetEntry(counter).TemplateAnimationType == TemplateAnimationType.MapFromLocation)
-                if (timeline.GetEntry(counter).NextEntry.TemplateAnimationType == TemplateAnimationType.MapFromTimeframe ||
-                    timeline.GetEntry(counter).NextEntry.TemplateAnimationType == TemplateAnimationType.MapFromLocation)
-                    counter++;
+            // When the target itself starts a map run, the index moves on to the run's last map,
+            // whatever the run's length.
+            while ((timeline.GetEntry(counter).TemplateAnimationType == TemplateAnimationType.MapFromTimeframe ||
+                timeline.GetEntry(counter).TemplateAnimationType == TemplateAnimationType.MapFromLocation) &&
+                (timeline.GetEntry(counter).NextEntry.TemplateAnimationType == TemplateAnimationType.MapFromTimeframe ||
+                timeline.GetEntry(counter).NextEntry.TemplateAnimationType == TemplateAnimationType.MapFromLocation))
+                counter++;
 
             return counter;
         }
@@ -962,6 +962,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
         /// </summary>
         private Bitmap ComposeImageFromEntry(TemplateAnimationEntry entry)
         {
+            Bitmap resizedBitmap = null;
             try
             {
                 // The number of rows is (n - 1) / 4 + 1 in integer division. For example, 4 photos
@@ -970,7 +971,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
                 int desiredHeight = Convert.ToInt32(rows * tileSize);
 
 
-                var resizedBitmap = Bitmap.CreateBitmap(tileSize * 4, desiredHeight, Bitmap.Config.Argb8888);
+                resizedBitmap = Bitmap.CreateBitmap(tileSize * 4, desiredHeight, Bitmap.Config.Argb8888);
                 var canvas = new Canvas(resizedBitmap);
 
                 List<int> removedImgs = new List<int>();
@@ -1036,13 +1037,22 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
                 }
 
                 if (entry.Photos.Length == 0)
+                {
+                    resizedBitmap.Recycle();
+                    resizedBitmap.Dispose();
                     return null;
+                }
 
                 return resizedBitmap;
             }
             catch (Exception ex)
             {
                 Analytics.SendBtnClickError("TimelineAdapter.ComposeImageFromEntry", ex);
+                if (resizedBitmap != null)
+                {
+                    resizedBitmap.Recycle();
+                    resizedBitmap.Dispose();
+                }
                 return null;
             }
         }

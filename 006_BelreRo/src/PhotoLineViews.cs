@@ -196,28 +196,32 @@ namespace BelreRo
 		public static void ClearVisibleBitmaps()
 		{
 			// Bitmaps still held by the cache are left for the cache's eviction handler; only
-			// those no longer cached are recycled here.
-			foreach (var recName in visibleBitmaps.Keys) 
+			// those no longer cached are recycled here. The handler runs on a worker thread, so
+			// visibleBitmaps is read under its lock.
+			lock (visibleBitmaps)
 			{
-				// Hay visible bitmaps que no son referenciados por las celdas, y que no estan en cache.
-				// Deben ser estas imagenes de alto fps que pueden ser detectadas aqui y reciclarlas.
-
-				var bmp = Quavorix.ThumbsMemoryCache.Get(recName);
-				if(bmp == null)
+				foreach (var recName in visibleBitmaps.Keys) 
 				{
-					// La imagen no se encuentra en cache.
-					Bitmap olderBitmap = null;
-					visibleBitmaps.TryGetValue(recName, out olderBitmap);
-					if (olderBitmap != null) 
+					// Hay visible bitmaps que no son referenciados por las celdas, y que no estan en cache.
+					// Deben ser estas imagenes de alto fps que pueden ser detectadas aqui y reciclarlas.
+
+					var bmp = Quavorix.ThumbsMemoryCache.Get(recName);
+					if(bmp == null)
 					{
-						olderBitmap.Recycle ();// .. y por tanto hay que hacer dispose ahora.
-						olderBitmap.Dispose ();
-						countBmps--;
+						// La imagen no se encuentra en cache.
+						Bitmap olderBitmap = null;
+						visibleBitmaps.TryGetValue(recName, out olderBitmap);
+						if (olderBitmap != null) 
+						{
+							olderBitmap.Recycle ();// .. y por tanto hay que hacer dispose ahora.
+							olderBitmap.Dispose ();
+							countBmps--;
+						}
 					}
 				}
-			}
 
-			visibleBitmaps.Clear ();
+				visibleBitmaps.Clear ();
+			}
 		}
 
 		/// <summary>
@@ -236,16 +240,20 @@ namespace BelreRo
 						// 1) El bitmap tiene que ser válido
 						// 2) Y No puede formar parte de los visibleBitmaps, ya que esta referenciado ahora mismo en la cell.
 
-						var handle = e.CachedBitmap.Handle;
 						// A bitmap evicted from the cache may still be shown by a cell through
 						// visibleBitmaps; recycling it then would break the view, so only bitmaps
-						// not in use are released.
-						if(handle != IntPtr.Zero && !visibleBitmaps.ContainsValue(e.CachedBitmap)) 
+						// not in use are released. Eviction runs on the worker that filled the
+						// cache, so visibleBitmaps is read under its lock.
+						lock (visibleBitmaps)
 						{
-							e.CachedBitmap.Recycle ();								
-							e.CachedBitmap.Dispose();
-							countBmps --;
+							var handle = e.CachedBitmap.Handle;
+							if(handle != IntPtr.Zero && !visibleBitmaps.ContainsValue(e.CachedBitmap)) 
+							{
+								e.CachedBitmap.Recycle ();								
+								e.CachedBitmap.Dispose();
+								countBmps --;
 
+							}
 						}
 					}
 					catch(System.Exception ex)
@@ -312,17 +320,20 @@ namespace BelreRo
 
 				if (cells [i].Record != null) 
 				{
-					visibleBitmaps.TryGetValue (cells [i].Record.Name, out olderBitmap);
-					visibleBitmaps.Remove (cells [i].Record.Name);
-
-					// The old bitmap is released only when the cache does not own it and its
-					// handle is still live; otherwise the cache eviction handler releases it
-					// later.
-					if (olderBitmap != null && memoryCache.Get(cells[i].Record.Name) != olderBitmap && olderBitmap.Handle != System.IntPtr.Zero) 
+					lock (visibleBitmaps)
 					{
-						olderBitmap.Recycle ();
-						olderBitmap.Dispose ();
-						countBmps--;
+						visibleBitmaps.TryGetValue (cells [i].Record.Name, out olderBitmap);
+						visibleBitmaps.Remove (cells [i].Record.Name);
+
+						// The old bitmap is released only when the cache does not own it and its
+						// handle is still live; otherwise the cache eviction handler releases it
+						// later.
+						if (olderBitmap != null && memoryCache.Get(cells[i].Record.Name) != olderBitmap && olderBitmap.Handle != System.IntPtr.Zero) 
+						{
+							olderBitmap.Recycle ();
+							olderBitmap.Dispose ();
+							countBmps--;
+						}
 					}
 
 					cells [i].Record = null;
@@ -538,8 +549,9 @@ namespace BelreRo
 						{
 							dbmp = Utils_android.GetThumbnail (rec, Quavorix.AndroidContext.ContentResolver, false);
 						}
-						catch(Exception) 
+						catch(Exception ex) 
 						{
+							Zaltenex.QuavorixSDK.Stats.Analytics.SendError ("PhotoLineView-GetThumbnail", ex);
 							return;
 						}
 
@@ -582,8 +594,9 @@ namespace BelreRo
 						{
 							sbmp = Bitmap.CreateScaledBitmap (dbmp, squaredWidth, squaredHeight, true);
 						}
-						catch(Exception)
+						catch(Exception ex)
 						{
+							Zaltenex.QuavorixSDK.Stats.Analytics.SendError ("PhotoLineView-CreateScaledBitmap", ex);
 							return;
 						}
 						finally
@@ -649,19 +662,22 @@ namespace BelreRo
 
 						// Para poder setear el bitmap en la thread de UI
 						Bitmap olderBitmap = null;
-						visibleBitmaps.TryGetValue (rec.Name, out olderBitmap);
-						// When another cell already shows a bitmap for this record name, that one
-						// is reused and the new one is released, so visibleBitmaps keeps one
-						// bitmap per name.
-						if (olderBitmap != null) { // si habían imágenes visibles, no hay que cargar la nueva
-							cells [index].Picture.SetImageBitmap (olderBitmap);
-							if (bmp != null) {
-								bmp.Recycle ();
-								bmp.Dispose ();
+						lock (visibleBitmaps) {
+							visibleBitmaps.TryGetValue (rec.Name, out olderBitmap);
+							// When another cell already shows a bitmap for this record name, that one
+							// is reused and the new one is released, so visibleBitmaps keeps one
+							// bitmap per name. A bitmap that is the shown one or the cache's own is
+							// kept, since the cache may hand it out again.
+							if (olderBitmap != null) { // si habían imágenes visibles, no hay que cargar la nueva
+								cells [index].Picture.SetImageBitmap (olderBitmap);
+								if (bmp != null && bmp != olderBitmap && memoryCache.Get (rec.Name) != bmp) {
+									bmp.Recycle ();
+									bmp.Dispose ();
+								}
+							} else {
+								cells [index].Picture.SetImageBitmap (bmp);
+								visibleBitmaps.Add(rec.Name, bmp);
 							}
-						} else {
-							cells [index].Picture.SetImageBitmap (bmp);
-							visibleBitmaps.Add(rec.Name, bmp);
 						}
 
 						cells [index].Visibility = ViewStates.Visible;

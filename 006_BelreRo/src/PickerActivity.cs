@@ -201,7 +201,7 @@ namespace BelreRo
                         }
                         PickerSelection.SelectedIndexes = selectedIndexes;
                         // selectedAlbum is set only after the photo lists match. On a mismatch it
-                        // keeps the -1 set in OnCreate.
+                        // keeps the album OnCreate opened, or -1 while no album has been read yet.
                         selectedAlbum = selectedAlbumIndex;
                         btnAlbums.SetText(GetAllbumNameToDisplay(Quavorix.ClusterMan.AlbumsData[selectedAlbum].AlbumName), TextView.BufferType.Spannable);
                         AddAdapter(Quavorix.ClusterMan.AlbumsData[selectedAlbum]);
@@ -222,10 +222,11 @@ namespace BelreRo
                     layoutParams.LeftMargin = PickerSelection.SinglePhotoSelectMode ? 0 : Quavorix.DpiToPixels(IsLargeLayout ? 66 : 51);
                     ivPickModeSwitch.LayoutParameters = layoutParams;
 
-                    // geo check.
+                    // geo check, for the album shown, or for the saved one while no album has
+                    // been opened yet.
                     if (!geoTaggedOnly)
                     {
-                        bool hasGeo = Quavorix.ClusterMan.AlbumsData[selectedAlbum].AlbumImgsPerSectionGeo.Count > 0;
+                        bool hasGeo = Quavorix.ClusterMan.AlbumsData[selectedAlbum >= 0 ? selectedAlbum : selectedAlbumIndex].AlbumImgsPerSectionGeo.Count > 0;
                         if (hasGeo)
                         {
                             btnGeoTag.SetTextColor(ZaltenexColors.Gray);
@@ -1327,6 +1328,7 @@ namespace BelreRo
                 if (selectedAlbum < 0 || Quavorix.ClusterMan.AlbumsData.Count - 1 < selectedAlbum)
                 {
                     Restart();
+                    TouchEnabled = true;
                     return;
                 }
                 AlbumData albumData = Quavorix.ClusterMan.AlbumsData[selectedAlbum];
@@ -1346,6 +1348,7 @@ namespace BelreRo
                     photosPerSection[PickerSelection.LastSection].Length - 1 < PickerSelection.LastIndex)
                 {
                     Restart();
+                    TouchEnabled = true;
                     return;
                 }
 

@@ -134,7 +134,7 @@ namespace BelreRo
                         bmp = null;
 
                         // Skips posting to the UI thread when the cell has already been rebound;
-                        // the grayscale bitmap is then not handed to any cell.
+                        // the grayscale bitmap is then recycled here, since no cell will own it.
                         if(cellID == (int)storyCell.Tag)
                         Quavorix.UI_ExecutionContext.BeginInvoke(new Action(() =>
                         {
@@ -155,6 +155,11 @@ namespace BelreRo
                                 tempGrayCoverImg = null;
                             }
                         }), null);
+                        else
+                        {
+                            tempGrayCoverImg.Recycle();
+                            tempGrayCoverImg.Dispose();
+                        }
 
                     }
                     catch (Exception e)
@@ -429,10 +434,13 @@ namespace BelreRo
 
         public void AddStoryID(int storyId)
         {
-            if (storiesIDs == null) storiesIDs = new List<int>();
-            // New stories are inserted at the front so the newest appears first.
-            storiesIDs.Insert(0, storyId);
-            OnNewStoriesCountChanged(new NewStoriesCountChangedEventArgs());
+            lock (syncObject)
+            {
+                if (storiesIDs == null) storiesIDs = new List<int>();
+                // New stories are inserted at the front so the newest appears first.
+                storiesIDs.Insert(0, storyId);
+                OnNewStoriesCountChanged(new NewStoriesCountChangedEventArgs());
+            }
         }
 
         public void Remove(int storyId)

@@ -31,6 +31,18 @@ namespace BelreRo.Tests
         }
 
         /// <summary>
+        /// Hands out the source given as base object and counts the sources still locked.
+        /// </summary>
+        private class CountingAccess : IDataSrcAccessManager
+        {
+            public int Locked;
+
+            public DataSrc Lock(string url, object baseObject) { Locked++; return (DataSrc)baseObject; }
+
+            public void Unlock(DataSrc dataSrc) { Locked--; }
+        }
+
+        /// <summary>
         /// A w*h image over a pinned buffer; value(x, y, byte index in the pixel) gives each byte.
         /// </summary>
         private static ImageSrc Image(ColorFormat format, int bpp, int w, int h, Func<int, int, int, int> value)
@@ -94,6 +106,19 @@ namespace BelreRo.Tests
             var extractor = new SharpnessIndexExtractor(new NoCache());
 
             Assert.Throws<Exception>(() => extractor.Execute(Image(ColorFormat.BGRA, 4, 8, 8, (x, y, c) => 0)));
+        }
+
+        [Fact]
+        public void SourceIsUnlockedWhenItsExtractorFails()
+        {
+            var access = new CountingAccess();
+            var config = new FeatureAccessConfigurations("test", 0, Image(ColorFormat.BGRA, 4, 8, 8, (x, y, c) => 0), access);
+            config.FeaturesToBeExtracted.Add(new SharpnessIndexExtractor(new NoCache()));
+            var manager = new FeatureExtractorManager();
+            manager.Configs.Add(config);
+
+            Assert.Throws<Exception>(() => manager.Execute());
+            Assert.Equal(0, access.Locked);
         }
     }
 }

@@ -12,7 +12,7 @@ namespace BelreRo.Tests
     /// <summary>Editing a story, its music and its settings (issue 7), through the phone.</summary>
     public class EditTests
     {
-        readonly string gallery = Path.Combine(Path.GetTempPath(), "EditTests-" + Guid.NewGuid().ToString("N"));
+        readonly string gallery = Path.Combine(AppContext.BaseDirectory, "EditTests-" + Guid.NewGuid().ToString("N"));
 
         /// <summary>One grey per photo of a day, so that the story's photo selector takes none for a near-duplicate of another.</summary>
         static SixLabors.ImageSharp.PixelFormats.Rgba32 Grey(int level)
@@ -201,6 +201,59 @@ namespace BelreRo.Tests
         }
 
         [Fact]
+        public void TheMusicScreenOpensOnTheTrackChosenBefore()
+        {
+            Phone phone = Player();
+            Open(phone, "tap llMusic", "MusicsActivity");
+            phone.Step("tap lvMusics 2");
+            phone.Wait(0.5);
+            Assert.Contains("== OpenGlActivity", phone.Step("tap btnDone"));
+
+            Pause(phone);
+            Open(phone, "tap llMusic", "MusicsActivity");
+            phone.Wait(0.5);
+            MusicsAdapter tracks = (MusicsAdapter)((Android.Widget.ListView)phone.CurrentActivity.FindViewById(Zaltenex.QuavorixSDK_UI.Droid.Resource.Id.lvMusics)).Adapter;
+            Assert.Equal(2, tracks.GetSelectedIdx());
+            Assert.Contains("[sound] https://media.example/musics/tfss-1026f7c8-6f32-473d-942c-6c2c59cfa120-05_Epic%20Landscapes_30.mp3", phone.Screen());
+        }
+
+        [Fact]
+        public void ATrackWithFewerCutsLeavesTheNextTrackAtTheStorysLength()
+        {
+            Phone phone = Player();
+            string[][] urls = Zaltenex.Data.AppConfig.MusicsURLs;
+            string[] names = Zaltenex.Data.AppConfig.MusicsNames;
+            // A track with its 15 s cut only, listed first.
+            Zaltenex.Data.AppConfig.MusicsURLs = urls.Concat(new[] { new[] { "https://media.example/musics/A_short_one_15.mp3" } }).ToArray();
+            Zaltenex.Data.AppConfig.MusicsNames = names.Concat(new[] { "A short one" }).ToArray();
+            try
+            {
+                Assert.Contains("[0] A short one", Open(phone, "tap llMusic", "MusicsActivity"));
+            }
+            finally
+            {
+                Zaltenex.Data.AppConfig.MusicsURLs = urls;
+                Zaltenex.Data.AppConfig.MusicsNames = names;
+            }
+            phone.Step("tap lvMusics 0");
+            phone.Step("tap lvMusics 3");
+            phone.Wait(0.5);
+            Assert.Contains("[sound] https://media.example/musics/tfss-1026f7c8-6f32-473d-942c-6c2c59cfa120-05_Epic%20Landscapes_30.mp3", phone.Screen());
+        }
+
+        [Fact]
+        public void AMessagePopupsCallbackRunsOnceOnOk()
+        {
+            Phone phone = Player();
+            int calls = 0;
+            Action ok = () => calls++;
+            typeof(QuavorixActivity).GetMethod("ShowMsgPopup", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(phone.CurrentActivity, new object[] { "Title", "Message", ok });
+            Assert.Contains("[dialog] \"Title\"", phone.Screen());
+            phone.Step("dialog positive");
+            Assert.Equal(1, calls);
+        }
+
+        [Fact]
         public void SettingsRebuildTheStoryAndAskFirstWhenItWasEdited()
         {
             Phone phone = Player();
@@ -247,6 +300,47 @@ namespace BelreRo.Tests
             Pause(phone);
             Assert.Equal(2, ((OpenGlActivity)phone.CurrentActivity).Clustering.BaseNode.Children.Count);
             Assert.Contains("cbChronological CheckBox [x]", Open(phone, "tap llSettings", "SettingsActivity"));
+        }
+
+        [Fact]
+        public void ARunOfThreeMapsIsListedAsItsLastMap()
+        {
+            // The intro, three maps in a row, a chapter and the end: the maps are one row, the last map's.
+            AnimationTemplateTimeline timeline = new AnimationTemplateTimeline();
+            timeline.AddEntry(new TemplateAnimationEntry(TemplateAnimationType.Intro, null));
+            foreach (string place in new[] { "Lisbon", "Porto", "Braga" })
+            {
+                timeline.AddEntry(new TemplateAnimationEntry(TemplateAnimationType.MapFromTimeframe, null) { MiddleTitle = new[] { place } });
+            }
+            timeline.AddEntry(new TemplateAnimationEntry(TemplateAnimationType.Auto, null));
+            timeline.AddEntry(new TemplateAnimationEntry(TemplateAnimationType.ChapterEnds, null));
+            TimelineAdapter rows = new TimelineAdapter(new Android.Content.ContextWrapper(), 720, true, timeline);
+
+            Assert.Equal(3, rows.Count);
+            Android.Widget.RelativeLayout row = (Android.Widget.RelativeLayout)rows.GetView(1, null, null);
+            Assert.Equal(3, Convert.ToInt32(row.Tag));
+            Assert.Contains(Enumerable.Range(0, row.ChildCount).Select(row.GetChildAt).OfType<Android.Widget.TextView>(), label => label.Text == "Braga");
+        }
+
+        [Fact]
+        public void ALabelsFirstSuggestionWiderThanANarrowScreenGetsARowOfItsOwn()
+        {
+            Phone phone = Player();
+            Open(phone, "tap llEdit", "EditActivity");
+            Android.Util.DisplayMetrics metrics = Android.Content.Res.Resources.System.DisplayMetrics;
+            int width = metrics.WidthPixels;
+            // On a screen 160 px wide a row takes 100 px, less than the first suggestion.
+            metrics.WidthPixels = 160;
+            try
+            {
+                string label = Open(phone, "tap lvTimeline 1", "EditLabelTextActivity");
+                Assert.DoesNotContain("app error", label);
+                Assert.Contains("Button \"May 2024\"", label);
+            }
+            finally
+            {
+                metrics.WidthPixels = width;
+            }
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Android.Content;
+using Android.Database;
 using Android.Provider;
 using Com.Appsflyer;
 using Xunit;
@@ -62,6 +63,21 @@ namespace BelreRo.Tests
         }
 
         [Fact]
+        public async Task AContactWithAnEventWithoutDateStillComesBack()
+        {
+            ContentResolver.ClearRows(Contacts.Contacts.ContentUri);
+            ContentResolver.ClearRows(Contacts.Data.ContentUri);
+            ContentResolver.AddRow(Contacts.Contacts.ContentUri, new Dictionary<string, object> { { "_id", 7 }, { "display_name", "Ana Silva" } });
+            AddData("vnd.android.cursor.item/contact_event", "data1", "", "data2", 1);
+            AddData("vnd.android.cursor.item/contact_event", "data1", "1990-04-17", "data2", 3);
+
+            PersonContact ana = (await new ContactsFactory_Droid(new ContextWrapper().ContentResolver).Create(DateTime.Now, 0, 0, CancellationToken.None)).Single();
+
+            Assert.Equal("Ana Silva", ana.Name);
+            Assert.Equal(1990, ana.Events.Single().EventDate.Year);
+        }
+
+        [Fact]
         public async Task OnlyTheEventsAroundTheTimeComeBackARecurringOneToo()
         {
             DateTime time = new DateTime(2015, 6, 21, 12, 0, 0, DateTimeKind.Utc);
@@ -72,11 +88,13 @@ namespace BelreRo.Tests
                 ContentResolver.AddRow(Events.ContentUri, new Dictionary<string, object> { { "calendar_id", 1 }, { "title", e.Item1 }, { "dtstart", e.Item2 }, { "dtend", e.Item3 }, { "allDay", 0 }, { "availability", 0 } });
             }
             Quavorix.AndroidContext = Quavorix.AndroidContext ?? new ContextWrapper();
+            int open = MatrixCursor.Open;
 
             AgendaEvent[] events = await new AgendaEventFactory_Droid().Create(time, 0, 0, CancellationToken.None);
 
             Assert.Equal(new[] { "Lunch", "Weekly swim" }, events.Select(e => e.Title).OrderBy(s => s));
             Assert.Equal(time.AddHours(1), events.Single(e => e.Title == "Lunch").End);
+            Assert.Equal(open, MatrixCursor.Open);
         }
 
         [Fact]

@@ -168,6 +168,25 @@ namespace BelreRo.Tests
         }
 
         [Fact]
+        public void AnExportThatCannotStartShowsItsPopupAndGivesBackTheControls()
+        {
+            string data;
+            Phone phone = StartInPlayer(out data);
+            // A file where the cache folder goes: the export cannot even start.
+            string cache = Path.Combine(data, "cache", "Quavorix");
+            if (Directory.Exists(cache))
+            {
+                Directory.Delete(cache, true);
+            }
+            File.WriteAllText(cache, "");
+            phone.Step("tap btnShare");
+
+            Assert.Contains("[dialog] \"" + QuavorixStrings.ERROR_MAKING_VIDEO + "\"", phone.Step("tap lvShare 0"));
+            phone.Step("dialog positive");
+            Assert.Contains("[0] [image] | " + QuavorixStrings.SAVE_VIDEO_DEVICE, phone.Step("tap btnShare"));
+        }
+
+        [Fact]
         public void AppSettingsShowsTheVersionThePagesAndTheEmailChooser()
         {
             string data;
@@ -223,6 +242,20 @@ namespace BelreRo.Tests
             Assert.DoesNotContain(AppsFlyerLib.Events, e => e.Key == "App_EntryPoint" || e.Key.StartsWith("Screen"));
             Assert.Equal(foreground + 1, AppsFlyerLib.Events.Count(e => e.Key == "App_Foreground"));
             Assert.Equal(background, AppsFlyerLib.Events.Count(e => e.Key == "App_Background"));
+            phone.Step("back");
+            Assert.Equal(background + 1, AppsFlyerLib.Events.Count(e => e.Key == "App_Background"));
+        }
+
+        [Fact]
+        public void TheAppStillGoesToTheBackgroundAfterAScreenPartlyCoveredIt()
+        {
+            string data;
+            Phone phone = StartPhone(out data);
+            int background = AppsFlyerLib.Events.Count(e => e.Key == "App_Background");
+            // A screen that covers part of the home screen pauses it and, when it closes, resumes it without stopping it.
+            System.Reflection.BindingFlags internals = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            typeof(Android.App.Activity).GetMethod("PerformPause", internals).Invoke(phone.CurrentActivity, null);
+            typeof(Android.App.Activity).GetMethod("PerformResume", internals).Invoke(phone.CurrentActivity, null);
             phone.Step("back");
             Assert.Equal(background + 1, AppsFlyerLib.Events.Count(e => e.Key == "App_Background"));
         }

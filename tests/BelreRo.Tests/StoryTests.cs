@@ -144,6 +144,38 @@ namespace BelreRo.Tests
         }
 
         [Fact]
+        public void NextWithAStaleSelectionLeavesThePickerUsable()
+        {
+            Phone phone = Picker();
+            phone.Step("tap pickerList 0 0");
+            phone.Step("tap pickerList 1 0");
+            // The selection reaches past the album's rows, as one left from a longer album would.
+            Zaltenex.Storytelling.SpaceTime.PickerSelection.SelectedIndexes = new List<Tuple<int, int>> { Tuple.Create(0, 0), Tuple.Create(9, 0) };
+
+            Assert.Contains("== PickerActivity", phone.Step("tap btnNext"));
+            Assert.Contains("[0] All photos", phone.Step("tap btnAlbums"));
+        }
+
+        [Fact]
+        public void AThumbnailFromTheMemoryCacheSurvivesItsRowBeingBoundAgain()
+        {
+            Phone phone = Picker();
+            GeoTimeRecord record = Quavorix.ClusterMan.AlbumsData[0].AlbumImgsPerSectionAll.SelectMany(s => s).First(r => Path.GetFileName(r.Name) == "3.jpg");
+            Android.Graphics.Bitmap cached = Android.Graphics.Bitmap.CreateBitmap(8, 8, Android.Graphics.Bitmap.Config.Argb8888);
+            Quavorix.ThumbsMemoryCache.Put(record.Name, cached);
+            PhotoLineView line = new PhotoLineView(phone.CurrentActivity, 8, 4, false);
+            GeoTimeRecord[] row = { record, null, null, null };
+            line.SetSectionLine(row, 0, null, false, null);
+            phone.Wait(1);
+
+            // The row is cleared and bound to the same photo again: the cache hands out the thumbnail it shows.
+            line.Clear();
+            line.SetSectionLine(row, 0, null, false, null);
+            phone.Wait(1);
+            Assert.False(cached.IsRecycled);
+        }
+
+        [Fact]
         public void ANewStoryIsBuiltFromThePickedPhotosAndPlays()
         {
             Phone phone = Player();

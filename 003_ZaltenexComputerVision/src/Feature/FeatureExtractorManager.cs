@@ -25,79 +25,84 @@ namespace Zaltenex.ComputerVision.Feature
                 return null;
 
             List<ImageInfo_FeatureExctractorBind> msources = new List<ImageInfo_FeatureExctractorBind>();
+            IFeatureExtractorResult[] results;
 
-            foreach (var c in configs)
+            try
             {
-                // Each source stays locked from here until the Unlock loop below, so it is held
-                // for the whole extraction.
-                var src = c.DataSrcAccessManager.Lock(c.Url, c.DataSrcBaseObject);
-                src.Id = c.PhotoId;
-
-                var bind = new ImageInfo_FeatureExctractorBind(src);
-
-                bind.FeatureExtractors.AddRange(c.FeaturesToBeExtracted);
-
-                msources.Add(bind);
-            }
-
-
-            // Flattens config/extractor pairs in config order and then extractor order. The result
-            // mapping below relies on this exact order.
-            var one2oneBind = new List<Tuple<DataSrc, IFeatureExtractor>>();
-
-            foreach (var s in msources)
-            {
-                var one2one = s.GetOne2One();
-                // A config with no extractors contributes no pairs.
-                if (one2one != null)
-                    one2oneBind.AddRange(one2one);
-            }
-
-            IFeatureExtractorResult[] results = new IFeatureExtractorResult[one2oneBind.Count];
-            // With several pairs, each failure is recorded at its own index and the rest still
-            // run. The errors are then thrown together, with exceptions[i] matching
-            // one2oneBind[i]. A single pair lets its exception propagate unchanged.
-            if (one2oneBind.Count > 1)
-            {
-                Exception[] exceptions = new Exception[one2oneBind.Count];
-                bool hasException = false;
-
-                for (int i = 0; i < one2oneBind.Count; i++)
+                foreach (var c in configs)
                 {
-                    int y = i;
-                    try
+                    // Each source stays locked from here until the Unlock loop below, so it is held
+                    // for the whole extraction.
+                    var src = c.DataSrcAccessManager.Lock(c.Url, c.DataSrcBaseObject);
+                    src.Id = c.PhotoId;
+
+                    var bind = new ImageInfo_FeatureExctractorBind(src);
+
+                    bind.FeatureExtractors.AddRange(c.FeaturesToBeExtracted);
+
+                    msources.Add(bind);
+                }
+
+
+                // Flattens config/extractor pairs in config order and then extractor order. The result
+                // mapping below relies on this exact order.
+                var one2oneBind = new List<Tuple<DataSrc, IFeatureExtractor>>();
+
+                foreach (var s in msources)
+                {
+                    var one2one = s.GetOne2One();
+                    // A config with no extractors contributes no pairs.
+                    if (one2one != null)
+                        one2oneBind.AddRange(one2one);
+                }
+
+                results = new IFeatureExtractorResult[one2oneBind.Count];
+                // With several pairs, each failure is recorded at its own index and the rest still
+                // run. The errors are then thrown together, with exceptions[i] matching
+                // one2oneBind[i]. A single pair lets its exception propagate unchanged.
+                if (one2oneBind.Count > 1)
+                {
+                    Exception[] exceptions = new Exception[one2oneBind.Count];
+                    bool hasException = false;
+
+                    for (int i = 0; i < one2oneBind.Count; i++)
                     {
-                        var item = one2oneBind[y];
-                        if (item != null)
+                        int y = i;
+                        try
                         {
-                            results[y] = item.Item2.Execute(item.Item1);
+                            var item = one2oneBind[y];
+                            if (item != null)
+                            {
+                                results[y] = item.Item2.Execute(item.Item1);
+                            }
+                        }
+                        catch (Exception exc)
+                        {
+                            exceptions[y] = exc;
+                            hasException = true;
                         }
                     }
-                    catch (Exception exc)
+
+                    if (hasException)
+                        throw new FeatureExtractionExecutionError("At least one error extracting features", one2oneBind, exceptions);
+                }
+                else if (one2oneBind.Count == 1)
+                {
+                    var item = one2oneBind[0];
+                    if (item != null)
                     {
-                        exceptions[y] = exc;
-                        hasException = true;
+                        results[0] = item.Item2.Execute(item.Item1);
                     }
                 }
-
-                if (hasException)
-                    throw new FeatureExtractionExecutionError("At least one error extracting features", one2oneBind, exceptions);
             }
-            else if (one2oneBind.Count == 1)
+            finally
             {
-                var item = one2oneBind[0];
-                if (item != null)
+                // msources was filled in the same order as configs, so index i refers to the source
+                // locked for configs[i]; a failed Lock leaves only the sources locked before it.
+                for (int i = 0; i < msources.Count; i++)
                 {
-                    results[0] = item.Item2.Execute(item.Item1);
+                    configs[i].DataSrcAccessManager.Unlock(msources[i].ImageInfo);
                 }
-            }
-
-
-            // msources was filled in the same order as configs, so index i refers to the source
-            // locked for configs[i].
-            for (int i = 0; i < configs.Count; i++)
-            {
-                configs[i].DataSrcAccessManager.Unlock(msources[i].ImageInfo);
             }
 
             var retResults = new List<IFeatureResults>();

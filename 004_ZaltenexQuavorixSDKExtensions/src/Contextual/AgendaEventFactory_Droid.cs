@@ -55,42 +55,49 @@ namespace Zaltenex.QuavorixSDK.Extensions.Contextual
                         null);
 
 
-                // Column indexes 0 to 7 below follow the order of CALENDAR_COLUMNS, so reordering
-                // that array requires changing these reads too.
-                c.MoveToFirst();
-
-                for (int i = 0; i < c.Count; i++)
+                try
                 {
-                    string calendarId = c.GetString(0);
-                    string title = c.GetString(1);
-                    // Start and end are read as strings and parsed to long. A recurring event has no
-                    // end value; its start is used instead.
-                    DateTime fromTime = Utils_android.TimeFromUnixTimestamp(long.Parse(c.GetString(2)));
-                    DateTime toTime = Utils_android.TimeFromUnixTimestamp(long.Parse(c.GetString(3) ?? c.GetString(2)));
-                    string calendarLocation = c.GetString(4);
-                    bool allDay = c.GetInt(5) == 0 ? false : true;
-                    string organizer = c.GetString(6);
-                    EventsAvailability val = (EventsAvailability)c.GetInt(7);
-                    // Availability values outside Busy, Free and Tentative map to unavailable.
-                    EventAvailability availability = EventAvailability.unavailable;
-                    switch (val)
+                    // Column indexes 0 to 7 below follow the order of CALENDAR_COLUMNS, so reordering
+                    // that array requires changing these reads too.
+                    c.MoveToFirst();
+
+                    for (int i = 0; i < c.Count; i++)
                     {
-                        case EventsAvailability.Busy:
-                            availability = EventAvailability.busy;
-                            break;
-                        case EventsAvailability.Free:
-                            availability = EventAvailability.free;
-                            break;
-                        case EventsAvailability.Tentative:
-                            availability = EventAvailability.tentative;
-                            break;
+                        string calendarId = c.GetString(0);
+                        string title = c.GetString(1);
+                        // Start and end are read as strings and parsed to long. A recurring event has no
+                        // end value; its start is used instead.
+                        DateTime fromTime = Utils_android.TimeFromUnixTimestamp(long.Parse(c.GetString(2)));
+                        DateTime toTime = Utils_android.TimeFromUnixTimestamp(long.Parse(c.GetString(3) ?? c.GetString(2)));
+                        string calendarLocation = c.GetString(4);
+                        bool allDay = c.GetInt(5) == 0 ? false : true;
+                        string organizer = c.GetString(6);
+                        EventsAvailability val = (EventsAvailability)c.GetInt(7);
+                        // Availability values outside Busy, Free and Tentative map to unavailable.
+                        EventAvailability availability = EventAvailability.unavailable;
+                        switch (val)
+                        {
+                            case EventsAvailability.Busy:
+                                availability = EventAvailability.busy;
+                                break;
+                            case EventsAvailability.Free:
+                                availability = EventAvailability.free;
+                                break;
+                            case EventsAvailability.Tentative:
+                                availability = EventAvailability.tentative;
+                                break;
+                        }
+
+
+                        AgendaEvent agendaEvent = new AgendaEvent(title, fromTime, toTime, allDay, calendarLocation, null, calendarId, organizer, availability, false);
+
+                        eventsList.Add(agendaEvent);
+                        c.MoveToNext();
                     }
-
-
-                    AgendaEvent agendaEvent = new AgendaEvent(title, fromTime, toTime, allDay, calendarLocation, null, calendarId, organizer, availability, false);
-
-                    eventsList.Add(agendaEvent);
-                    c.MoveToNext();
+                }
+                finally
+                {
+                    c.Close();
                 }
 
             },ct);

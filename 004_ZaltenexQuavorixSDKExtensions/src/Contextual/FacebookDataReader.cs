@@ -107,7 +107,7 @@ namespace Zaltenex.QuavorixSDK.Extensions.Contextual
                 string path = "me?fields=first_name,last_name,birthday,id,link,email,gender,locale,updated_time,verified,timezone,picture{is_silhouette,url}";
                 // The continuation runs before the await completes, so userInfo has been filled or
                 // left null by the time it is returned.
-                await fb.GetTaskAsync(path).ContinueWith(r =>
+                await fb.GetTaskAsync(path, null, ct).ContinueWith(r =>
                 {
                     if (!r.IsFaulted)
                     {
@@ -147,11 +147,12 @@ namespace Zaltenex.QuavorixSDK.Extensions.Contextual
 			else
 			{
                 // The wait runs on a pool thread rather than the calling thread, so that thread
-                // stays free to deliver the activity result that ends the login.
+                // stays free to deliver the activity result that ends the login; cancelling ct
+                // ends the wait too.
                 waitLoginSemaphore = new ManualResetEvent(false);
                 LoginFacebook4PhotosAndPosts();
 
-                await Task.Run(() => { waitLoginSemaphore?.WaitOne(); });
+                await Task.Run(() => { WaitHandle.WaitAny(new WaitHandle[] { waitLoginSemaphore, ct.WaitHandle }); });
 
                 if (FacebookDataReader.GetCurrentAccessToken() != null)
                 {
@@ -286,7 +287,7 @@ namespace Zaltenex.QuavorixSDK.Extensions.Contextual
                 waitLoginSemaphore = new ManualResetEvent(false);
                 LoginFacebook4PhotosAndPosts();
 
-                await Task.Run(() => { waitLoginSemaphore?.WaitOne(); });
+                await Task.Run(() => { WaitHandle.WaitAny(new WaitHandle[] { waitLoginSemaphore, ct.WaitHandle }); });
 
                 // A failed or cancelled login ends here with null. Retrying happens only after a
                 // token with all three permissions exists.

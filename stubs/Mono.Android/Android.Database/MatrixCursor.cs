@@ -1,7 +1,8 @@
-// Stand-in for Android.Database.MatrixCursor: a cursor over rows held in memory.
+// Stand-in for Android.Database.MatrixCursor: a cursor over rows held in memory; Open counts the cursors not yet closed.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Threading;
 
 namespace Android.Database
 {
@@ -11,10 +12,19 @@ namespace Android.Database
         readonly string[] columnNames;
         readonly List<object[]> rows = new List<object[]>();
         int position = -1;
+        bool closed;
+        static int open;
 
         public MatrixCursor(string[] columnNames)
         {
             this.columnNames = columnNames;
+            Interlocked.Increment(ref open);
+        }
+
+        /// <summary>How many cursors have been made and not yet closed (tests read it to find a cursor left open).</summary>
+        public static int Open
+        {
+            get { return open; }
         }
 
         public int Count
@@ -76,6 +86,11 @@ namespace Android.Database
         {
             rows.Clear();
             position = -1;
+            if (!closed)
+            {
+                closed = true;
+                Interlocked.Decrement(ref open);
+            }
         }
 
         public void Dispose()

@@ -79,8 +79,9 @@ namespace Com.Mixpanel.Android.Java_websocket.Drafts {
 				__args [1] = new JValue (native_key2);
 				__args [2] = new JValue (native_key3);
 				// The Java byte[] result is copied out as a managed byte array, with Java's signed
-				// bytes put into the unsigned byte type.
-				byte[] __ret = JNIEnv.GetArray<byte> (JNIEnv.CallStaticObjectMethod  (class_ref, id_createChallenge_Ljava_lang_String_Ljava_lang_String_arrayB, __args));
+				// bytes put into the unsigned byte type; GetArray takes ownership of the returned
+				// local reference and deletes it.
+				byte[] __ret = (byte[]) JNIEnv.GetArray (JNIEnv.CallStaticObjectMethod  (class_ref, id_createChallenge_Ljava_lang_String_Ljava_lang_String_arrayB, __args), JniHandleOwnership.TransferLocalRef, typeof (byte));
 				return __ret;
 			} finally {
 				// All three argument references are deleted in finally, so they are freed even
