@@ -51,8 +51,6 @@ namespace Zaltenex.QuavorixSDK.Extensions.Contextual
                                                        null,
                                                        null, null);
 
-                List<string> typeContactsToExtract = new List<string>();
-
                 try
                 {
                     if (cursor.MoveToFirst())
@@ -85,8 +83,8 @@ namespace Zaltenex.QuavorixSDK.Extensions.Contextual
                             pc.Starred = cursor.GetString(4) == "1";
 
                             //ADRESSES
-                            Uri detailAdressUri = ContactsContract.CommonDataKinds.StructuredPostal.ContentUri;
-                            string[] projectionFieldsAdress = {
+                            Uri detailAddressUri = ContactsContract.CommonDataKinds.StructuredPostal.ContentUri;
+                            string[] projectionFieldsAddress = {
                         ContactsContract.CommonDataKinds.StructuredPostal.Street,
                         ContactsContract.CommonDataKinds.StructuredPostal.City,
                         ContactsContract.CommonDataKinds.StructuredPostal.Country,
@@ -95,9 +93,9 @@ namespace Zaltenex.QuavorixSDK.Extensions.Contextual
                     };
                             // Detail values come back in projection order, so item[0] to item[4]
                             // correspond to street, city, country, region and postcode.
-                            List<string[]> detailAdress = GetContactDetail(detailAdressUri, id, projectionFieldsAdress);
-                            List<ContactAddress> adressList = new List<ContactAddress>();
-                            foreach (var item in detailAdress)
+                            List<string[]> detailAddress = GetContactDetail(detailAddressUri, id, projectionFieldsAddress);
+                            List<ContactAddress> addressList = new List<ContactAddress>();
+                            foreach (var item in detailAddress)
                             {
                                 ContactAddress ad = new ContactAddress();
                                 ad.Street = item[0];
@@ -105,9 +103,9 @@ namespace Zaltenex.QuavorixSDK.Extensions.Contextual
                                 ad.Country = item[2];
                                 ad.Region = item[3];
                                 ad.ZipCode = item[4];
-                                adressList.Add(ad);
+                                addressList.Add(ad);
                             }
-                            pc.Addresses = adressList.ToArray();
+                            pc.Addresses = addressList.ToArray();
 
                             //EMAILS
                             Uri detailEmailsUri = ContactsContract.CommonDataKinds.Email.ContentUri;
@@ -262,15 +260,15 @@ namespace Zaltenex.QuavorixSDK.Extensions.Contextual
                             // Only the first organization row is used.
                             if (detailOrganization.Count > 0)
                             {
-                                ContactOrganization ORGANIZATION = new ContactOrganization();
+                                ContactOrganization organization = new ContactOrganization();
 
 
-                                ORGANIZATION.Company = detailOrganization[0][0];
-                                ORGANIZATION.Department = detailOrganization[0][1];
-                                ORGANIZATION.Location = detailOrganization[0][2];
-                                ORGANIZATION.Title = detailOrganization[0][3];
+                                organization.Company = detailOrganization[0][0];
+                                organization.Department = detailOrganization[0][1];
+                                organization.Location = detailOrganization[0][2];
+                                organization.Title = detailOrganization[0][3];
 
-                                pc.Organization = ORGANIZATION;
+                                pc.Organization = organization;
                             }
 
 
@@ -302,23 +300,23 @@ namespace Zaltenex.QuavorixSDK.Extensions.Contextual
         {
             List<string[]> lista = new List<string[]>();
 
-            ICursor cursor1 = contentResolver.Query(uri,
+            ICursor cursor = contentResolver.Query(uri,
                                                    fields,
                                                    ContactsContract.CommonDataKinds.Phone.InterfaceConsts.ContactId + "=?",
                                                    new string[] { contactId }, null);
-            while (cursor1.MoveToNext())
+            while (cursor.MoveToNext())
             {
                 string[] detalle = new string[fields.Length];
                 for (int i = 0; i < fields.Length; i++)
                 {
                     // GetColumnIndex looks each column up by name, so the order of the fields
                     // array sets the order in the result.
-                    detalle[i] = cursor1.GetString(cursor1.GetColumnIndex(fields[i]));
+                    detalle[i] = cursor.GetString(cursor.GetColumnIndex(fields[i]));
                 }
 
                 lista.Add(detalle);
             }
-            cursor1.Close();
+            cursor.Close();
 
             return lista;
         }
@@ -330,21 +328,21 @@ namespace Zaltenex.QuavorixSDK.Extensions.Contextual
         {
             List<string[]> lista = new List<string[]>();
 
-            ICursor cursor1 = contentResolver.Query(ContactsContract.Data.ContentUri,
+            ICursor cursor = contentResolver.Query(ContactsContract.Data.ContentUri,
                                                    fields,
                                                    ContactsContract.Data.InterfaceConsts.ContactId + "=? AND " + ContactsContract.Data.InterfaceConsts.Mimetype + "=?",
                                                    new string[] { contactId, contentItemType }, null);
-            while (cursor1.MoveToNext())
+            while (cursor.MoveToNext())
             {
                 string[] detalle = new string[fields.Length];
                 for (int i = 0; i < fields.Length; i++)
                 {
-                    detalle[i] = cursor1.GetString(cursor1.GetColumnIndex(fields[i]));
+                    detalle[i] = cursor.GetString(cursor.GetColumnIndex(fields[i]));
                 }
 
                 lista.Add(detalle);
             }
-            cursor1.Close();
+            cursor.Close();
 
             return lista;
         }
