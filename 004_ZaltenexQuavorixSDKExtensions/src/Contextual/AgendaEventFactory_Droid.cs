@@ -72,10 +72,10 @@ namespace Zaltenex.QuavorixSDK.Extensions.Contextual
                         string calendarLocation = c.GetString(4);
                         bool allDay = c.GetInt(5) == 0 ? false : true;
                         string organizer = c.GetString(6);
-                        EventsAvailability val = (EventsAvailability)c.GetInt(7);
+                        EventsAvailability providerAvailability = (EventsAvailability)c.GetInt(7);
                         // Availability values outside Busy, Free and Tentative map to unavailable.
                         EventAvailability availability = EventAvailability.unavailable;
-                        switch (val)
+                        switch (providerAvailability)
                         {
                             case EventsAvailability.Busy:
                                 availability = EventAvailability.busy;
