@@ -30,7 +30,7 @@ namespace Zaltenex.QuavorixSDK.Extensions.Contextual
             // The offset is the zone's total offset at this.Time, daylight saving included, so it
             // can differ between dates for the same place. An unrecognised zone name gives GMT, so
             // the offset becomes 0.
-            double offset = (double)tz.GetOffset(this.Time.ToUnixTimestamp()) / MILLISECS_PER_HOUR;
+            double offset = tz.GetOffset(this.Time.ToUnixTimestamp()) / MILLISECS_PER_HOUR;
 
             // Local time is the calculator's result shifted by the fractional hour offset.
             return sunCal.CalculateSunSet(this.Time).AddHours(offset);
@@ -40,7 +40,7 @@ namespace Zaltenex.QuavorixSDK.Extensions.Contextual
         {
             Java.Util.TimeZone tz = Java.Util.TimeZone.GetTimeZone(this.Info.TimeZoneName);
 
-            double offset = (double)tz.GetOffset(this.Time.ToUnixTimestamp()) / MILLISECS_PER_HOUR;
+            double offset = tz.GetOffset(this.Time.ToUnixTimestamp()) / MILLISECS_PER_HOUR;
 
             return sunCal.CalculateSunRise(this.Time).AddHours(offset);
         }
@@ -49,7 +49,7 @@ namespace Zaltenex.QuavorixSDK.Extensions.Contextual
         {
             Java.Util.TimeZone tz = Java.Util.TimeZone.GetTimeZone(this.Info.TimeZoneName);
 
-            double offset = (double)tz.GetOffset(this.Time.ToUnixTimestamp()) / MILLISECS_PER_HOUR;
+            double offset = tz.GetOffset(this.Time.ToUnixTimestamp()) / MILLISECS_PER_HOUR;
 
             return sunCal.CalculateSunSet(this.Time);
         }
@@ -58,7 +58,7 @@ namespace Zaltenex.QuavorixSDK.Extensions.Contextual
         {
             Java.Util.TimeZone tz = Java.Util.TimeZone.GetTimeZone(this.Info.TimeZoneName);
 
-            double offset = (double)tz.GetOffset(this.Time.ToUnixTimestamp()) / MILLISECS_PER_HOUR;
+            double offset = tz.GetOffset(this.Time.ToUnixTimestamp()) / MILLISECS_PER_HOUR;
 
             return sunCal.CalculateSunRise(this.Time);
         }
@@ -67,9 +67,7 @@ namespace Zaltenex.QuavorixSDK.Extensions.Contextual
         {
             Java.Util.TimeZone tz = Java.Util.TimeZone.GetTimeZone(this.Info.TimeZoneName);
 
-            double offset = (double)tz.GetOffset(this.Time.ToUnixTimestamp()) / MILLISECS_PER_HOUR;
-
-            return offset;
+            return tz.GetOffset(this.Time.ToUnixTimestamp()) / MILLISECS_PER_HOUR;
         }
     }
 }
