@@ -302,7 +302,7 @@ namespace Zaltenex.QuavorixSDK.Extensions.Contextual
             }
         }
 
-        void GetFacebookInfoWIthoutFacebookClient(AccessToken accessToken)
+        void GetFacebookInfoWithoutFacebookClient(AccessToken accessToken)
         {
             Xamarin.Facebook.GraphRequest meInfo = Xamarin.Facebook.GraphRequest.NewMeRequest(
                 accessToken,
