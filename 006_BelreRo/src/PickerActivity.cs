@@ -96,9 +96,9 @@ namespace BelreRo
             int[] indexGroups = new int[PickerSelection.SelectedIndexes.Count * 2];
             for (int i = 0; i < PickerSelection.SelectedIndexes.Count; i++)
             {
-                Tuple<int, int> tupple = PickerSelection.SelectedIndexes[i];
-                indexGroups[i * 2] = tupple.Item1;
-                indexGroups[(i * 2) + 1] = tupple.Item2;
+                Tuple<int, int> tuple = PickerSelection.SelectedIndexes[i];
+                indexGroups[i * 2] = tuple.Item1;
+                indexGroups[(i * 2) + 1] = tuple.Item2;
             }
 
             outState.PutString("SELECTED_ALBUM_NAME", selectedAlbumName);
@@ -196,14 +196,14 @@ namespace BelreRo
                         // ignored.
                         for (int i = 0; i < indexGroups.Length - 1; i += 2)
                         {
-                            Tuple<int, int> tupple = new Tuple<int, int>(indexGroups[i], indexGroups[i + 1]);
-                            selectedIndexes.Add(tupple);
+                            Tuple<int, int> tuple = new Tuple<int, int>(indexGroups[i], indexGroups[i + 1]);
+                            selectedIndexes.Add(tuple);
                         }
                         PickerSelection.SelectedIndexes = selectedIndexes;
                         // selectedAlbum is set only after the photo lists match. On a mismatch it
                         // keeps the album OnCreate opened, or -1 while no album has been read yet.
                         selectedAlbum = selectedAlbumIndex;
-                        btnAlbums.SetText(GetAllbumNameToDisplay(Quavorix.ClusterMan.AlbumsData[selectedAlbum].AlbumName), TextView.BufferType.Spannable);
+                        btnAlbums.SetText(GetAlbumNameToDisplay(Quavorix.ClusterMan.AlbumsData[selectedAlbum].AlbumName), TextView.BufferType.Spannable);
                         AddAdapter(Quavorix.ClusterMan.AlbumsData[selectedAlbum]);
                         picker.InvalidateViews();
 
@@ -439,7 +439,7 @@ namespace BelreRo
                         List<AlbumInfo> albumsInfo = new List<AlbumInfo>();
                         foreach (AlbumData ai in Quavorix.ClusterMan.AlbumsData)
                         {
-                            albumsInfo.Add(new AlbumInfo(ai.BucketId, GetAllbumNameToDisplay(ai.AlbumName), ai.AlbumPath));
+                            albumsInfo.Add(new AlbumInfo(ai.BucketId, GetAlbumNameToDisplay(ai.AlbumName), ai.AlbumPath));
                         }
                         albumsList.Adapter = new ArrayAdapter<AlbumInfo>(Quavorix.AndroidContext, Resource.Layout.ListViewTextItem, albumsInfo);
 
@@ -523,7 +523,7 @@ namespace BelreRo
                 // 42.
                 pbClustering.Progress = Convert.ToInt32(e.Percentage * 100f );
                 rlClustering.Visibility = ViewStates.Visible;
-                string text = QuavorixStrings.ORGANIZING + " " + GetAllbumNameToDisplay(e.Album.AlbumName) + "..";
+                string text = QuavorixStrings.ORGANIZING + " " + GetAlbumNameToDisplay(e.Album.AlbumName) + "..";
                 if (txtClustering.Text != text)
                 {
                     // Setting a long blank string before the real text makes the view measure
@@ -790,7 +790,7 @@ namespace BelreRo
                     List<AlbumInfo> albumsInfo = new List<AlbumInfo>();
                     foreach (AlbumData ai in Quavorix.ClusterMan.AlbumsData)
                     {
-                        albumsInfo.Add(new AlbumInfo(ai.BucketId, GetAllbumNameToDisplay(ai.AlbumName), ai.AlbumPath));
+                        albumsInfo.Add(new AlbumInfo(ai.BucketId, GetAlbumNameToDisplay(ai.AlbumName), ai.AlbumPath));
                     }
 
                     albumsList.Adapter = new ArrayAdapter<AlbumInfo>(Quavorix.AndroidContext, Resource.Layout.ListViewTextItem, albumsInfo);
@@ -814,7 +814,7 @@ namespace BelreRo
                         position = GetPosition(e.Album);
                         if (position < 0)
                         {
-                            AlbumInfo ab = new AlbumInfo(e.Album.BucketId, GetAllbumNameToDisplay(e.Album.AlbumName), e.Album.AlbumPath);
+                            AlbumInfo ab = new AlbumInfo(e.Album.BucketId, GetAlbumNameToDisplay(e.Album.AlbumName), e.Album.AlbumPath);
                             
                             ((ArrayAdapter<AlbumInfo>)albumsList.Adapter).Add(ab);
                         }
@@ -995,7 +995,7 @@ namespace BelreRo
                         btnGeoTag.Visibility = ViewStates.Visible;
                         imgBtnGeoTag.Visibility = Quavorix.ClusterMan.AlbumsData[selectedAlbum].AlbumImgsPerSectionGeo.Count > 0 ? 
                             ViewStates.Visible : ViewStates.Invisible;
-                        btnAlbums.SetText(GetAllbumNameToDisplay(Quavorix.ClusterMan.AlbumsData[selectedAlbum].AlbumName), TextView.BufferType.Spannable);
+                        btnAlbums.SetText(GetAlbumNameToDisplay(Quavorix.ClusterMan.AlbumsData[selectedAlbum].AlbumName), TextView.BufferType.Spannable);
                     }
                     else
                     {
@@ -1132,7 +1132,7 @@ namespace BelreRo
 
                 AddAdapter(Quavorix.ClusterMan.AlbumsData[e.Position]);
 
-                btnAlbums.Text = GetAllbumNameToDisplay(Quavorix.ClusterMan.AlbumsData[e.Position].AlbumName); 
+                btnAlbums.Text = GetAlbumNameToDisplay(Quavorix.ClusterMan.AlbumsData[e.Position].AlbumName); 
 
                 // The first call, made automatically at startup, skips the hide animation because
                 // the list is not visible yet. Later calls slide the list back up before touch is
@@ -1188,7 +1188,7 @@ namespace BelreRo
             }
         }
 
-        private string GetAllbumNameToDisplay(string albumName)
+        private string GetAlbumNameToDisplay(string albumName)
         {
             if(albumName == AlbumClusterManager_android.ALL_PHOTOS)
             {
