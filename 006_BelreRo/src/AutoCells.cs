@@ -88,10 +88,9 @@ namespace BelreRo
             this.isLargeLayout = isLargeLayout;
 
             //Set RelativeLayout params
-            var lpr = new AbsListView.LayoutParams(AbsListView.LayoutParams.WrapContent, tileSize);
             // Height is fixed at tileSize while width wraps, so rows keep a uniform height in the
             // list.
-            LayoutParameters = lpr;
+            LayoutParameters = new AbsListView.LayoutParams(AbsListView.LayoutParams.WrapContent, tileSize);
 
             //Set TextView Seconds
             txtSeconds = new Android.Widget.TextView(Quavorix.AndroidContext);
@@ -191,8 +190,7 @@ namespace BelreRo
             this.isLargeLayout = isLargeLayout;
 
             //Set RelativeLayout params
-            var lpr = new AbsListView.LayoutParams(tileSize, tileHeight);
-            LayoutParameters = lpr;
+            LayoutParameters = new AbsListView.LayoutParams(tileSize, tileHeight);
 
             //Set ImageView
             imageView = new Android.Widget.ImageView(Quavorix.AndroidContext);
@@ -295,9 +293,9 @@ namespace BelreRo
             // Rotated to follow the diagonal of the corner ribbon.
             txtNew.Rotation = -45;
             txtNew.Gravity = Android.Views.GravityFlags.Center;
-            Android.Widget.RelativeLayout.LayoutParams lprl = new Android.Widget.RelativeLayout.LayoutParams(maxNewWidth, Quavorix.DpiToPixels(isLargeLayout ? 20 : 15));
-            lprl.TopMargin = Quavorix.DpiToPixels(isLargeLayout ? 8 : 8);
-            txtNew.LayoutParameters = lprl;
+            Android.Widget.RelativeLayout.LayoutParams txtNewLayoutParams = new Android.Widget.RelativeLayout.LayoutParams(maxNewWidth, Quavorix.DpiToPixels(isLargeLayout ? 20 : 15));
+            txtNewLayoutParams.TopMargin = Quavorix.DpiToPixels(isLargeLayout ? 8 : 8);
+            txtNew.LayoutParameters = txtNewLayoutParams;
 
             //Add Views
             AddView(imageView);
