@@ -221,18 +221,18 @@ namespace BelreRo
         {
             var geographics = new List<string>();
             var geoString = string.Empty;
-            foreach (var tuple in lstRecords)
+            foreach (var record in lstRecords)
             {
-                if (tuple == null)
+                if (record == null)
                 {
                     return geoString;
                 }
 
                 var placeName = string.Empty;
 
-                if (tuple.PlaceInfo != null && tuple.PlaceInfo.Locality != null)
+                if (record.PlaceInfo != null && record.PlaceInfo.Locality != null)
                 {
-                    placeName = tuple.PlaceInfo.Locality;
+                    placeName = record.PlaceInfo.Locality;
                 }
 
                 if (!string.IsNullOrEmpty(placeName) && !geographics.Contains(placeName))
@@ -272,8 +272,7 @@ namespace BelreRo
             // InSampleSize = 2 decodes at half width and half height, about a quarter of the
             // pixels.
             options.InSampleSize = 2;
-            Bitmap btmp = MediaStore.Images.Thumbnails.GetThumbnail(Zaltenex.QuavorixSDK.Quavorix.AndroidContext.ContentResolver, id, ThumbnailKind.MiniKind, options);//MINI_KIND
-            return btmp;
+            return MediaStore.Images.Thumbnails.GetThumbnail(Zaltenex.QuavorixSDK.Quavorix.AndroidContext.ContentResolver, id, ThumbnailKind.MiniKind, options);//MINI_KIND
         }
         
         #region Selection Logic
@@ -331,13 +330,13 @@ namespace BelreRo
         {
             for (int i = 0; i < photosPerLine; i++)
             {
-                PhotoCellView line = photoLine.GetCell(i);
+                PhotoCellView cell = photoLine.GetCell(i);
 
                 // Empty slots in a short last row are left unstyled.
-                if (line.Record != null)
+                if (cell.Record != null)
                 {
-                    var lineIdx = Zaltenex.Storytelling.SpaceTime.PickerSelection.GetCellLayout(photoLine.SectionIndex, line.Index);
-                    line.SetLayout(lineIdx);
+                    var cellLayout = Zaltenex.Storytelling.SpaceTime.PickerSelection.GetCellLayout(photoLine.SectionIndex, cell.Index);
+                    cell.SetLayout(cellLayout);
                 }
             }
         }
