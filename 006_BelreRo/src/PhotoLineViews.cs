@@ -437,7 +437,7 @@ namespace BelreRo
 
 						// A cached hit only releases the managed wrapper here; the cache keeps its
 						// own reference.
-						var thumb = (Bitmap)memoryCache.Get (section [i].Name);
+						var thumb = memoryCache.Get (section [i].Name);
 						if (thumb == null) {
 							RequestThumbnailToBeCached (section [i], i);
 						} 
@@ -541,7 +541,7 @@ namespace BelreRo
 							return;
 					}
 
-					var bmp = (Bitmap)memoryCache.Get (rec.Name);
+					var bmp = memoryCache.Get (rec.Name);
 					if (bmp == null) 
 					{
 						Bitmap dbmp = null;
@@ -635,7 +635,7 @@ namespace BelreRo
 						lock (visibleBitmaps) 
 						{
 							// Ocurria que alguien venia antes y ponia el bitmap en cache
-							var bmpReplace = (Bitmap)memoryCache.Get (rec.Name);
+							var bmpReplace = memoryCache.Get (rec.Name);
 							if (bmpReplace == null) {
 								// No esta en cache.
 							} 
