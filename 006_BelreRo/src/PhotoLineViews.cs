@@ -28,10 +28,10 @@ namespace BelreRo
 		/// One gate shared by every row, so the number of thumbnails decoded at once stays bounded
 		/// across the whole list.
 		/// </summary>
-		static ThreadPoolGate threadPoolGate = new ThreadPoolGate (4);
+		static ThreadPoolGate threadPoolGate = new ThreadPoolGate (maxSimultaneousThumbRequests);
 		int tileSize, cellCount;
 
-		static int maxSimultaneousThumbRequests = 4;
+		const int maxSimultaneousThumbRequests = 4;
 
 		bool isLargeLayout;
 
