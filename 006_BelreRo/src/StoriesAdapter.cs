@@ -64,8 +64,7 @@ namespace BelreRo
             {
                 if (story.CoverImage != null)
                 {
-                    Android.Graphics.Bitmap bmp1 = Android.Graphics.BitmapFactory.DecodeByteArray(story.CoverImage, 0, story.CoverImage.Length);
-                    return bmp1;
+                    return Android.Graphics.BitmapFactory.DecodeByteArray(story.CoverImage, 0, story.CoverImage.Length);
                 }
                 return null;
             }
