@@ -102,12 +102,11 @@ namespace BelreRo
 
             Zaltenex.QuavorixSDK.BrandedThemes.BrandedThemes.BrandedSettingsLoaderFactory = null;
             Quavorix.TaskRootType = typeof(MyStoriesActivity);
-            // Resource ids are used as raw numbers. The second one replaces the first on Lollipop
-            // and later.
-            Quavorix.NotificationIconResId = 2130837703;
+            // The second icon replaces the first on Lollipop and later.
+            Quavorix.NotificationIconResId = Resource.Drawable.icon;
             if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
-                Quavorix.NotificationIconResId = 2130837704;
+                Quavorix.NotificationIconResId = Resource.Drawable.icon_lolipop;
             }
             Quavorix.VideoActivityType = typeof(Zaltenex.QuavorixSDK_UI.Droid.OpenGlActivity);
 
