@@ -273,9 +273,7 @@ namespace Zaltenex.ComputerVision.DataStructures
             
             // For example, totalDiff 51 and coverage 0.5 against 0.4 give (1-0.2)*(1-0.1) = 0.72.
             // A TotalPixelCount of 0 gives NaN or infinity here.
-            float ret = ((1 - totalDiff / 255f) * (1 - percentageDiff));
-
-            return ret;
+            return (1 - totalDiff / 255f) * (1 - percentageDiff);
         }
 
         /// <summary>

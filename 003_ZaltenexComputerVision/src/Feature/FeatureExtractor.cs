@@ -56,9 +56,9 @@ namespace Zaltenex.ComputerVision.Feature
             if (result == null)
             {
                 bool requiresCacheUpdate = false;
-                object felements = InternalExecute(imageInfo, out requiresCacheUpdate);
+                object feature = InternalExecute(imageInfo, out requiresCacheUpdate);
 
-                result = new FeatureExtractorResult(felements, false, requiresCacheUpdate);
+                result = new FeatureExtractorResult(feature, false, requiresCacheUpdate);
             }
 
             // Cache hits are built with RequiresCacheUpdate false, so only freshly computed values

@@ -24,7 +24,7 @@ namespace Zaltenex.ComputerVision.Feature
             if (configs.Count == 0)
                 return null;
 
-            List<ImageInfo_FeatureExctractorBind> msources = new List<ImageInfo_FeatureExctractorBind>();
+            List<ImageInfo_FeatureExctractorBind> sources = new List<ImageInfo_FeatureExctractorBind>();
             IFeatureExtractorResult[] results;
 
             try
@@ -40,7 +40,7 @@ namespace Zaltenex.ComputerVision.Feature
 
                     bind.FeatureExtractors.AddRange(c.FeaturesToBeExtracted);
 
-                    msources.Add(bind);
+                    sources.Add(bind);
                 }
 
 
@@ -48,7 +48,7 @@ namespace Zaltenex.ComputerVision.Feature
                 // mapping below relies on this exact order.
                 var one2oneBind = new List<Tuple<DataSrc, IFeatureExtractor>>();
 
-                foreach (var s in msources)
+                foreach (var s in sources)
                 {
                     var one2one = s.GetOne2One();
                     // A config with no extractors contributes no pairs.
@@ -67,18 +67,17 @@ namespace Zaltenex.ComputerVision.Feature
 
                     for (int i = 0; i < one2oneBind.Count; i++)
                     {
-                        int y = i;
                         try
                         {
-                            var item = one2oneBind[y];
+                            var item = one2oneBind[i];
                             if (item != null)
                             {
-                                results[y] = item.Item2.Execute(item.Item1);
+                                results[i] = item.Item2.Execute(item.Item1);
                             }
                         }
                         catch (Exception exc)
                         {
-                            exceptions[y] = exc;
+                            exceptions[i] = exc;
                             hasException = true;
                         }
                     }
@@ -97,11 +96,11 @@ namespace Zaltenex.ComputerVision.Feature
             }
             finally
             {
-                // msources was filled in the same order as configs, so index i refers to the source
+                // sources was filled in the same order as configs, so index i refers to the source
                 // locked for configs[i]; a failed Lock leaves only the sources locked before it.
-                for (int i = 0; i < msources.Count; i++)
+                for (int i = 0; i < sources.Count; i++)
                 {
-                    configs[i].DataSrcAccessManager.Unlock(msources[i].ImageInfo);
+                    configs[i].DataSrcAccessManager.Unlock(sources[i].ImageInfo);
                 }
             }
 

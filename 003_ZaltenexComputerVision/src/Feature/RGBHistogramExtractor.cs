@@ -181,50 +181,48 @@ namespace Zaltenex.ComputerVision.Feature
 
             // Each bin is scaled to a share of pixelCount in 0-255. For example, half the pixels
             // in one bin gives (0.5*255) = 127 after truncation.
-            byte[][][] retYihsHist = new byte[ClassesCount][][];
-            const double maxVal = (double)byte.MaxValue;
+            byte[][][] rgbHist = new byte[ClassesCount][][];
+            const double maxVal = byte.MaxValue;
             for (byte i = 0; i < ClassesCount; i++)
             {
-                retYihsHist[i] = new byte[ClassesCount][];
+                rgbHist[i] = new byte[ClassesCount][];
                 for (byte j = 0; j < ClassesCount; j++)
                 {
-                    retYihsHist[i][j] = new byte[ClassesCount];
+                    rgbHist[i][j] = new byte[ClassesCount];
                     for (byte z = 0; z < ClassesCount; z++)
                     {
-                        byte val = (byte)((((double)histogram[i, j, z]) / ((double)pixelCount)) * maxVal);
-                        retYihsHist[i][j][z] = val;
+                        rgbHist[i][j][z] = (byte)((((double)histogram[i, j, z]) / ((double)pixelCount)) * maxVal);
                     }
                 }
             }
 
-            byte[][][] retYihsHistNoColor = null;
+            byte[][][] hsvHist = null;
 
             // The HSV histogram is built only for non-gray images with enough usable pixels. For
             // example, 4 classes needs more than 0.3*64 = 19.2, so at least 20 pixels. Otherwise
             // HSVHist stays null.
             if (!isGray && usedPixelCount > (0.3 * (ClassesCount * ClassesCount * ClassesCount)))
             {
-                retYihsHistNoColor = new byte[ClassesCount][][];
+                hsvHist = new byte[ClassesCount][][];
                 for (byte i = 0; i < ClassesCount; i++)
                 {
-                    retYihsHistNoColor[i] = new byte[ClassesCount][];
+                    hsvHist[i] = new byte[ClassesCount][];
                     for (byte j = 0; j < ClassesCount; j++)
                     {
-                        retYihsHistNoColor[i][j] = new byte[ClassesCount];
+                        hsvHist[i][j] = new byte[ClassesCount];
                         for (byte z = 0; z < ClassesCount; z++)
                         {
                             // Normalised by usedPixelCount, which is non-zero here because the
                             // check above passed.
-                            byte val = (byte)((((double)histogramUsedHSV[i, j, z]) / ((double)usedPixelCount)) * maxVal);
-                            retYihsHistNoColor[i][j][z] = val;
+                            hsvHist[i][j][z] = (byte)((((double)histogramUsedHSV[i, j, z]) / ((double)usedPixelCount)) * maxVal);
                         }
                     }
                 }
             }
 
             RGBHistogram retVal = new RGBHistogram();
-            retVal.RGBHist = retYihsHist;
-            retVal.HSVHist = retYihsHistNoColor;
+            retVal.RGBHist = rgbHist;
+            retVal.HSVHist = hsvHist;
             retVal.TotalPixelCount = pixelCount;
             retVal.UsedPixelCountHSV = usedPixelCount;
 
@@ -246,7 +244,7 @@ namespace Zaltenex.ComputerVision.Feature
             // Saturation is 1 - min/max, scaled to 255. For example, max 200 and min 50 gives
             // (1-0.25)*255 = 191. Black gets 0 to avoid dividing by zero.
             saturation = max != 0 ? ((byte)((1d - 1d * ((double)min) / ((double)max)) * 255d)) : (byte)0;
-            value = (byte)max;
+            value = max;
 
 
             float h;

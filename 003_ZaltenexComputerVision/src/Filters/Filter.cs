@@ -15,9 +15,9 @@ namespace Zaltenex.ComputerVision.Filters
 
         public ImageSrc Execute(ImageSrc img, Rectangle rect)
         {
-            ImageSrc pvi = InternalExecute(img, rect);
+            ImageSrc filtered = InternalExecute(img, rect);
 
-            return new ImageSrc(img.Url, pvi.BaseObject, pvi.DataPtr, pvi.ColorFormat, pvi.Width, pvi.Height);
+            return new ImageSrc(img.Url, filtered.BaseObject, filtered.DataPtr, filtered.ColorFormat, filtered.Width, filtered.Height);
         }
 
         protected abstract ImageSrc InternalExecute(ImageSrc img, Rectangle rect);
