@@ -296,7 +296,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			btnCancel.Click += HandleBtnBackClick;
 			SetBtnCancel();
 
-			pbLoading = (View)FindViewById<View>(Resource.Id.pbLoading);
+			pbLoading = FindViewById<View>(Resource.Id.pbLoading);
 			int size = pbLoading.LayoutParameters.Width;
 			int margin = Quavorix.DpiToPixels(18);
 			int strokeWidth = Quavorix.DpiToPixels(11);	
@@ -305,12 +305,12 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			pbLoading.Background = progressDrawable;
 			progressDrawable.SetProgress(0f, false);
 
-			pbExporting = (View)FindViewById<View>(Resource.Id.pbExporting);
+			pbExporting = FindViewById<View>(Resource.Id.pbExporting);
 			progressExportDrawable = GetExportRoundProgressDrawable();
 			pbExporting.Background = progressExportDrawable;
             progressExportDrawable.SetProgress(0f, false);
 
-			viewWave = (View)FindViewById<View>(Resource.Id.viewWave);
+			viewWave = FindViewById<View>(Resource.Id.viewWave);
 
 			if (viewWave != null)
 			{
@@ -3191,7 +3191,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			switch (requestCode)
 			{
 			case MUSIC_ACTIVITY:
-				if ((int)resultCode == (int)Result.Ok) 
+				if (resultCode == Result.Ok) 
 				{
 					string musicPath = data.Extras.GetString("MUSIC_PATH");
 					playManager.MusicWasChanged(musicPath);
@@ -3215,7 +3215,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 
 				break;
 			case SETTINGS_ACTIVITY:
-				if ((int)resultCode == (int)Result.Ok) 
+				if (resultCode == Result.Ok) 
 				{
 					StorySettings storySettings = Settings.Clone();
 
@@ -3244,7 +3244,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 
 				break;
 			case EDIT_ACTIVITY:
-				if ((int)resultCode == (int)Result.Ok) 
+				if (resultCode == Result.Ok) 
 				{
 					AnimationTemplateTimeline animationTemplate = (AnimationTemplateTimeline)Utils_android.DeserializeFromFile(data.Extras.GetString("TIMELINE"));
 
@@ -3562,7 +3562,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
             // Then the story is regenerated from the original selection instead of being restored.
             outState.PutString("MUSIC_PATH", playManager.MusicPath);
 
-			outState.PutByteArray("STORY_SETTINGS", SerializationTools.SerializeBinarySerializer((StorySettings)playManager.StorySettings));
+			outState.PutByteArray("STORY_SETTINGS", SerializationTools.SerializeBinarySerializer(playManager.StorySettings));
 
             if (playManager.Timeline == null)
             {
