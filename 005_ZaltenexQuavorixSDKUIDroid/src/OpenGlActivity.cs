@@ -1978,7 +1978,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
             i.PutExtra("THEME_IDX", (int)playManager.StorySettings.Theme);
 
 			// Request code 1 matches MUSIC_ACTIVITY, which HandleActivityResult expects.
-			StartActivityForResult(i, 1);
+			StartActivityForResult(i, MUSIC_ACTIVITY);
 		}
 
 		private void OpenSettingsScreen()
