@@ -955,7 +955,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 
 				// Exporting can take long, so the screen is held on with no timeout until a saved,
 				// cancel or error handler drops it to 10 s.
-				AquireLock(-1);
+				AcquireLock(-1);
 
 				if (videoMaker == null)
 				{
@@ -1010,7 +1010,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			{
 				TouchEnabled = true;
 
-				AquireLock(10000);
+				AcquireLock(10000);
 			}
 		}
 
@@ -1048,7 +1048,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			{
 				TouchEnabled = true;
 
-				AquireLock(10000);
+				AcquireLock(10000);
 			}
 		}
 
@@ -1339,7 +1339,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 				return;
 			}
 
-			AquireLock(-1);
+			AcquireLock(-1);
 
 			imageCoverBytes = null;
 			doNothingOnAppear = false;
@@ -1438,7 +1438,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 					videoPlayer.Resume();
 					videoPlayer.Play(true);
 
-					AquireLock(-1);
+					AcquireLock(-1);
 				}
 				else
 				{
@@ -1462,7 +1462,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 
 				// Rendering is about to start, so the screen is held on with no timeout until a
 				// pause, finish or error sets a 10 s timeout.
-				AquireLock(-1);
+				AcquireLock(-1);
 
 				// A result from a child screen is stored in OnActivityResult and applied only
 				// here, once the GL surface is back. Restart needs a live surface. After it is
@@ -1730,7 +1730,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 					Utils_android.FadeIn(btnDelete, 200, null);
 				}
 
-				AquireLock(10000);
+				AcquireLock(10000);
 			}
 			else if (e.State == VideoPlayerState.Finished)
 			{
@@ -1771,7 +1771,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 					Utils_android.FadeIn(btnDelete, 200, null);
 				}
 
-				AquireLock(10000);
+				AcquireLock(10000);
 			}
 			else if (e.State == VideoPlayerState.Preparing)
 			{
@@ -2092,7 +2092,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			{
 				TouchEnabled = true;
 
-				AquireLock(10000);
+				AcquireLock(10000);
 			}
 		}
 
@@ -2103,7 +2103,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 		/// the screen on for 10 s after playback stops. Errors are only reported, because losing
 		/// the lock must not break the screen.
 		/// </summary>
-		private void AquireLock(long timeout)
+		private void AcquireLock(long timeout)
 		{
 			try
 			{
@@ -2698,7 +2698,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			}
 			finally
 			{
-				AquireLock(10000);
+				AcquireLock(10000);
 			}
 		}
 
@@ -2904,7 +2904,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 				glView.Pause();
 			}
 
-			AquireLock(10000);
+			AcquireLock(10000);
 		}
 
 		protected override void OnResume()
