@@ -448,20 +448,20 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			Display display = WindowManager.DefaultDisplay;
 
 
-			Point size1 = new Point();
-			display.GetSize(size1);
+			Point displaySize = new Point();
+			display.GetSize(displaySize);
 
 
 			// Widths up to the 640 px reference are used as they are. Above that, only half of the
 			// extra pixels count, so a 1080 px screen renders at 640 + 0.5 * 440 = 860 px. This
 			// keeps textures and render targets smaller on wide screens.
-			if(size1.X <= SCREEN_RESOLUTION_REFERENCE)
+			if(displaySize.X <= SCREEN_RESOLUTION_REFERENCE)
 			{
-				screenWidth = size1.X;
+				screenWidth = displaySize.X;
 			}
 			else
 			{
-				int countPixels = size1.X - SCREEN_RESOLUTION_REFERENCE;
+				int countPixels = displaySize.X - SCREEN_RESOLUTION_REFERENCE;
 
 				screenWidth = (int)((SCREEN_RESOLUTION_REFERENCE) + (0.5 * countPixels));
 			}
@@ -473,16 +473,16 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			ViewGroup.LayoutParams lp1 = tvBlackTransparent.LayoutParameters;
 			// The overlay and the pause button are made as tall as the screen is wide, so they
 			// cover exactly the square GL view.
-			lp1.Height = size1.X;
+			lp1.Height = displaySize.X;
 			tvBlackTransparent.LayoutParameters = lp1;
 
 			ViewGroup.LayoutParams lp2 = btnPause.LayoutParameters;
-			lp2.Height = size1.X;
+			lp2.Height = displaySize.X;
 			btnPause.LayoutParameters = lp2;
 
 			// The GL view is sized to the full screen width, while textures and templates use the
 			// reduced screenWidth.
-			glView = new EAGLView(Quavorix.AndroidContext, Quavorix.UI_ExecutionContext, size1.X);
+			glView = new EAGLView(Quavorix.AndroidContext, Quavorix.UI_ExecutionContext, displaySize.X);
 			glView.RenderingExecutionContext = Quavorix.Rendering_ExecutionContext;
 
 			openGLContainer.AddView (glView, 0);
@@ -608,7 +608,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 				lvShare.Adapter = adapter;
 				lvShare.ItemClick += HandleShareItemClick;
 
-				lvShare.LayoutParameters.Width = size1.X;
+				lvShare.LayoutParameters.Width = displaySize.X;
 			}
 
 			if (llButtonsPanel != null)
@@ -2393,9 +2393,9 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 
 				// The cover is captured square at half the screen width: 540 x 540 on a 1080 px
 				// wide screen.
-				int margin = size.X / 2;
+				int coverSide = size.X / 2;
 
-                imageCoverBytes = videoPlayer.GetCoverImageAsJpg(new Zaltenex.Drawing.Size (margin, margin));
+                imageCoverBytes = videoPlayer.GetCoverImageAsJpg(new Zaltenex.Drawing.Size (coverSide, coverSide));
 
 				if (imageCoverBytes == null)
 				{
