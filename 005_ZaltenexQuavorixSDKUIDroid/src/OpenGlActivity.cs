@@ -204,8 +204,6 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			// Counts live instances; OnDestroy decrements it.
 			countInstances++;
 
-			PowerManager pm = (PowerManager)GetSystemService(Context.PowerService);
-
 			SetContentView(GetContentViewId());
 
 			llMain = FindViewById<LinearLayout>(Resource.Id.llMain);
@@ -815,7 +813,6 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 
 			if(playManager != null && playManager.StorySettings != null)
 			{
-				string duration = playManager.StorySettings.Duration.ToString("0");
 				string localMusicUrl = playManager.MusicPath;
 
 				analyticsInfo.Add("Duration", Settings.Duration.ToString());
@@ -2022,8 +2019,6 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 
 				rlLoading.Alpha = 0;
 				rlExporting.Visibility = ViewStates.Invisible;
-
-				string analitycsInfo = "Duration: " + Settings.Duration + " Theme: " + Settings.Theme.ToString() + " BrandedTheme: " + Settings.BrandedTheme + " ";
 
 				Dictionary<string, string> analyticsInfo = new Dictionary<string, string>();
 				analyticsInfo.Add("Duration", Settings.Duration.ToString());
