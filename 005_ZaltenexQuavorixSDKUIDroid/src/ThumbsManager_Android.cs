@@ -140,29 +140,20 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 					return;
 			}
 
-			bool isOk = false;
-
-			isOk = true;
-
-
-			if (isOk)
+			Bitmap bitmap = null;
+			Exception ex = null;
+			try
 			{
-
-				Bitmap bitmap = null;
-				Exception ex = null;
-				try
-				{
-					// Any exception from reading the thumbnail is caught and passed on in the
-					// event's Error with a null bitmap, so concurrentRequests is still decremented
-					// below.
-					bitmap = Utils_android.GetThumbnail(request.Item1, AndroidContext.ContentResolver, false);
-				} catch (System.Exception e)
-				{
-					ex = e;
-				}
-
-				OnThumbnailWasRead(bitmap, request.Item2,request.Item3, ex);
+				// Any exception from reading the thumbnail is caught and passed on in the
+				// event's Error with a null bitmap, so concurrentRequests is still decremented
+				// below.
+				bitmap = Utils_android.GetThumbnail(request.Item1, AndroidContext.ContentResolver, false);
+			} catch (System.Exception e)
+			{
+				ex = e;
 			}
+
+			OnThumbnailWasRead(bitmap, request.Item2,request.Item3, ex);
 
 			lock (syncObject)
 			{
