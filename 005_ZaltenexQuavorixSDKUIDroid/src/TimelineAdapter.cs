@@ -427,11 +427,11 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
         /// </summary>
         private void SetHeaderIcon(RelativeLayout view, int headerHeight, int resId)
         {
-            var colorStip = new TextView(context);
-            colorStip.SetBackgroundColor(ZaltenexColors.VeryLightGray);
+            var colorStrip = new TextView(context);
+            colorStrip.SetBackgroundColor(ZaltenexColors.VeryLightGray);
             var layoutParamsColorStrip = new RelativeLayout.LayoutParams(screenWidth, headerHeight);
-            colorStip.LayoutParameters = layoutParamsColorStrip;
-            view.AddView(colorStip);
+            colorStrip.LayoutParameters = layoutParamsColorStrip;
+            view.AddView(colorStrip);
 
             var img = new ImageView(context);
             img.SetImageResource(resId);
@@ -449,18 +449,18 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
         /// </summary>
         private void AddRoundedTopBottom(RelativeLayout view, int headerHeight, int height)
         {
-            var colorStip = new TextView(context);
+            var colorStrip = new TextView(context);
 
             GradientDrawable gd = new GradientDrawable();
             gd.SetCornerRadius(Quavorix.DpiToPixels(10));
             gd.SetColor((int)Color.White);
 
-            colorStip.SetBackgroundDrawable(gd);
+            colorStrip.SetBackgroundDrawable(gd);
             var layoutParamsColorStrip = new RelativeLayout.LayoutParams(screenWidth - leftRightMargin * 2, height);
             layoutParamsColorStrip.TopMargin = headerHeight;
             layoutParamsColorStrip.AddRule(LayoutRules.CenterHorizontal);
-            colorStip.LayoutParameters = layoutParamsColorStrip;
-            view.AddView(colorStip);
+            colorStrip.LayoutParameters = layoutParamsColorStrip;
+            view.AddView(colorStrip);
         }
 
         /// <summary>
@@ -470,36 +470,36 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
         /// </summary>
         private void AddRoundedTop(RelativeLayout view, int headerHeight, int height)
         {
-            var colorStip = new TextView(context);
+            var colorStrip = new TextView(context);
 
             GradientDrawable gd = new GradientDrawable();
             gd.SetCornerRadius(Quavorix.DpiToPixels(10));
             gd.SetColor((int)Color.White);
-            colorStip.SetBackgroundDrawable(gd);
+            colorStrip.SetBackgroundDrawable(gd);
             var layoutParamsColorStrip = new RelativeLayout.LayoutParams(screenWidth - leftRightMargin * 2, height);
             layoutParamsColorStrip.TopMargin = headerHeight;
             layoutParamsColorStrip.AddRule(LayoutRules.CenterHorizontal);
-            colorStip.LayoutParameters = layoutParamsColorStrip;
-            view.AddView(colorStip);
+            colorStrip.LayoutParameters = layoutParamsColorStrip;
+            view.AddView(colorStrip);
 
-            var colorStip2 = new TextView(context);
-            colorStip2.SetBackgroundColor(Color.White);
+            var colorStrip2 = new TextView(context);
+            colorStrip2.SetBackgroundColor(Color.White);
             var layoutParamsColorStrip2 = new RelativeLayout.LayoutParams(screenWidth - leftRightMargin * 2, leftRightMargin);
             layoutParamsColorStrip2.AddRule(LayoutRules.AlignParentBottom);
             layoutParamsColorStrip2.AddRule(LayoutRules.CenterHorizontal);
-            colorStip2.LayoutParameters = layoutParamsColorStrip2;
-            view.AddView(colorStip2);
+            colorStrip2.LayoutParameters = layoutParamsColorStrip2;
+            view.AddView(colorStrip2);
         }
 
         private void AddSquaredTopBottom(RelativeLayout view, int headerHeight, int height)
         {
-            var colorStip = new TextView(context);
-            colorStip.SetBackgroundColor(Color.White);
+            var colorStrip = new TextView(context);
+            colorStrip.SetBackgroundColor(Color.White);
             var layoutParamsColorStrip = new RelativeLayout.LayoutParams(screenWidth - leftRightMargin * 2, height);
             layoutParamsColorStrip.TopMargin = headerHeight;
             layoutParamsColorStrip.AddRule(LayoutRules.CenterHorizontal);
-            colorStip.LayoutParameters = layoutParamsColorStrip;
-            view.AddView(colorStip);
+            colorStrip.LayoutParameters = layoutParamsColorStrip;
+            view.AddView(colorStrip);
         }
 
         /// <summary>
@@ -508,25 +508,25 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
         /// </summary>
         private void AddRoundedBottom(RelativeLayout view, int headerHeight, int height)
         {
-            var colorStip = new TextView(context);
+            var colorStrip = new TextView(context);
             GradientDrawable gd = new GradientDrawable();
             gd.SetCornerRadius(Quavorix.DpiToPixels(10));
             gd.SetColor((int)Color.White);
-            colorStip.SetBackgroundDrawable(gd);
+            colorStrip.SetBackgroundDrawable(gd);
             var layoutParamsColorStrip = new RelativeLayout.LayoutParams(screenWidth - leftRightMargin * 2, height);
             layoutParamsColorStrip.TopMargin = headerHeight;
             layoutParamsColorStrip.AddRule(LayoutRules.CenterHorizontal);
-            colorStip.LayoutParameters = layoutParamsColorStrip;
-            view.AddView(colorStip);
+            colorStrip.LayoutParameters = layoutParamsColorStrip;
+            view.AddView(colorStrip);
 
-            var colorStip2 = new TextView(context);
-            colorStip2.SetBackgroundColor(Color.White);
+            var colorStrip2 = new TextView(context);
+            colorStrip2.SetBackgroundColor(Color.White);
             var layoutParamsColorStrip2 = new RelativeLayout.LayoutParams(screenWidth - leftRightMargin * 2, leftRightMargin);
             layoutParamsColorStrip2.TopMargin = headerHeight;
             layoutParamsColorStrip2.AddRule(LayoutRules.AlignParentTop);
             layoutParamsColorStrip2.AddRule(LayoutRules.CenterHorizontal);
-            colorStip2.LayoutParameters = layoutParamsColorStrip2;
-            view.AddView(colorStip2);
+            colorStrip2.LayoutParameters = layoutParamsColorStrip2;
+            view.AddView(colorStrip2);
         }
         
 
@@ -558,21 +558,21 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
             else
                 titleFontSize = 10;
 
-            var colorStip = new TextView(context);
-            colorStip.SetBackgroundColor(ZaltenexColors.VeryLightGray);
+            var colorStrip = new TextView(context);
+            colorStrip.SetBackgroundColor(ZaltenexColors.VeryLightGray);
             var layoutParamsColorStrip = new RelativeLayout.LayoutParams(screenWidth, headerHeight);
-            colorStip.LayoutParameters = layoutParamsColorStrip;
-            view.AddView(colorStip);
+            colorStrip.LayoutParameters = layoutParamsColorStrip;
+            view.AddView(colorStrip);
 
-            int h = 0;
+            int photosIdx = 0;
             // Counting earlier photo entries gives this entry's slot in photosImgs and
             // photosTitles.
             for (var prev = entry.PreviousEntry; prev != null; prev = prev.PreviousEntry)
                 if (prev.TemplateAnimationType == TemplateAnimationType.PhotosFromSameLocation || prev.TemplateAnimationType == TemplateAnimationType.PhotosFromTimeframe)
-                    h++;
+                    photosIdx++;
 
             var txtCountTitles = new TextView(context);
-            txtCountTitles.Text = photosTitles[h];
+            txtCountTitles.Text = photosTitles[photosIdx];
 
             // The caption height is taken from one line of default text, and the grid sits
             // directly below it.
@@ -583,8 +583,8 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
             int photosHeight = 0;
             // The card height follows the bitmap. For example, 5 photos at 216 px tiles give a 432
             // px grid plus the caption line.
-            if (photosImgs[h] != null)
-                photosHeight = photosImgs[h].Height + txtTitleHeight;
+            if (photosImgs[photosIdx] != null)
+                photosHeight = photosImgs[photosIdx].Height + txtTitleHeight;
             else
                 photosHeight = (tileSize / 3) + txtTitleHeight;
 
@@ -611,15 +611,15 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
             txtCountTitles.SetTextColor(ZaltenexColors.DarkerGray);
             view.AddView(txtCountTitles);
 
-            if (photosImgs[h] != null)
+            if (photosImgs[photosIdx] != null)
             {
-                var photosImgss = new ImageView(context);
-                var layoutParamsCalendarImg = new RelativeLayout.LayoutParams(photosImgs[h].Width, photosImgs[h].Height);
+                var photosView = new ImageView(context);
+                var layoutParamsCalendarImg = new RelativeLayout.LayoutParams(photosImgs[photosIdx].Width, photosImgs[photosIdx].Height);
                 layoutParamsCalendarImg.LeftMargin = tileSize / 8 + leftRightMargin;
                 layoutParamsCalendarImg.TopMargin = headerHeight + txtTitleHeight;
-                photosImgss.LayoutParameters = layoutParamsCalendarImg;
-                photosImgss.SetImageBitmap(this.photosImgs[h]);
-                view.AddView(photosImgss);
+                photosView.LayoutParameters = layoutParamsCalendarImg;
+                photosView.SetImageBitmap(this.photosImgs[photosIdx]);
+                view.AddView(photosView);
             }
             else
             {
@@ -1014,8 +1014,8 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
                         Rect srcRect = new Rect(x, y, x + tileSize, y + tileSize);
                         var xAux = tileSize * (idx % 4);
                         var yAux = Convert.ToInt32(Math.Truncate((double)(idx / 4))) * tileSize;
-                        Rect _x = new Rect(xAux, yAux, xAux + tileSize, yAux + tileSize);
-                        canvas.DrawBitmap(scaledBmp, srcRect, _x, new Paint());
+                        Rect dstRect = new Rect(xAux, yAux, xAux + tileSize, yAux + tileSize);
+                        canvas.DrawBitmap(scaledBmp, srcRect, dstRect, new Paint());
 
                         scaledBmp.Recycle();
                         scaledBmp.Dispose();
