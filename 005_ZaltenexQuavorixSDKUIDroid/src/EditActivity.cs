@@ -778,7 +778,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			List<int>listIndexes = entry.AnimationTemplate.ClusterNode.Cluster.ClusterRecordsIndexesFromOriginalData.ToList();
 			
 			var tempEntry = timelineAdapter.Timeline.GetEntry(0);
-			int daysNum=0;
+			int otherPhotosCount=0;
 			// The loop stops before the last entry, so the last entry in the timeline is never
 			// counted or collected here.
 			while(tempEntry.NextEntry != null)
@@ -791,17 +791,16 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 					}
 					else if(tempEntry!=entry)
 					{
-						// daysNum counts photos still selected in the other map chapters, not
-						// days; with fewer than 2 left the reclustering is abandoned and the
-						// screen is cancelled.
-						daysNum+=tempEntry.Photos.Length;
+						// Counts photos still selected in the other map chapters; with fewer
+						// than 2 left the reclustering is abandoned and the screen is cancelled.
+						otherPhotosCount+=tempEntry.Photos.Length;
 					}
 				}
 				
 				tempEntry = tempEntry.NextEntry;
 			}	
 			
-			if(daysNum < 2)
+			if(otherPhotosCount < 2)
 			{
 				HandleBtnBackClick(this, null);
 				return;
@@ -819,13 +818,13 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
         
 			// Counts the records that remain after the removals; with none left there is nothing
 			// to regroup, so the screen is cancelled.
-			var day = 0;
+			var recordsLeft = 0;
 			foreach(GeoTimeRecord r in clustering.Records)
 			{
-				day++;
+				recordsLeft++;
 			}
 			
-			if(day < 1)
+			if(recordsLeft < 1)
 			{
 				HandleBtnBackClick(this, null);
 				return;
