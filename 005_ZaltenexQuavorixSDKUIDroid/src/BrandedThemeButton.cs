@@ -239,7 +239,6 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 
 			RemoveAllViews ();
 			hasImage = false;
-			string BrandedThemeName = brandedThemeObj.Name;
 	
 			solidColor = new ImageView (context);
 			if (isLargeLayout) {

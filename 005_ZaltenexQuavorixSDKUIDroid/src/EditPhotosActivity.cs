@@ -412,7 +412,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 				tvPhotos.SetTextColor(ZaltenexColors.DarkerGray);
 				layoutPhotos.Visibility = ViewStates.Visible;
 				lvLabels.Visibility = ViewStates.Invisible;
-				((GridView)gvPhotos).InvalidateViews();
+				gvPhotos.InvalidateViews();
 			}
 			catch (Exception ex)
 			{

@@ -256,7 +256,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 				if (EditPhotosActivity.TouchEnabled == false)
 					return;
 
-				int position = Convert.ToInt32 (cell.Position);
+				int position = cell.Position;
 				int idxInAllRecords = indexesFromAllRecords [position];
 
 				if (cell.IsSelected == false && countSelected < maxPhotos) {

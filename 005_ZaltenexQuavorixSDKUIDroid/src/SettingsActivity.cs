@@ -339,15 +339,15 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 					    }
 					    // OK returns the new values. Cancel or dismissal re-enables touch so the
 					    // user can keep editing.
-					    activeDialog.SetButton((int)DialogButtonType.Positive, CommonResources.QuavorixStrings.OK, (EventHandler<DialogClickEventArgs>)((s, args) =>
+					    activeDialog.SetButton((int)DialogButtonType.Positive, CommonResources.QuavorixStrings.OK, (s, args) =>
 					        {
 								FinishWithChanges();
-					    }));
+					    });
 					    activeDialog.SetButton((int)DialogButtonType.Negative, CommonResources.QuavorixStrings.CANCEL,
-					        (EventHandler<DialogClickEventArgs>)((s, args) =>
+					        (s, args) =>
 					        {
 								TouchEnabled = true;
-					    }));
+					    });
 					    activeDialog.DismissEvent += ((s, ea) =>
 					        {
 							TouchEnabled = true;
