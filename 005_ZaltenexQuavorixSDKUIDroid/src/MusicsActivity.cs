@@ -461,7 +461,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 					}
 			}
 		}
-        protected CheckBox CheckBoxbSoundTrack { get { return cbSoundTrack; } }
+        protected CheckBox CheckBoxSoundTrack { get { return cbSoundTrack; } }
         protected MusicsAdapter LvMusicsAdapter { get { return (MusicsAdapter)lvMusics.Adapter; } }
 	}
 
