@@ -399,14 +399,14 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			
 			selectedEntry = e.Index;
 
-			if (e.Entry.TemplateAnimationType == TemplateAnimationType.UserDefinedMap || e.Entry.TemplateAnimationType == TemplateAnimationType.Auto) 
+			if (e.Entry.TemplateAnimationType == TemplateAnimationType.PhotosFromSameLocation || e.Entry.TemplateAnimationType == TemplateAnimationType.PhotosFromTimeframe) 
 			{
 				int totalSelected = 0;
 				for (TemplateAnimationEntry i = timeline.GetEntry(0); i != null; i = i.NextEntry) 
 				{
-					if (i.TemplateAnimationType == TemplateAnimationType.UserDefinedMap || i.TemplateAnimationType == TemplateAnimationType.Auto) 
+					if (i.TemplateAnimationType == TemplateAnimationType.PhotosFromSameLocation || i.TemplateAnimationType == TemplateAnimationType.PhotosFromTimeframe) 
 					{
-						// Totals the photos already selected across all map chapters, so the photo
+						// Totals the photos already selected across all photo chapters, so the photo
 						// editor can weigh a change against the ideal and maximum counts sent with
 						// it.
 						totalSelected += i.Photos.Length;
@@ -415,11 +415,11 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 
 				var photosActivity = new Intent (Quavorix.AndroidContext, typeof(EditPhotosActivity));
 				
-				// Map chapters left without photos are skipped in both directions, so chapters the
+				// Photo chapters left without photos are skipped in both directions, so chapters the
 				// user emptied count as merged into their neighbours.
 				var prevEntry = e.Entry.PreviousEntry;
 				while(prevEntry != null && 
-					(prevEntry.TemplateAnimationType == TemplateAnimationType.UserDefinedMap || prevEntry.TemplateAnimationType == TemplateAnimationType.Auto)
+					(prevEntry.TemplateAnimationType == TemplateAnimationType.PhotosFromSameLocation || prevEntry.TemplateAnimationType == TemplateAnimationType.PhotosFromTimeframe)
 					&& prevEntry.Photos.Length == 0) 
 				{
 					prevEntry = prevEntry.PreviousEntry;
@@ -427,17 +427,17 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 				
 				var nextEntry = e.Entry.NextEntry;
 				while(nextEntry != null && 
-					(nextEntry.TemplateAnimationType == TemplateAnimationType.UserDefinedMap || nextEntry.TemplateAnimationType == TemplateAnimationType.Auto)
+					(nextEntry.TemplateAnimationType == TemplateAnimationType.PhotosFromSameLocation || nextEntry.TemplateAnimationType == TemplateAnimationType.PhotosFromTimeframe)
 					&& nextEntry.Photos.Length == 0) 
 				{
 					nextEntry = nextEntry.NextEntry;
 				}//to detect user merged days
 
 				bool selectionLimit;
-				// The chapter is limited to a full selection only when no map chapter with photos
+				// The chapter is limited to a full selection only when no photo chapter with photos
 				// exists on either side of it.
-				if (prevEntry != null && (prevEntry.TemplateAnimationType == TemplateAnimationType.UserDefinedMap || prevEntry.TemplateAnimationType == TemplateAnimationType.Auto) || 
-				    nextEntry != null && (nextEntry.TemplateAnimationType == TemplateAnimationType.UserDefinedMap || nextEntry.TemplateAnimationType == TemplateAnimationType.Auto)) 
+				if (prevEntry != null && (prevEntry.TemplateAnimationType == TemplateAnimationType.PhotosFromSameLocation || prevEntry.TemplateAnimationType == TemplateAnimationType.PhotosFromTimeframe) || 
+				    nextEntry != null && (nextEntry.TemplateAnimationType == TemplateAnimationType.PhotosFromSameLocation || nextEntry.TemplateAnimationType == TemplateAnimationType.PhotosFromTimeframe)) 
 				{
 					selectionLimit = false;
 				} 
@@ -451,10 +451,10 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 				string firstDayTitle = string.Empty;
 				string lastDayTitle = string.Empty;
 
-				// Walks back through at most the map chapters holding the two photos before this
+				// Walks back through at most the photo chapters holding the two photos before this
 				// one, taking the label of the last photo as the first label and of the one before
 				// it as the second.
-				while (prevEntry != null && (prevEntry.TemplateAnimationType == TemplateAnimationType.UserDefinedMap || prevEntry.TemplateAnimationType == TemplateAnimationType.Auto) && count<2) 
+				while (prevEntry != null && (prevEntry.TemplateAnimationType == TemplateAnimationType.PhotosFromSameLocation || prevEntry.TemplateAnimationType == TemplateAnimationType.PhotosFromTimeframe) && count<2) 
 				{
 					if(prevEntry.Photos.Length>1)
 					{
@@ -488,11 +488,11 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 				bool canDelete=false;					
 			
 				prevEntry = e.Entry.PreviousEntry;
-				// The chapter may be deleted only if at least one photo remains in some other map
+				// The chapter may be deleted only if at least one photo remains in some other photo
 				// chapter before or after it; the walks stop at the first one found.
 				while (prevEntry != null && countR < 1) 
 				{
-					if (prevEntry.TemplateAnimationType == TemplateAnimationType.UserDefinedMap || prevEntry.TemplateAnimationType == TemplateAnimationType.Auto) 
+					if (prevEntry.TemplateAnimationType == TemplateAnimationType.PhotosFromSameLocation || prevEntry.TemplateAnimationType == TemplateAnimationType.PhotosFromTimeframe) 
 					{
 						countR += prevEntry.Photos.Length;
 					}
@@ -503,7 +503,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 				nextEntry = e.Entry.NextEntry;
 				while (nextEntry != null && countR < 1) 
 				{
-					if (nextEntry.TemplateAnimationType == TemplateAnimationType.UserDefinedMap || nextEntry.TemplateAnimationType == TemplateAnimationType.Auto) 
+					if (nextEntry.TemplateAnimationType == TemplateAnimationType.PhotosFromSameLocation || nextEntry.TemplateAnimationType == TemplateAnimationType.PhotosFromTimeframe) 
 					{
 						countR += nextEntry.Photos.Length;
 					}
@@ -581,12 +581,12 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 				labelIntent.PutExtra ("LOWER", e.Entry.LowerTitle);
 				labelIntent.PutExtra ("USER_TITLE", e.Entry.IsUserTitle);
 
-				if (e.Entry.TemplateAnimationType == TemplateAnimationType.Hour) 
+				if (e.Entry.TemplateAnimationType == TemplateAnimationType.CalendarFromTimeframe) 
 				{
-					// For an Hour chapter the icon depends on whether its parent cluster spans
+					// For a calendar chapter the icon depends on whether its parent cluster spans
 					// hours or longer.
 					TimeScale timeScale = TimelineTitleCreation_V1_0.GetTimeScale(e.Entry.AnimationTemplate.ClusterNode.Parent.Cluster.MaxDate - e.Entry.AnimationTemplate.ClusterNode.Parent.Cluster.MinDate);
-					if (timeScale == TimeScale.Hour) 
+					if (timeScale == TimeScale.ShortTime) 
 					{
 						labelIntent.PutExtra ("RES_ID", Resource.Drawable.calendar_hours);
 					} 
@@ -719,11 +719,11 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 						entry.MiddleTitle = newLabel.Split('\n');
 						entry.IsUserTitle = true;
 						
-						if(entry.TemplateAnimationType == TemplateAnimationType.Day || entry.TemplateAnimationType == TemplateAnimationType.Week)
+						if(entry.TemplateAnimationType == TemplateAnimationType.MapFromLocation || entry.TemplateAnimationType == TemplateAnimationType.MapFromTimeframe)
 						{
 							entry.TextTemplateID = 12;
 						}
-						else if(entry.TemplateAnimationType == TemplateAnimationType.Intro)
+						else if(entry.TemplateAnimationType == TemplateAnimationType.FromTimeIntro)
 						{
 							entry.TextTemplateID = 1;
 						}
@@ -773,7 +773,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			// reduced list.
 			List<GeoTimeRecord> listRecords = clustering.Records;
 			// The indexes start with the records of the chapter being removed; the loop below adds
-			// the records of every other map chapter that already has no photos, so all emptied
+			// the records of every other photo chapter that already has no photos, so all emptied
 			// chapters leave the record list together and no index is counted twice.
 			List<int>listIndexes = entry.AnimationTemplate.ClusterNode.Cluster.ClusterRecordsIndexesFromOriginalData.ToList();
 			
@@ -783,7 +783,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			// counted or collected here.
 			while(tempEntry.NextEntry != null)
 			{
-				if (tempEntry.TemplateAnimationType == TemplateAnimationType.UserDefinedMap || tempEntry.TemplateAnimationType == TemplateAnimationType.Auto)
+				if (tempEntry.TemplateAnimationType == TemplateAnimationType.PhotosFromSameLocation || tempEntry.TemplateAnimationType == TemplateAnimationType.PhotosFromTimeframe)
 				{
 					if(tempEntry.Photos.Length == 0 && tempEntry != entry)
 					{
@@ -791,7 +791,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 					}
 					else if(tempEntry!=entry)
 					{
-						// Counts photos still selected in the other map chapters; with fewer
+						// Counts photos still selected in the other photo chapters; with fewer
 						// than 2 left the reclustering is abandoned and the screen is cancelled.
 						otherPhotosCount+=tempEntry.Photos.Length;
 					}
@@ -982,19 +982,19 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
                 mapReader = new AsyncMapTileReaderAndCompositor(urlsReader.Context, sizeInPixels, sizeInPixels, 3, new TextureLoader_android(256,256), baseUrl);
                 mapReader.TileImageExtension = extension;
 				mapReader.InvokeEventsOnContext = true;
-				// A map URL is added to the map reader only when the Day or Week entry it walks to
-				// is not followed directly by another Day or Week entry. This walk assumes every
+				// A map URL is added to the map reader only when the map entry it walks to
+				// is not followed directly by another map entry. This walk assumes every
 				// URL has such an entry after the one before, and a NextEntry after it; otherwise
 				// it dereferences null.
 				for(int i = 0; i < urlsReader.ContentUrl.Length; i++)
 				{
 					titlesEntry = titlesEntry.NextEntry;
-					while(titlesEntry.TemplateAnimationType != TemplateAnimationType.Week && titlesEntry.TemplateAnimationType != TemplateAnimationType.Day)
+					while(titlesEntry.TemplateAnimationType != TemplateAnimationType.MapFromTimeframe && titlesEntry.TemplateAnimationType != TemplateAnimationType.MapFromLocation)
 					{
 						titlesEntry = titlesEntry.NextEntry;
 					}
 					
-					if(titlesEntry.NextEntry.TemplateAnimationType != TemplateAnimationType.Week && titlesEntry.NextEntry.TemplateAnimationType != TemplateAnimationType.Day)
+					if(titlesEntry.NextEntry.TemplateAnimationType != TemplateAnimationType.MapFromTimeframe && titlesEntry.NextEntry.TemplateAnimationType != TemplateAnimationType.MapFromLocation)
 					{
 						mapReader.Add(urlsReader.ContentUrl[i]);
 					}

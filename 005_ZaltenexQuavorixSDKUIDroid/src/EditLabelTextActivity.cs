@@ -124,19 +124,19 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 				thumbsManager = null;
 				switch (type)
 				{
-					case TemplateAnimationType.TITLE_AFTER:
+					case TemplateAnimationType.FromTimeIntro:
 
 						ivThumb.SetImageResource (Resource.Drawable.title);
 						paramsThumb.LeftMargin = thumbSize / 4;
 						break;
-					case TemplateAnimationType.LABEL_BEFORE:
+					case TemplateAnimationType.LocationFromPlace:
 
 						ivThumb.SetImageResource (Resource.Drawable.location);
 						paramsThumb.LeftMargin = thumbSize / 4;
 
 						break;
-					case TemplateAnimationType.GEO_LOCATION:
-					case TemplateAnimationType.PRELOAD_MAP:
+					case TemplateAnimationType.MapFromTimeframe:
+					case TemplateAnimationType.MapFromLocation:
 
 						ivThumb.SetImageResource (Resource.Drawable.location);
 						paramsThumb.LeftMargin = thumbSize / 4;
@@ -144,14 +144,14 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 
 						break;
 
-					case TemplateAnimationType.CUSTOM:
+					case TemplateAnimationType.CalendarFromTimeframe:
 						int resId = this.Intent.Extras.GetInt ("RES_ID");
 						ivThumb.SetImageResource (resId);
 						paramsThumb.LeftMargin = thumbSize / 4;
 
 
 						break;
-					case TemplateAnimationType.PHOTO_LOWER_THIRD:
+					case TemplateAnimationType.Label:
 					case TemplateAnimationType.AUTHOR_CREDITS:
 						// Only this branch loads a bitmap that Cleanup recycles. Every other
 						// branch shows a resource drawable, which Cleanup must leave alone.
@@ -177,7 +177,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 
 				// upper is only filled in for null and is not read after this point.
 				if (upper == null
-				    && type == TemplateAnimationType.CUSTOM)
+				    && type == TemplateAnimationType.CalendarFromTimeframe)
 				{
 					upper = new string[2];
 				} else if (upper == null)
@@ -187,7 +187,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 
 
 				if (type == TemplateAnimationType.AUTHOR_CREDITS
-				    || type == TemplateAnimationType.PHOTO_LOWER_THIRD)
+				    || type == TemplateAnimationType.Label)
 				{
 					// When a photo has no caption the field starts empty. The single-line types
 					// are capped at 30 characters.
@@ -202,9 +202,9 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 					int maxLength = 30;
 					etText.SetFilters (new IInputFilter[]{new InputFilterLengthFilter (maxLength)});
 
-				} else if (type == TemplateAnimationType.GEO_LOCATION
-				           || type == TemplateAnimationType.LABEL_BEFORE
-				           || type == TemplateAnimationType.PRELOAD_MAP)
+				} else if (type == TemplateAnimationType.MapFromTimeframe
+				           || type == TemplateAnimationType.LocationFromPlace
+				           || type == TemplateAnimationType.MapFromLocation)
 				{
 					// middle must be non-null and non-empty for these types; otherwise this line
 					// throws.
