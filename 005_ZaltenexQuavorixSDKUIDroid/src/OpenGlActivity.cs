@@ -2160,9 +2160,9 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 					{
 						ate = ate.NextEntry;
 					}
-					while (ate.TemplateAnimationType != TemplateAnimationType.ZoomMapPointMap && ate.TemplateAnimationType != TemplateAnimationType.StaticMap);
+					while (ate.TemplateAnimationType != TemplateAnimationType.MapFromTimeframe && ate.TemplateAnimationType != TemplateAnimationType.MapFromLocation);
 
-					if (ate.NextEntry.TemplateAnimationType != TemplateAnimationType.ZoomMapPointMap && ate.NextEntry.TemplateAnimationType != TemplateAnimationType.StaticMap)
+					if (ate.NextEntry.TemplateAnimationType != TemplateAnimationType.MapFromTimeframe && ate.NextEntry.TemplateAnimationType != TemplateAnimationType.MapFromLocation)
 					{
                         lstMapsUrls.Add(mapTexturesReader.ContentUrl[i]);
 					}

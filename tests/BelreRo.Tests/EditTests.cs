@@ -307,12 +307,12 @@ namespace BelreRo.Tests
         {
             // The intro, three maps in a row, a chapter and the end: the maps are one row, the last map's.
             AnimationTemplateTimeline timeline = new AnimationTemplateTimeline();
-            timeline.AddEntry(new TemplateAnimationEntry(TemplateAnimationType.Intro, null));
+            timeline.AddEntry(new TemplateAnimationEntry(TemplateAnimationType.FromTimeIntro, null));
             foreach (string place in new[] { "Lisbon", "Porto", "Braga" })
             {
                 timeline.AddEntry(new TemplateAnimationEntry(TemplateAnimationType.MapFromTimeframe, null) { MiddleTitle = new[] { place } });
             }
-            timeline.AddEntry(new TemplateAnimationEntry(TemplateAnimationType.Auto, null));
+            timeline.AddEntry(new TemplateAnimationEntry(TemplateAnimationType.PhotosFromTimeframe, null));
             timeline.AddEntry(new TemplateAnimationEntry(TemplateAnimationType.ChapterEnds, null));
             TimelineAdapter rows = new TimelineAdapter(new Android.Content.ContextWrapper(), 720, true, timeline);
 

@@ -135,8 +135,8 @@ namespace BelreRo.Tests
         {
             ClusterNode root = new ClusterNode(new Cluster { ClusterRecordsIndexesFromOriginalData = new[] { 0 } }, null);
             AnimationTemplateTimeline timeline = new AnimationTemplateTimeline();
-            timeline.AddEntry(new TemplateAnimationEntry(TemplateAnimationType.Intro, new Template { ClusterNode = root }));
-            TemplateAnimationEntry chapter = new TemplateAnimationEntry(TemplateAnimationType.Auto, new Template { ClusterNode = new ClusterNode(new Cluster(), root) });
+            timeline.AddEntry(new TemplateAnimationEntry(TemplateAnimationType.FromTimeIntro, new Template { ClusterNode = root }));
+            TemplateAnimationEntry chapter = new TemplateAnimationEntry(TemplateAnimationType.PhotosFromTimeframe, new Template { ClusterNode = new ClusterNode(new Cluster(), root) });
             chapter.Photos = new[] { new PhotoInformation(new GeoTimeRecord { Name = "/photos/a.jpg", Time = new DateTime(2024, 5, 1) }, 0) };
             timeline.AddEntry(chapter);
 

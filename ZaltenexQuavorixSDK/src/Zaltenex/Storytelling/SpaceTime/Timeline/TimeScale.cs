@@ -1,10 +1,9 @@
 namespace Zaltenex.Storytelling.SpaceTime.Timeline
 {
-    /// <summary>The size of a span of time, which decides how it is written (ShortTime is also named Hour).</summary>
+    /// <summary>The size of a span of time, which decides how it is written.</summary>
     public enum TimeScale
     {
         ShortTime = 0,
-        Hour = ShortTime,
         Day = 1,
         Week = 2,
         Month = 3,
