@@ -165,7 +165,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 				btnDone.Visibility = ViewStates.Invisible;
 
                 // Lines are drawn only when the root cluster splits its children by time.
-                EditActivity.ShouldDrawLines = timeline.GetEntry(0).AnimationTemplate.ClusterNode.GetChildSplitRelevance() == SplitRelevance.Temporal;
+                EditActivity.ShouldDrawLines = timeline.GetEntry(0).AnimationTemplate.ClusterNode.GetChildSplitRelevance() == SplitRelevance.No;
             }
             catch (Exception ex)
             {

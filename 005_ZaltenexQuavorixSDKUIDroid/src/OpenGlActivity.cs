@@ -1983,7 +1983,7 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
 			bool atLeastOneSpaceNode = Clustering.AtLeastOneNodeClusteringBySpace || Clustering.OriginalAtLeastOneNodeClusteringBySpace;
 			// Chronological order is forced on the settings screen when clustering is already
 			// chronological or has no space node.
-			bool blockToSpace = Clustering.ClusteringBy == ClusteringBy.Chronological || !Clustering.AtLeastOneNodeClusteringBySpace;
+			bool blockToSpace = Clustering.ClusteringBy == ClusteringBy.Time || !Clustering.AtLeastOneNodeClusteringBySpace;
 
 			Intent i = new Intent(Quavorix.AndroidContext, typeof(SettingsActivity));
 			i.PutExtra("CHRONOLOGICAL_ORDER", blockToSpace);

@@ -97,7 +97,7 @@ namespace Zaltenex.DataMining.SpaceTimeClustering.Clustering
             }
             var indexes = Enumerable.Range(0, records.Count).OrderBy(i => records[i].Time).ToList();
             var root = new ClusterNode(NewCluster(records, indexes), null);
-            root.ChildSplitRelevance = SplitRelevance.Temporal;
+            root.ChildSplitRelevance = SplitRelevance.No;
             foreach (var day in indexes.GroupBy(i => records[i].Time.Date))
             {
                 List<List<int>> places = byTime ? new List<List<int>> { day.ToList() } : ByPlace(records, day);

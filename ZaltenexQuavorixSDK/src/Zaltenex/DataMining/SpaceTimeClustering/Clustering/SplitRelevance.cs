@@ -1,10 +1,9 @@
 namespace Zaltenex.DataMining.SpaceTimeClustering.Clustering
 {
-    /// <summary>What a node's split into children says: by time only (No, also named Temporal), by place (Yes), or both.</summary>
+    /// <summary>What a node's split into children says: by time only (No), by place (Yes), or both.</summary>
     public enum SplitRelevance
     {
         No = 0,
-        Temporal = No,
         Yes = 1,
         Both = 2
     }
