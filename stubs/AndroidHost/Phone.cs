@@ -26,7 +26,7 @@ namespace AndroidHost
         /// <summary>How many rows of a list the phone shows.</summary>
         const int VisibleRows = 20;
 
-        /// <summary>The name of the app's assembly (006).</summary>
+        /// <summary>The name of the app's assembly.</summary>
         const string AppAssemblyName = "BelreRo";
 
         static readonly XNamespace AndroidNs = "http://schemas.android.com/apk/res/android";

@@ -1,5 +1,5 @@
-// Stand-in for Android.Text.Style.CharacterStyle: present so that the namespace exists (005 imports
-// it); nothing styles text here.
+// Stand-in for Android.Text.Style.CharacterStyle: present so that the namespace exists (the SDK
+// screens import it); nothing styles text here.
 namespace Android.Text.Style
 {
     /// <summary>Base of the character spans.</summary>
