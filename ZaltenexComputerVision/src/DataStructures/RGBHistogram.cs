@@ -289,7 +289,6 @@ namespace Zaltenex.ComputerVision.DataStructures
 
             float totalOld1 = 0;
             float totalOld2 = 0;
-            int usedPixelCount = 0;
 				
             // black & white condition
             for (int i = 0; i < dimension0Len; i++)
