@@ -244,7 +244,6 @@ namespace Zaltenex.QuavorixSDK_UI.Droid
         {
             TextView lbl;
             int textViewHeightPx;
-            int textViewSpacingPx;
 
             // Text starts to the right of the icon. The icon is tileSize * 9/8 wide and placed at
             // leftRightMargin.
